@@ -1,0 +1,34 @@
+namespace FenbeNor.Web.Admin.Ascx{
+    using System;
+    using System.Web;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    using System.Web.UI.HtmlControls;
+    
+    
+    /// <summary>
+    /// This control has no logic of its own and only wires up Page_Load.
+    /// </summary>
+    public class Index : System.Web.UI.UserControl {
+        
+        private void Page_Load(object sender, System.EventArgs e) {
+            // 在此处放置用户代码以初始化页面
+        }
+        
+        override protected void OnInit(EventArgs e) {
+            //
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+        
+        /// <summary>
+        ///		设计器支持所需的方法 - 不要使用代码编辑器修改
+        ///		此方法的内容。
+        /// </summary>
+        private void InitializeComponent() {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+    }
+}
