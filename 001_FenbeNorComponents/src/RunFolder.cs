@@ -8,7 +8,8 @@ namespace FenbeNor.Components
         UnKnow = 0,
         Site = 1,
         VirtualFolder = 2,
-        PhysicsFolder = 3
+        PhysicsFolder = 3,
+        Root = Site
     }
 
 }

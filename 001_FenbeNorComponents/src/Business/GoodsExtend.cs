@@ -315,10 +315,10 @@ namespace FenbeNor.Components.Business
 			}
 			return Value;
 		}
-		public string GetValue(Control main)
+		public string GetValue(System.Web.UI.Control main)
 		{
 			string value ="";
-			Control c = Sit.FindControl(main, FieldName);
+			System.Web.UI.Control c = Sit.FindControl(main, FieldName);
 			if (c != null)
 			{
 				value = GetValue(c, this.ValueMode);
@@ -326,7 +326,7 @@ namespace FenbeNor.Components.Business
 			Value = value;
 			return Value;
 		}
-		private string GetValue(Control c, ExtendValueMode ev)
+		private string GetValue(System.Web.UI.Control c, ExtendValueMode ev)
 		{
 			string re = "";
 			switch (ev)
@@ -357,13 +357,13 @@ namespace FenbeNor.Components.Business
 			}
 			return re;
 		}
-        public Control GetControl(Control parent,bool haveSelect)
+        public System.Web.UI.Control GetControl(System.Web.UI.Control parent,bool haveSelect)
         {
             return GetControl(parent, false,haveSelect);
         }
-        public Control GetControl(Control parent,bool mustBeSingle, bool haveSelect)
+        public System.Web.UI.Control GetControl(System.Web.UI.Control parent,bool mustBeSingle, bool haveSelect)
         {
-            Control re = null;
+            System.Web.UI.Control re = null;
             string[] vas = CollValues;
 
             switch (this.ValueMode)
@@ -421,13 +421,13 @@ namespace FenbeNor.Components.Business
             this.SetControlValue(re);
             return re;
         }
-        public Control GetControl(Control parent, bool mustBeSingle, string inputCssClass, string ddlCssClass)
+        public System.Web.UI.Control GetControl(System.Web.UI.Control parent, bool mustBeSingle, string inputCssClass, string ddlCssClass)
         {
             return GetControl(parent, mustBeSingle,inputCssClass, ddlCssClass, true);
         }
-        public Control GetControl(Control parent, bool mustBeSingle,string inputCssClass, string ddlCssClass,bool haveSelect)
+        public System.Web.UI.Control GetControl(System.Web.UI.Control parent, bool mustBeSingle,string inputCssClass, string ddlCssClass,bool haveSelect)
 		{
-			Control re = null;
+			System.Web.UI.Control re = null;
 			string[] vas = this.CollValues;
 
 			switch (this.ValueMode)
@@ -487,7 +487,7 @@ namespace FenbeNor.Components.Business
 			return re;
 		}
 
-		private void CheckNoBackValue(Control re)
+		private void CheckNoBackValue(System.Web.UI.Control re)
 		{
 			if (this.Values.Trim() == "")
 			{
@@ -495,7 +495,7 @@ namespace FenbeNor.Components.Business
 				re.Controls.Add(str);
 			}
 		}
-		private void SetControlValue(Control re)
+		private void SetControlValue(System.Web.UI.Control re)
 		{
 			switch (this.ValueMode)
 			{

@@ -160,7 +160,7 @@ namespace FenbeNor.Components.Business
         /// <returns></returns>
         public string GetRecommendGoods()
         {
-            dataTable = good.GetSaleGoodsDataTable(topNum);
+            dataTable = good.GetCommendGoods(topNum);
             string goodsListXML;
             if (dataTable!=null)
             {

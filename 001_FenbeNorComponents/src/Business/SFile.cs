@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Data;
 using System.Collections;
 using System.Web.UI.WebControls;
+using Image = System.Drawing.Image;
 using System.IO;
 using FenbeNor.Components.Configs;
 using FenbeNor.Components.Business.Configs;
@@ -491,7 +492,7 @@ namespace FenbeNor.Components.Business
 			bool result = false;
 			if(w.IsWaterMark )
 			{
-				switch(w.WaterType)
+				switch(w.WaterType ? Components.Configs.WaterType.PicWater : Components.Configs.WaterType.StringWater)
 				{
 					case Components.Configs.WaterType.PicWater:
 						break;

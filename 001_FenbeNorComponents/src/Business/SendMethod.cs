@@ -289,7 +289,7 @@ namespace FenbeNor.Components.Business
         private void CheckCache()
         {
             FenbeNor.Components.Configs.CacheConfig cacheConfig = new FenbeNor.Components.Configs.CacheConfig();
-            isCache = cacheConfig.CheckCache(Configs.CacheConfigNames.SendMethod.ToString());
+            isCache = cacheConfig.CheckCache(FenbeNor.Components.Configs.CacheConfigNames.SendMethod.ToString());
         }
 
         #region 属性

@@ -11,7 +11,9 @@ namespace FenbeNor.Components.Configs
         /// Watermark kind: Image draws a picture, String draws text.
         /// </summary>
         Image = 0,
-        String = 1
+        String = 1,
+        PicWater = Image,
+        StringWater = String
     }
 
 }

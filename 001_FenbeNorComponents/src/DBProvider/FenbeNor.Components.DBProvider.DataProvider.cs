@@ -54,6 +54,7 @@ namespace FenbeNor.Components.DBProvider
 
             if (classID != -1) //如果选择了分类。
             {
+                str = "";
                 if (isSearchSubClass) //搜索包括子类。
                 {
                     //获取所有子分类的编号。
@@ -1085,16 +1086,6 @@ namespace FenbeNor.Components.DBProvider
         #endregion
 
         #region SQL 值处理。
-
-        /// <summary>
-        /// 转义 SQL 字符串中的单引号。
-        /// </summary>
-        /// <param name="value"></param>
-        /// <returns></returns>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         /// <summary>
         /// 将一组编号转换为只包含整数的逗号分隔字符串。

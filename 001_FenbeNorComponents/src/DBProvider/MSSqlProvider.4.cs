@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Data;
-using FenbeNor.Components.Data;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.Business;
 

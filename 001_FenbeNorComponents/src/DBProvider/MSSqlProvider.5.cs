@@ -4,7 +4,6 @@ using FenbeNor.Components.Utility;
 using System.Web;
 using System.Data.SqlClient;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.Business.Configuration;
 
 namespace FenbeNor.Components.DBProvider
 {

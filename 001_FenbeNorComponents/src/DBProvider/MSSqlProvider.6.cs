@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using FenbeNor.Components.Utility;
-using FenbeNor.Components.UserControls;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.Business.UserHabits;
 

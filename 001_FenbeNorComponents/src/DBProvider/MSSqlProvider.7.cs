@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 
-using FenbeNor.Common;
 using FenbeNor.Components.Business.Control;
 
 namespace FenbeNor.Components.DBProvider

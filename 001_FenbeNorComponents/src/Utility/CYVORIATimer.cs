@@ -3,9 +3,6 @@ using System.Web;
 using System.Security.Cryptography;
 
 using FenbeNor.Components;
-using FenbeNor.Components.DataAccess;
-using FenbeNor.Components.Context;
-using FenbeNor.Components.Entities;
 using FenbeNor.Components.Business;
 
 namespace FenbeNor.Components.Utility

@@ -53,7 +53,8 @@ namespace FenbeNor.Components.Utility
 				myMail.SmtpServerUserName = otherConfig.SmtpAccount;
 				myMail.SmtpServerPassword = otherConfig.SmtpPassword;
 				myMail.SmtpServer = otherConfig.SmtpServer;
-				myMail.Send();
+				if (!myMail.Send())
+					throw new Exception(myMail.ErrorMessage);
 
 				FenbeNor.Components.Business.SFile.AppendLog("发送邮件 " + sendName + "<" + sendAddress + "> to " + receiveName + "<" + receiveAddress + "> 成功!<BR>" + myMail.Logs,true);
 
@@ -74,7 +75,7 @@ namespace FenbeNor.Components.Utility
 		{
 			set
 			{
-				sendName = FenbeNor.Components.Utility.Sit.GetReplacedSqlString(value);
+				sendName = FenbeNor.Components.Sit.GetReplacedSqlString(value);
 			}
 			get
 			{
@@ -89,7 +90,7 @@ namespace FenbeNor.Components.Utility
 		{
 			set
 			{
-				sendAddress = FenbeNor.Components.Utility.Sit.GetReplacedSqlString(value);
+				sendAddress = FenbeNor.Components.Sit.GetReplacedSqlString(value);
 			}
 			get
 			{
@@ -105,7 +106,7 @@ namespace FenbeNor.Components.Utility
 		{
 			set
 			{
-				receiveName = FenbeNor.Components.Utility.Sit.GetReplacedSqlString(value);
+				receiveName = FenbeNor.Components.Sit.GetReplacedSqlString(value);
 			}
 			get
 			{
@@ -120,7 +121,7 @@ namespace FenbeNor.Components.Utility
 		{
 			set
 			{
-				receiveAddress = FenbeNor.Components.Utility.Sit.GetReplacedSqlString(value);
+				receiveAddress = FenbeNor.Components.Sit.GetReplacedSqlString(value);
 			}
 			get
 			{
@@ -136,7 +137,7 @@ namespace FenbeNor.Components.Utility
 		{
 			set
 			{
-				subject = FenbeNor.Components.Utility.Sit.GetReplacedSqlString(value);
+				subject = FenbeNor.Components.Sit.GetReplacedSqlString(value);
 			}
 			get
 			{
@@ -151,7 +152,7 @@ namespace FenbeNor.Components.Utility
 		{
 			set
 			{
-				body = FenbeNor.Components.Utility.Sit.GetReplacedSqlString(value);
+				body = FenbeNor.Components.Sit.GetReplacedSqlString(value);
 			}
 			get
 			{
@@ -231,11 +232,11 @@ namespace FenbeNor.Components.Utility
 				int sendEmailPeriods = 1; 
 				FenbeNor.Components.Business.Config config = FenbeNor.Components.Business.Config.Current;
 				//判断最后发送时间
-				if(FenbeNor.Components.Utility.Sit.IsDate(config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.LastSendEmailDate].ToString()))
+				if(FenbeNor.Components.Sit.IsDate(config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.LastSendEmailDate].ToString()))
 				{
 					lastSendEmailDate = Convert.ToDateTime(config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.LastSendEmailDate]); 
 				}
-				if(FenbeNor.Components.Utility.Sit.IsNumeric(config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.SendEmailPeriods].ToString()))
+				if(FenbeNor.Components.Sit.IsNumeric(config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.SendEmailPeriods].ToString()))
 				{
 					sendEmailPeriods = Convert.ToInt32(config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.SendEmailPeriods]);
 				}

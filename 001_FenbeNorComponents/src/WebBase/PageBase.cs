@@ -31,7 +31,7 @@ namespace FenbeNor.Components.WebBase
 					CYVORIATimer.TaskTimer = new System.Threading.Timer(new System.Threading.TimerCallback(CYVORIATimer.ExecuteTask),null, 5000, CYVORIATimer.TaskInterval); 
 				}
 			} 
-			string s = Config.IsComplexFont;
+			bool s = Config.IsComplexFont;
 
 			base.OnInit (e);
 		}
