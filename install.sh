@@ -6,4 +6,4 @@ export DEBIAN_FRONTEND=noninteractive
 $SUDO apt-get update
 $SUDO apt-get install -y --no-install-recommends \
   mono-devel mono-fastcgi-server4 libmono-sqlite4.0-cil libmono-system-web4.0-cil \
-  nginx-light sqlite3 ca-certificates python3
+  nginx-light sqlite3 curl ca-certificates python3

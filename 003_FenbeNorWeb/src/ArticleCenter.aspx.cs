@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.SqlDal;
 using FenbeNor.Components.WebBase;
 
 

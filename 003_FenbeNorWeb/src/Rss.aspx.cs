@@ -46,19 +46,19 @@ namespace FenbeNor.Web
 			switch(type)
 			{
 				case "0":  //获得一篇文章
-					rss.Title=c.BasicInfo[Configs.BasicConfigNames.Webtitle].ToString()+"→信息中心";
+					rss.Title=c.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexTitle].ToString()+"→信息中心";
 					XMLstring=rss.GetArticleDataXML(Convert.ToInt32(id));
 					break;
 				case "1":   //获得一种类型商品的XML
-					rss.Title=c.BasicInfo[Configs.BasicConfigNames.Webtitle].ToString()+"→商品中心";
+					rss.Title=c.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexTitle].ToString()+"→商品中心";
 					XMLstring=rss.GetGoodsDataXML(Convert.ToInt32(id));
 					break;
 				case "2":
-					rss.Title=c.BasicInfo[Configs.BasicConfigNames.Webtitle].ToString()+"→推荐商品";
+					rss.Title=c.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexTitle].ToString()+"→推荐商品";
 					XMLstring=rss.GetRecommendGoods();
 					break;
 				case "3":
-					rss.Title=c.BasicInfo[Configs.BasicConfigNames.Webtitle].ToString()+"→特价商品";
+					rss.Title=c.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexTitle].ToString()+"→特价商品";
 					XMLstring=rss.GetSaleGoods();
 					break;
 				default:
@@ -84,11 +84,11 @@ namespace FenbeNor.Web
 
 			rss=new Components.Business.Rss();
 			//获取XML基本信息
-			rss.Title=c.BasicInfo[Configs.BasicConfigNames.Webtitle].ToString();
+			rss.Title=c.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexTitle].ToString();
 			// Ampersands are escaped so the URL stays valid inside the XML.
 			rss.Link=Request.Url.ToString().Replace("&","&amp;");
-			rss.Description=c.BasicInfo[Configs.BasicConfigNames.Description].ToString();
-			rss.Copyright=c.BasicInfo[Configs.BasicConfigNames.Copyright].ToString().Replace("&"," ").Replace("<br>","\n");
+			rss.Description=c.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexDescription].ToString();
+			rss.Copyright=c.BasicInfo[Components.Business.Configs.BasicConfigNames.Copyright].ToString().Replace("&"," ").Replace("<br>","\n");
 			rss.LastBuildDate=DateTime.Now.ToString();
 			rss.Generator="FenbeNor RSSGen";
 			

@@ -51,7 +51,9 @@ namespace FenbeNor.Components.Business {
             "文章管理",
             "文章分类管理",
             "缓存管理",
-            "统计管理"
+            "统计管理",
+            "调查管理",
+            "媒体库管理"
         };
 
         public Admin() {

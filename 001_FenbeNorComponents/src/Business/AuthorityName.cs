@@ -30,6 +30,8 @@ namespace FenbeNor.Components.Business
         AdminArticle = 17,
         AdminArticleClass = 18,
         AdminCache = 19,
-        AdminStat = 20
+        AdminStat = 20,
+        AdminResearch = 21,
+        AdminMedia = 22
     }
 }

@@ -9,7 +9,8 @@ namespace FenbeNor.Components.Business
     {
         Input = 0,
         Single = 1,
-        MultiSelect = 2
+        MultiSelect = 2,
+        Date = 3
     }
 
 }

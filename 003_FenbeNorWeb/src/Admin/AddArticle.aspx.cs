@@ -36,7 +36,7 @@ namespace FenbeNor.Web.Admin
             // Set on every request so the editor keeps its style across postbacks.
             ArticleContent.StyleID = "styleID";
             // Rights are checked before any query string is read or data loaded.
-            CheckAuth(AuthorityName.ArticleManage);
+            CheckAuth(AuthorityName.AdminArticle);
             // A missing ID gives 0, meaning a new article; a non-numeric ID throws.
             articleID = (Request.QueryString["ID"] == null) ? 0 : Convert.ToInt32(Request.QueryString["ID"]); //获取文章ID
             // parentID preselects the category in the dropdown for new articles.

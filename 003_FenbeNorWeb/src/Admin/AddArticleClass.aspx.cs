@@ -24,7 +24,7 @@ namespace FenbeNor.Web.Admin
 
         private void Page_Load(object sender, System.EventArgs e)
         {
-            CheckAuth(AuthorityName.ArticleClassManage);
+            CheckAuth(AuthorityName.AdminArticleClass);
             // A missing id gives 0, meaning a new category.
             classID = (Request.QueryString["id"] == null) ? 0 : Convert.ToInt32(Request.QueryString["id"]);
             if (classID != 0)

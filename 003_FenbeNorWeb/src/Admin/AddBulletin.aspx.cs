@@ -79,7 +79,7 @@ namespace FenbeNor.Web.Admin
 
         private void IsHaveAuth()
         {
-            CheckAuth(AuthorityName.BulletinClassManage);
+            CheckAuth(AuthorityName.AdminBulletin);
         }
         /// <summary>
         /// 初始化数据

@@ -124,7 +124,7 @@ namespace FenbeNor.Web.Admin
 
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.ProductClass);
+			CheckAuth(AuthorityName.AdminGoodClass);
 		}
 
 		/// <summary>

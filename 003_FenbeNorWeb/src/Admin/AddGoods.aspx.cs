@@ -70,7 +70,7 @@ namespace FenbeNor.Web.Admin
         private void Page_Load(object sender, System.EventArgs e)
         {
             // Permission is checked on every load, before any data is read.
-            CheckAuth(AuthorityName.ProductGoods);
+            CheckAuth(AuthorityName.AdminGood);
             this.SmartNavigation = false;
             if (!IsPostBack)
             {
@@ -110,13 +110,13 @@ namespace FenbeNor.Web.Admin
         /// </summary>
         private void InitGoodsProviders()
         {
-            GoodsProvider gp = new GoodsProvider();
+            FenbeNor.Components.Business.GoodsProvider gp = new FenbeNor.Components.Business.GoodsProvider();
             DataTable gpList = gp.GetGoodsProviders();
             if (gpList != null)
             {
                 for (int i = 0; i < gpList.Rows.Count; i++)
                 {
-                    gp = new GoodsProvider(gpList.Rows[i]);
+                    gp = new FenbeNor.Components.Business.GoodsProvider(gpList.Rows[i]);
                     ListItem listitem = new ListItem(gp.RealName, gp.ID.ToString());
                     // Selects the product's supplier; on postback g is a new Goods, so the posted
                     // list value decides the choice.
@@ -343,8 +343,8 @@ namespace FenbeNor.Web.Admin
 			jsStr.Append("document.forms[0]."+GoodsName.ClientID+".focus();");
 			// Source provides shared JavaScript functions that the price and alert handlers below
 			// rely on.
-			jsStr.Append(Source.GetJsForHashTable()[JSFunction.UpDate].ToString());
-			jsStr.Append(Source.GetJsForHashTable()[JSFunction.InitField].ToString());
+			jsStr.Append(Source.GetJsForHashTable()[JSFunction.ShowAlert].ToString());
+			jsStr.Append(Source.GetJsForHashTable()[JSFunction.MarkPrice].ToString());
 			jsStr.Append("var con = new Array();\n");
 			jsStr.Append("con[\"SmallImgUrl\"] = \"" + SmallImgUrl.ClientID + "\";\n");
 			jsStr.Append("con[\"Showagio\"] = \"" + Showagio.ClientID + "\";\n");

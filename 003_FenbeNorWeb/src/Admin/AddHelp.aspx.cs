@@ -9,7 +9,6 @@ namespace FenbeNor.Web.Admin
     using FenbeNor.Components.WebBase;
     using FenbeNor.Components.Business;
 	using FenbeNor.Components.Utility;
-    using FenbeNor.Web.UI;
 
     /// <summary>
     /// AddHelp 的摘要说明。
@@ -91,7 +90,7 @@ namespace FenbeNor.Web.Admin
         /// </summary>
         private void InitType()
         {
-            HelpClass hc = new HelpClass();
+            Components.Business.HelpClass hc = new Components.Business.HelpClass();
             Dt = hc.GetHelpClass();
             Type.DataSource = Dt;
             Type.DataTextField = "ClassName";
@@ -124,7 +123,7 @@ namespace FenbeNor.Web.Admin
 
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.ManageHelp);
+            this.CheckAuth(AuthorityName.AdminHelp);
         }
 
         private void Add_ServerClick(object sender, EventArgs e)
@@ -154,7 +153,7 @@ namespace FenbeNor.Web.Admin
 		
 		protected void AddClass_Click(object sender, EventArgs e) 
 		{
-            HelpClass hc = new HelpClass();
+            Components.Business.HelpClass hc = new Components.Business.HelpClass();
 			hc.Name = funcParam.Value;
 			hc.JoinDate = DateTime.Now;
 			hc.Insert();

@@ -9,7 +9,6 @@ namespace FenbeNor.Web.Admin
 	using FenbeNor.Components.WebBase;
 	using FenbeNor.Components.Business;
 	using FenbeNor.Components.Utility;
-	using FenbeNor.Web.UI;
 
 	/// <summary>
 	///		AddLink 的摘要说明。
@@ -84,7 +83,7 @@ namespace FenbeNor.Web.Admin
 
 		private void IsHaveAuth()
 		{
-			this.CheckAuth(AuthorityName.ManageLink);
+			this.CheckAuth(AuthorityName.FriendLink);
 		}
 
 		private void Submit1_Click(object sender, System.EventArgs e)

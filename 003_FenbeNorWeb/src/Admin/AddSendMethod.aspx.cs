@@ -9,7 +9,6 @@ namespace FenbeNor.Web.Admin
     using FenbeNor.Components.WebBase;
     using FenbeNor.Components.Business;
     using FenbeNor.Components.Utility;
-    using FenbeNor.Web.UI;
 	
 	/// <summary>
 	///		AddSendMethod 的摘要说明。
@@ -62,7 +61,7 @@ namespace FenbeNor.Web.Admin
 
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.ManageSendMethod);
+            this.CheckAuth(AuthorityName.SendMethod);
         }
 
         private void SendType_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -9,7 +9,6 @@ namespace FenbeNor.Web.Admin
 	using FenbeNor.Components.WebBase;
 	using FenbeNor.Components.Business;
 	using FenbeNor.Components.Utility;
-	using FenbeNor.Web.UI;
 
 	/// <summary>
 	///		AddServerClause 的摘要说明。

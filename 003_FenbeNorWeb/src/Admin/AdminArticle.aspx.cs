@@ -8,7 +8,6 @@ using FenbeNor.Components;
 using FenbeNor.Components.WebBase;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.Utility;
-using FenbeNor.Web.UI;
 
 
 /// <summary>
@@ -30,7 +29,7 @@ namespace FenbeNor.Web.Admin
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			this.CheckAuth(AuthorityName.ManageArticle);
+			this.CheckAuth(AuthorityName.AdminArticle);
 			classID = (int)Sit.GetID(Request.QueryString["ClassID"]);
 			key = Request.QueryString["key"];
 			if(key == null)

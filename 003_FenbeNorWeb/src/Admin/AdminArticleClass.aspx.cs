@@ -7,11 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.ImageProcess;
-using FenbeNor.Components.Provider;
 using FenbeNor.Components.WebBase;
-using FenbeNor.Components.Data;
-using FenbeNor.Components.Catalog;
 using FenbeNor.Components;
 namespace FenbeNor.Web.Admin
 {
@@ -33,7 +29,7 @@ namespace FenbeNor.Web.Admin
         private void Page_Load(object sender, EventArgs e)
         {
             // The rights check runs before any data is loaded, including on postbacks.
-            CheckAuth(AuthorityName.ViewArticleClassAdmin);
+            CheckAuth(AuthorityName.AdminArticleClass);
 
             if (!IsPostBack)
                 LoadData();

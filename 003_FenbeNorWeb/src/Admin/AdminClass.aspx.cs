@@ -44,7 +44,7 @@ namespace FenbeNor.Web.Admin
 		#region 检查权限
 		private void IsHaveAuth()
 		{
-			base.CheckAuth( AuthorityName.管理类别字典);
+			base.CheckAuth( AuthorityName.AdminGoodClass);
 		}
 		#endregion
 

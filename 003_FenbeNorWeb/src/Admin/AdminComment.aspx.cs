@@ -125,7 +125,7 @@ namespace FenbeNor.Web.Admin
 		#region 检查权限
 		private void IsHaveAuth()
 		{
-			base.CheckAuth( AuthorityName.管理商品评论);
+			base.CheckAuth( AuthorityName.AdminGood);
 		}
 		#endregion
 

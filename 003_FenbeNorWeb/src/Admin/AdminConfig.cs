@@ -199,7 +199,7 @@ namespace FenbeNor.Web.Admin
 		private void IsHaveAuth()
 		{
 			
-			CheckAuth(AuthorityName.ModifyWebConfig);
+			CheckAuth(AuthorityName.BaseInfoSetting);
 			
 		}
 

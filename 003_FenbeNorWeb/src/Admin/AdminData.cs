@@ -66,7 +66,7 @@ namespace FenbeNor.Web.Admin
 		
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.DataBase);
+			CheckAuth(AuthorityName.AdminDataBase);
 
 		}
 

@@ -105,7 +105,7 @@ namespace FenbeNor.Web.Admin
 		private void IsHaveAuth()
 		{
 			
-			CheckAuth(AuthorityName.SaleTotle );
+			CheckAuth(AuthorityName.AdminStat );
 
 		}
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
-using FenbeNor.Components.DAO;
 using FenbeNor.Components.WebBase;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.Business;
@@ -129,7 +128,7 @@ namespace FenbeNor.Web.Admin
 		/// </summary>
 		private void IsHaveAuth()
 		{
-            CheckAuth(AuthorityName.LeaveCase);
+            CheckAuth(AuthorityName.AdminLeaveWord);
 		}
 		#endregion
 		
@@ -191,7 +190,7 @@ namespace FenbeNor.Web.Admin
             }
             if (e.Item.ItemType == ListItemType.Pager)
             {
-                Pagination p = new Pagination();
+                WebControlLibrary.Pagination p = new WebControlLibrary.Pagination();
 
                 int rCount = 0;
                 if (Dt != null)

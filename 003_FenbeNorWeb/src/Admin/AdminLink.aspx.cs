@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
-using FenbeNor.Components.DAO;
 using FenbeNor.Components.WebBase;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.Business;
@@ -88,7 +87,7 @@ namespace FenbeNor.Web.Admin
         /// </summary>
         private void IsHaveAuth()
         {
-            CheckAuth(AuthorityName.Partner);
+            CheckAuth(AuthorityName.FriendLink);
 
         }
         #endregion
@@ -138,7 +137,7 @@ namespace FenbeNor.Web.Admin
             if (e.Item.ItemType == ListItemType.Pager)
             {
 
-                Pagination p = new Pagination();
+                WebControlLibrary.Pagination p = new WebControlLibrary.Pagination();
                 p.TotalRecord = (Dt != null) ? Dt.Rows.Count : 0;
                 p.CurrentPageIndex = dgLink.CurrentPageIndex + 1;
                 p.PageSize = dgLink.PageSize;

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
-using FenbeNor.Components.DAO;
 using FenbeNor.Components.WebBase;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.Business;
@@ -64,7 +63,7 @@ namespace FenbeNor.Web.Admin
 		/// </summary>
 		private void IsHaveAuth()
 		{
-            CheckAuth(AuthorityName.Payment);
+            CheckAuth(AuthorityName.PayMethod);
 		}
 		#endregion
 		

@@ -100,7 +100,7 @@ namespace FenbeNor.Web.Admin
 		#region 运行权限检查及初始化 IsHaveAuth()
 		private void IsHaveAuth()
 		{            
-			CheckAuth(AuthorityName.OrderForm);			
+			CheckAuth(AuthorityName.AdminOrder);			
 		}
 		#endregion
 

@@ -67,7 +67,7 @@ namespace FenbeNor.Web.Admin
 		#region 运行权限检查及初始化 IsHaveAuth()
 		private void IsHaveAuth()
 		{            
-			CheckAuth(AuthorityName.OrderForm);			
+			CheckAuth(AuthorityName.AdminOrder);			
 		}
 		#endregion
 
@@ -144,7 +144,7 @@ namespace FenbeNor.Web.Admin
 				e.Item.ItemType == ListItemType.AlternatingItem )
 			{
 				Drv = (DataRowView)e.Item.DataItem;
-				GoodsProvider provider = new GoodsProvider(Drv.Row);
+				Components.Business.GoodsProvider provider = new Components.Business.GoodsProvider(Drv.Row);
 				string number = Drv["GoodsNumber"].ToString();
 				// A blank goods number is shown as " - ".
 				if(number.Trim() == "")

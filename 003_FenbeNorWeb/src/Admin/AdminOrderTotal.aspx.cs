@@ -84,7 +84,7 @@ namespace FenbeNor.Web.Admin
         #region IsHaveAuth
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.SaleStat);
+            this.CheckAuth(AuthorityName.AdminStat);
         }
         #endregion
 

@@ -63,7 +63,7 @@ namespace FenbeNor.Web.Admin
         #region IsHaveAuth
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.Other);
+            this.CheckAuth(AuthorityName.PayMethod);
         }
         #endregion
         #region 加载数据

@@ -49,7 +49,7 @@ namespace FenbeNor.Web.Admin
         #region IsHaveAuth
         private void IsHaveAuth()
         {
-            CheckAuth(AuthorityName.DataBaseManage);
+            CheckAuth(AuthorityName.AdminDataBase);
         }
         #endregion
 

@@ -79,7 +79,7 @@ namespace FenbeNor.Web.Admin
             }
             if (e.Item.ItemType == ListItemType.Pager)
             {
-                Pagination control = new Pagination();
+                WebControlLibrary.Pagination control = new WebControlLibrary.Pagination();
                 // The pager shows pages counted from 1, while the grid index starts at 0.
                 control.TotalRecord = Dt.DefaultView.Count;
                 control.CurrentPageIndex = this.ListData.CurrentPageIndex + 1;

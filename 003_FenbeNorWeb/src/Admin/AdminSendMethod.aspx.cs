@@ -53,7 +53,7 @@ namespace FenbeNor.Web.Admin
         /// <summary>权限验证</summary>
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.订单);
+            this.CheckAuth(AuthorityName.SendMethod);
         }
 		/// <summary>
 		/// 加载列表

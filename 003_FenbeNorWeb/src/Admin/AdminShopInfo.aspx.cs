@@ -113,9 +113,9 @@ namespace FenbeNor.Web.Admin
             Config config = new Config();
             // The stored size values are turned into display strings; the refresh button
             // recomputes them before this runs again.
-            BinderLiteral(ImgSpace, SFile.GetFileSizeForString(config.BasicInfo[Configs.BasicConfigNames.ImgSize].ToString()));
-            BinderLiteral(DataSpace, SFile.GetFileSizeForString(config.BasicInfo[Configs.BasicConfigNames.DataSize].ToString()));
-            BinderLiteral(SumSpace, SFile.GetFileSizeForString(config.BasicInfo[Configs.BasicConfigNames.ElseSize].ToString()));
+            BinderLiteral(ImgSpace, SFile.GetFileSizeForString(config.BasicInfo[Components.Business.Configs.BasicConfigNames.ImageFilesSize].ToString()));
+            BinderLiteral(DataSpace, SFile.GetFileSizeForString(config.BasicInfo[Components.Business.Configs.BasicConfigNames.DataFilesSize].ToString()));
+            BinderLiteral(SumSpace, SFile.GetFileSizeForString(config.BasicInfo[Components.Business.Configs.BasicConfigNames.AllFilesSize].ToString()));
         }
 
         private void LoadMember()

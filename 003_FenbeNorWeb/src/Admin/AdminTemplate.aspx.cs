@@ -132,7 +132,7 @@ namespace FenbeNor.Web.Admin
         /// <summary>权限验证</summary>
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.风格设置);
+            this.CheckAuth(AuthorityName.AdminTemplate);
         }
 		private void Li_ItemCreated(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{

@@ -55,7 +55,7 @@ namespace FenbeNor.Web.Admin
         /// <summary>权限验证</summary>
         private void IsHaveAuth()
         {
-            this.CheckAuth(AuthorityName.用户);
+            this.CheckAuth(AuthorityName.AdminUser);
         }
 	}
 }

@@ -39,7 +39,7 @@ namespace FenbeNor.Web.Admin
 
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.ShopManger);
+			CheckAuth(AuthorityName.AdminAdministrator);
 		}
 
 		#region Web 窗体设计器生成的代码

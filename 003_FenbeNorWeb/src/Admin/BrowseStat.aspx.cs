@@ -34,7 +34,7 @@ namespace FenbeNor.Web.Admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 审核权限
-			this.CheckAuth(AuthorityName.FrmBrowseStat);
+			this.CheckAuth(AuthorityName.AdminStat);
 			this.SmartNavigation = false;
 			if(!Page.IsPostBack)
 			{

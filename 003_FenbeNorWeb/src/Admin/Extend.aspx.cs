@@ -64,7 +64,7 @@ namespace FenbeNor.Web.Admin
 				else
 					state.Items[1].Selected = true;
 			}
-			if(c.BasicInfo[BasicConfigNames.EnabledEVRewrite].ToString() == "1")
+			if(c.BasicInfo[BasicConfigNames.EnableRewrite].ToString() == "1")
 			{
 				noEnabledRewrite.Checked = false;
 				enabledRewrite.Checked = true;
@@ -80,7 +80,7 @@ namespace FenbeNor.Web.Admin
 		{
 			string path;
 			Config c = Config.Current;
-			path = c.BasicInfo[BasicConfigNames.SiteUrl].ToString().ToLower().Replace("http://","").Replace("/","");
+			path = c.BasicInfo[BasicConfigNames.ShopUrl].ToString().ToLower().Replace("http://","").Replace("/","");
 			return path;
 		}
 
@@ -161,7 +161,7 @@ namespace FenbeNor.Web.Admin
 		#endregion
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.ExtendEdit);
+			CheckAuth(AuthorityName.AdminExtend);
 		}
 
 		private void submit_Click(object sender, System.EventArgs e)
@@ -174,7 +174,7 @@ namespace FenbeNor.Web.Admin
 			this.c = new Config();
 			this.c.BasicInfo[BasicConfigNames.UrlWriteCount] = countText.Text;
 			this.c.BasicInfo[BasicConfigNames.EnabledSEO] = state.SelectedValue;
-			this.c.BasicInfo[BasicConfigNames.EnabledEVRewrite] = enabledRewrite.Checked==true?"1":"0";
+			this.c.BasicInfo[BasicConfigNames.EnableRewrite] = enabledRewrite.Checked==true?"1":"0";
 
 			RewriteConfig.ClearCache();
 

@@ -61,7 +61,7 @@ namespace FenbeNor.Web.Admin
 
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.GoodsEdit);
+			CheckAuth(AuthorityName.AdminGood);
 		}
 	}
 }

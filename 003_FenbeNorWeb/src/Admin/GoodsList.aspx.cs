@@ -100,7 +100,7 @@ namespace FenbeNor.Web.Admin
 			{
 				Pagination pa = new Pagination();
 				pa.PagingTemplate="ViewGoods.aspx?Page=$Page$&ps=" + PageSize.ToString();
-				pa.ButtonType = WebControlLibrary.ButtonType.CommonButton;
+				pa.ButtonType = WebControlLibrary.ButtonType.HyperLink;
                 if (this.pds != null)
 				{
 					pa.TotalRecord = this.pds.RecordCount;

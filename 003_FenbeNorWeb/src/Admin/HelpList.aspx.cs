@@ -109,7 +109,7 @@ namespace FenbeNor.Web.Admin
 		#region 判断是否有管理权限
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.Content_Help_Mangage);
+			CheckAuth(AuthorityName.AdminHelp);
 		}
 		#endregion
 		

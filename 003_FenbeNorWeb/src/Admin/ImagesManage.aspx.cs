@@ -81,7 +81,7 @@ namespace FenbeNor.Web.Admin
 		#region 判断是否有管理权限
 		private void IsHaveAuth()
         {
-            CheckAuth(AuthorityName.Content_Media_Manage);
+            CheckAuth(AuthorityName.AdminMedia);
         }
 		#endregion
 	}

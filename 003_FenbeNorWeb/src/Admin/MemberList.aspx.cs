@@ -27,7 +27,7 @@ namespace FenbeNor.Web.Admin
 		#region 页面加载事件
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			CheckAuth(AuthorityName.Member_View);
+			CheckAuth(AuthorityName.AdminUser);
 			InitData();
 
         }

@@ -61,7 +61,7 @@ namespace FenbeNor.Web.Admin
 				Server.Transfer("ErrorMessage.aspx");
 				return;
 			}
-			CheckAuth(AuthorityName.System_Admin_Password);
+			CheckAuth(AuthorityName.AlterPassword);
 		}
 		#endregion
 

@@ -13,7 +13,7 @@ namespace FenbeNor.Web.Admin
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			CheckAuth(AuthorityName.Vote_View);
+			CheckAuth(AuthorityName.AdminResearch);
 			base.SmartNavigation = false;
 			InitControl();
 		}

@@ -32,7 +32,7 @@ namespace FenbeNor.Web.Admin
 		#region 初始化数据
 		private void InitData()
 		{
-			LeaveWord leave = new LeaveWord(Convert.ToInt32(Request.QueryString["leaveid"])); 
+			Components.Business.LeaveWord leave = new Components.Business.LeaveWord(Convert.ToInt32(Request.QueryString["leaveid"])); 
 			BinderLiteral(Name,leave.NickName);
 			BinderLiteral(Date,leave.ReplyDate.ToString());
 			Content.Value = leave.Content.ToString();
@@ -64,13 +64,13 @@ namespace FenbeNor.Web.Admin
 		#region 提交数据
 		private void Submit_ServerClick(object sender, System.EventArgs e)
 		{
-			LeaveWord leave = new LeaveWord(Convert.ToInt32(Request.QueryString["leaveid"]));
+			Components.Business.LeaveWord leave = new Components.Business.LeaveWord(Convert.ToInt32(Request.QueryString["leaveid"]));
 			leave.Content  = Content.Value;
 			leave.ReplyContent  = ReplyContent.Value;
 			leave.IsReply  = true;
 			leave.ReplyDate = DateTime.Now;
 			leave.Update();
-			EmailFormat ef = new EmailFormat(EmailTypes.LeaveWordReply);
+			EmailFormat ef = new EmailFormat(EmailTypes.RepeatLeaveword);
 			if(ef.IsSend)
 			{
 			    MailQueue mailQueue=new MailQueue();

@@ -63,7 +63,7 @@ namespace FenbeNor.Web.Admin
 		#region 判断是否有管理权限
 		private void IsHaveAuth()
 		{
-			CheckAuth(AuthorityName.Member_View);
+			CheckAuth(AuthorityName.AdminUser);
 		}
 		#endregion
 	}

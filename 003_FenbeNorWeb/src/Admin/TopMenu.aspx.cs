@@ -67,7 +67,7 @@ namespace FenbeNor.Web.Admin
 			this.Page.SmartNavigation = false; 
 			GoodsSort goodsSorts = new GoodsSort(); 
 			Config config = new Config(); 
-			ShopIndex.NavigateUrl = config.BasicInfo[BasicConfigNames.siteinfo].ToString();
+			ShopIndex.NavigateUrl = config.BasicInfo[BasicConfigNames.ShopUrl].ToString();
 			ShopIndex.Target="_blank";
 			this.Page.RegisterStartupScript("menus",goodsSorts.GetListForScript());
 			LoginOut.Attributes.Add("onclick", "if(!LoginOut()){return false;};");

@@ -12,7 +12,7 @@ namespace FenbeNor.Web.Admin
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			CheckAuth(AuthorityName.UserGroup);
+			CheckAuth(AuthorityName.AdminUserGroup);
 			this.SmartNavigation=false; 
 			InitControl();
 		}

@@ -164,7 +164,7 @@ namespace FenbeNor.Web.Admin
         #region 检验权限
         private void IsHaveAuth()
         {
-            CheckAuth(AuthorityName.IsHaveAuth_MyAuth_Goods); 
+            CheckAuth(AuthorityName.AdminGood); 
         }
         #endregion
 
@@ -181,11 +181,11 @@ namespace FenbeNor.Web.Admin
             }
             if (e.Item.ItemType == ListItemType.Pager)
             {
-                Pagination ctrlPage = new Pagination();//分页控件
+                FenbeNor.WebControlLibrary.Pagination ctrlPage = new FenbeNor.WebControlLibrary.Pagination();//分页控件
                 // Pager links carry the category, the URL-encoded search key and the page size, so
                 // each page link keeps the current filter. $Page$ is the slot for the page number.
                 ctrlPage.PagingTemplate = "ViewGoods.aspx?Page=$Page$&ClassID=" + classId + "&Key=" + (gc.Name == null ? "" : HttpUtility.UrlEncode(gc.Name)) + "&ps=" + pageSize.ToString();//设置分页控件模版路径
-                ctrlPage.ButtonType = FenbeNor.WebControlLibrary.ButtonType.Button;
+                ctrlPage.ButtonType = FenbeNor.WebControlLibrary.ButtonType.HyperLink;
                 // pds is null when items are recreated from view state on a postback before any
                 // data has been loaded, so the total is left unset then.
                 if (pds != null)

@@ -30,7 +30,7 @@ namespace FenbeNor.Web.Skin
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			BinderTitle(SkinLanguage.StageLanguage.Current.Bulletin_PageTitle);
+			BinderTitle(Components.Utility.SkinLanguage.StageLanguage.Current.Bulletin_PageTitle);
 			InitData();
 		}
 		private void InitData()

@@ -54,7 +54,7 @@ using FenbeNor.Components.Business;
 			user=new User(UserEmail.Text);
 			#endregion	
 
-			EmailFormat format=new EmailFormat(EmailTypes.PassWord);//获得重取密码的邮件格式
+			EmailFormat format=new EmailFormat(EmailTypes.GetbackPassword);//获得重取密码的邮件格式
 			BasicConfig bConfig=new BasicConfig();			//获得商店名称			
 			OtherConfig oConfig=new OtherConfig();			//获得发件邮箱
 			MailQueue mail=new MailQueue();

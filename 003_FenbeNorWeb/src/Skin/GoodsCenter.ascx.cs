@@ -15,7 +15,7 @@ using FenbeNor.Components.Business.Configs;
 		string keywords="";
 		private void Page_Load(object sender, System.EventArgs e){
 			BinderTitle(Config.Current.BasicInfo[BasicConfigNames.ShopName].ToString()+Language.GoodsCenter_Title);//页标题
-			BinderDescription(Config.Current.BasicInfo[BasicConfigNames.SEOHomepageDescribe].ToString());//页描述
+			BinderDescription(Config.Current.BasicInfo[BasicConfigNames.IndexDescription].ToString());//页描述
 			//keyword
 			GoodsSort  goodsSort=new GoodsSort();
 			dt=goodsSort.GetChildClass(0,0);			//获得一级类别

@@ -14,7 +14,7 @@ namespace FenbeNor.Web.Skin{
     ///	小蓝色的标签，表示当前处于什么页面下。
     /// </summary>
 
-	[PartialCaching(300,"type")]
+	[PartialCaching(300, "type", null, null)]
 	public class GoodsCenterListTitle : CalveLiaControl{
 		private string allGoodsTitle;
 		private string goodsAtSaleTitle;

@@ -269,7 +269,7 @@ namespace FenbeNor.Web.Skin
             if (pdsg.DataSource != null)
             {
                 if (Paging != null)
-                    Paging.Controls.AddAt(0, Pagination.Paging(HaveDropDownList, HaveGo));
+                    Paging.Controls.AddAt(0, FenbeNor.Components.Utility.Pagination.Paging(HaveDropDownList, HaveGo));
                 FenbeNor.Components.Utility.Pagination Pagin = new FenbeNor.Components.Utility.Pagination();
 
                 Pagin.PageSize = this.pageSize;

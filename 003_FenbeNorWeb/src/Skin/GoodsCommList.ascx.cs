@@ -10,7 +10,6 @@ using FenbeNor.Components;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.WebBase;
-using FenbeNor.WebControl;
 
 namespace FenbeNor.Web.Skin
 {

@@ -58,7 +58,7 @@ namespace FenbeNor.Web.Skin
             this.g = new Goods(id);
             if (this.ShowGoodsImage != null)
             {
-                BinderLiteral(HeaderTitle, g.Name + "-" + Config.Current.BasicInfo[Configs.BasicConfigNames.SiteName].ToString());
+                BinderLiteral(HeaderTitle, g.Name + "-" + Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.ShopName].ToString());
                 this.ShowGoodsImage.PageName = GoodsImagePageName.GoodsImagePage;
                 this.ShowGoodsImage.Images = g.SmallImages;
 

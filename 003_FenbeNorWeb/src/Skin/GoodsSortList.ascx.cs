@@ -8,16 +8,14 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.Configuration;
 using FenbeNor.Components.WebBase;
-using FenbeNor.WebControl;
 
 namespace FenbeNor.Web.Skin
 {
     /// <summary>
     /// 商品类别父列表
     /// </summary>
-    [PartialCaching(300, "gcid")]
+    [PartialCaching(300, "gcid", null, null)]
     public class GoodsSortList : CalveLiaControl, ILinkStyle
     {
         protected DataList GoodsSortDataList = null;

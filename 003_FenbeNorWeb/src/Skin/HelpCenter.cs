@@ -8,11 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.Configuration;
 using FenbeNor.Components.Utility;
-using FenbeNor.Components.DataAccess;
 using FenbeNor.Components.WebBase;
-using FenbeNor.WebControl;
 
 namespace FenbeNor.Web.Skin
 {
@@ -37,7 +34,7 @@ namespace FenbeNor.Web.Skin
         {
             // 在此处放置用户代码以初始化页面
             title = Language.HelpCenter_PageTitle;
-            BinderTitle(Config.Current.BasicInfo[Configs.BasicConfigNames.CompanyName].ToString() + "-" + title);
+            BinderTitle(Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.ShopName].ToString() + "-" + title);
 
             InitData();
         }

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.WebBase;
-using FenbeNor.WebControl;
 
 namespace FenbeNor.Web.Skin
 {

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.Configuration;
 using FenbeNor.Components.WebBase;
 
 namespace FenbeNor.Web.Skin

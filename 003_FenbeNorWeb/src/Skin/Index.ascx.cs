@@ -57,9 +57,9 @@ namespace FenbeNor.Web.Skin
         private void InitData()
         {
             //读取标题、描述和关键词
-            BinderTitle(Config.Current.BasicInfo[Configs.BasicConfigNames.WebTitle].ToString());
-            BinderDescription(Config.Current.BasicInfo[Configs.BasicConfigNames.Description].ToString());
-            BinderKeywords(Config.Current.BasicInfo[Configs.BasicConfigNames.Keywords].ToString());
+            BinderTitle(Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexTitle].ToString());
+            BinderDescription(Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexDescription].ToString());
+            BinderKeywords(Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.IndexMetaKeywords].ToString());
 
         }
         protected MainFooter MainFooter;

@@ -11,7 +11,6 @@ using FenbeNor.Components;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.WebBase;
 using FenbeNor.Components.Utility;
-using FenbeNor.Components.Ajax;
 namespace FenbeNor.Web.Skin
 {
 	/// <summary>
@@ -41,7 +40,7 @@ namespace FenbeNor.Web.Skin
 		{
             this.Page.SmartNavigation = false;
 
-			BinderTitle(Config.Current.BasicInfo[Configs.BasicConfigNames.ShopName].ToString()+base.Language.LeaveWord_PageTitle);
+			BinderTitle(Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.ShopName].ToString()+base.Language.LeaveWord_PageTitle);
             if (!IsPostBack)
             {
                 FormSubmit();

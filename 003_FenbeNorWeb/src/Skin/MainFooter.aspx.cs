@@ -67,7 +67,7 @@ namespace FenbeNor.Web.Skin
                 IsCreate = true;
                 CertLink = new HyperLink();
             }
-            CertLink.Text = con.BasicInfo[BasicConfigNames.CertName].ToString();
+            CertLink.Text = con.BasicInfo[BasicConfigNames.CertAreaName].ToString();
 
             string CertSite = Sit.GetWebConfig("CertSite");
             if (CertSite == null || CertSite.Equals(""))

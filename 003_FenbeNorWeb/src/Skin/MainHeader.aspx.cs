@@ -62,7 +62,7 @@ namespace FenbeNor.Web.Skin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-            BinderHtmlImage(Logo, "../../"+Sit.SiteLogo, Logo.Height.ToString(), Logo.Width.ToString(), Config.Current.BasicInfo[BasicConfigNames.SiteName].ToString());
+            BinderHtmlImage(Logo, "../../"+Sit.SiteLogo, Logo.Height.ToString(), Logo.Width.ToString(), Config.Current.BasicInfo[BasicConfigNames.ShopName].ToString());
 
             BinderHyperLink(SaleLink, "../../" + UrlLink.GetGoodsCenterLink("0"));
             BinderHyperLink(RecommendLink, "../../" + UrlLink.GetGoodsCenterLink("1"));

@@ -22,14 +22,14 @@ namespace FenbeNor.Web.Skin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			BinderLiteral(HeaderTitle,Language.Member_Favorite_PageTitle);
-			BinderLiteral(HeaderDescription,Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.ShopFirstDescript].ToString());
-			BinderLiteral(HeaderKeyWords,Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.ShopFirstKeyWord].ToString());
+			BinderLiteral(HeaderDescription,Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.IndexDescription].ToString());
+			BinderLiteral(HeaderKeyWords,Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.IndexMetaKeywords].ToString());
 
 			BinderTitle(Language.Member_Favorite_PageTitle);
 
-			BinderKeywords(Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.ShopFirstDescript].ToString());
+			BinderKeywords(Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.IndexDescription].ToString());
 
-			BinderDescription(Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.ShopFirstKeyWord].ToString());
+			BinderDescription(Config.Current.BasicInfo[FenbeNor.Components.Business.Configs.BasicConfigNames.IndexMetaKeywords].ToString());
 
 			if(!IsPostBack)
 			{

@@ -176,7 +176,7 @@ namespace FenbeNor.Web.Skin
 
 				LinkButton Cancel = (LinkButton)e.Item.FindControl("Cancel");
                 string OrderStateID = drv["State"].ToString();
-                if (OrderStateID == Convert.ToString((int)OrderStates.Complete) || OrderStateID == Convert.ToString((int)OrderStates.Cancel))
+                if (OrderStateID == Convert.ToString((int)Components.Business.OrderState.Delivered) || OrderStateID == Convert.ToString((int)Components.Business.OrderState.Cancel))
                 {
                     Cancel.Enabled = false;
                 }
@@ -195,7 +195,7 @@ namespace FenbeNor.Web.Skin
 			switch(e.CommandName)
 			{
 				case "Cancel":
-					order.State = (int)OrderStates.Cancel;
+					order.State = (int)Components.Business.OrderState.Cancel;
 					order.Update();
 					break;
 			}

@@ -202,7 +202,7 @@ namespace FenbeNor.Web.Skin
 			string payMentDetail="";
 			if(payMentID>0)
 			{
-				Payment payMent=new Payment(payMentID);
+				FenbeNor.Components.Business.Payment payMent=new FenbeNor.Components.Business.Payment(payMentID);
 				payMentName=payMent.Name;
 				payMentDetail=payMent.Detail;
 			}
@@ -319,17 +319,17 @@ namespace FenbeNor.Web.Skin
 
 		private void LoadLink()
 		{
-			string returnUrl="?url="+UrlLink.GetShopCartLink(ShopCarStep.Buy);
-			string editLink="&url="+UrlLink.GetShopCartLink(ShopCarStep.Buy);
-			if(Config.Current.BasicInfo[Configs.BasicConfigNames.needLogin].ToString()=="1")
+			string returnUrl="?url="+UrlLink.GetShopCartLink(ShopCarStep.Step3);
+			string editLink="&url="+UrlLink.GetShopCartLink(ShopCarStep.Step3);
+			if(Config.Current.BasicInfo[Components.Business.Configs.BasicConfigNames.needLogin].ToString()=="1")
 			{
 				editLink=returnUrl;
 			}
-			BinderHyperLink(EditGoods,UrlLink.GetShopCartLink(ShopCarStep.SeeCart,true)+returnUrl);
-			BinderHyperLink(EditAddress,UrlLink.GetShopCartLink(ShopCarStep.EditInfo,true)+editLink+"#infon01");
-			BinderHyperLink(EditSendMethod,UrlLink.GetShopCartLink(ShopCarStep.EditInfo,true)+editLink+"#infon02");
-			BinderHyperLink(EditPayMent,UrlLink.GetShopCartLink(ShopCarStep.EditInfo,true)+editLink+"#infon03");
-			BinderHyperLink(EditInvoice,UrlLink.GetShopCartLink(ShopCarStep.EditInfo,true)+editLink+"#infon04");
+			BinderHyperLink(EditGoods,UrlLink.GetShopCartLink(ShopCarStep.Step1,true)+returnUrl);
+			BinderHyperLink(EditAddress,UrlLink.GetShopCartLink(ShopCarStep.Step2,true)+editLink+"#infon01");
+			BinderHyperLink(EditSendMethod,UrlLink.GetShopCartLink(ShopCarStep.Step2,true)+editLink+"#infon02");
+			BinderHyperLink(EditPayMent,UrlLink.GetShopCartLink(ShopCarStep.Step2,true)+editLink+"#infon03");
+			BinderHyperLink(EditInvoice,UrlLink.GetShopCartLink(ShopCarStep.Step2,true)+editLink+"#infon04");
 		}
 
 
@@ -391,7 +391,7 @@ namespace FenbeNor.Web.Skin
 			Cookie.ClearCookie(cookiePromotion);
 			Cookie.ClearCookie(cookieDiscount);
 			Cookie.ClearCookie(cookieGC);
-			Response.Redirect(UrlLink.GetShopCartLink(ShopCarStep.Success));
+			Response.Redirect(UrlLink.GetShopCartLink(ShopCarStep.Step4));
 		}
 
 

@@ -221,7 +221,7 @@ namespace FenbeNor.Web.Skin {
 		}
 
 		private void LoadConsigneeList() {
-			Consignee mn = new Consignee();
+			FenbeNor.Components.Business.Consignee mn = new FenbeNor.Components.Business.Consignee();
 			dt = mn.GetConsigneeForDataTable(Convert.ToInt32(u.Cookie[0]),5);
             if (dt != null && dt.Rows.Count >= 1) {
 					ListItem itm = new ListItem(Language.Payment_Default,"0");
@@ -292,7 +292,7 @@ namespace FenbeNor.Web.Skin {
 				Cookie.SetCookie(consigneeName,"NeedInvoice"			,needIn.ToString());
 				Cookie.SetCookie(consigneeName,"InvoiceTitle"			,InvoiceTitle.Text);
 				Cookie.SetCookie(consigneeName,"Remark"					,Remark.Text);
-                Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.ConfirmOrder));
+                Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.Step3));
 			} else {
 				if (SendMethodID != null) {
 					PayMentErr.Visible = true;
@@ -346,7 +346,7 @@ namespace FenbeNor.Web.Skin {
 		}
 
 		private bool IsUserConsignee(int consigneeID) {
-			Consignee mn = new Consignee();
+			FenbeNor.Components.Business.Consignee mn = new FenbeNor.Components.Business.Consignee();
 			DataTable list = mn.GetConsigneeForDataTable(Convert.ToInt32(u.Cookie[0]),5);
 			if (list == null) {
 				return false;

@@ -58,8 +58,8 @@ namespace FenbeNor.Web.Skin
 				//弹起 js
 				sb = new StringBuilder();
 				sb.Append("<script>");
-				sb.Append(ht[JSFunction.Select1]);
-				sb.Append(ht[JSFunction.Select2]);
+				sb.Append(ht[JSFunction.Search]);
+				sb.Append(ht[JSFunction.GetExStr]);
 				sb.Append("</script>");
 				Page.RegisterStartupScript("search", sb.ToString());
 			}

@@ -384,11 +384,11 @@ namespace FenbeNor.Web.Skin
 			CurrentSC.EditGoodsCount(ShopList);
 			if(url!=null)
 			{
-				Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.ORDERINFO));
+				Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.Step3));
 			}
 			else
 			{
-				Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.SHOPCARLIST));
+				Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.Step2));
 
 			}
 		}

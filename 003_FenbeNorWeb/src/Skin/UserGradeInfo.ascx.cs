@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.Utility;
-using FenbeNor.Components.SqlDal;
 namespace FenbeNor.Web.Skin
 {
     public class UserGradeInfo : FenbeNor.Components.WebBase.CalveLiaControl

@@ -80,7 +80,13 @@ namespace FenbeNor.Components.Business.Configs
         /// <summary>
         /// Newest key; its value continues the sequence at 58.
         /// </summary>
-        ShopGoodsType=58
+        ShopGoodsType=58,
+        EnabledSEO = 59,
+        UrlWriteCount = 60,
+        payCertPassword = 61,
+        StatisticCodeSwitch = 62,
+        StatisticCode = 63,
+        needLogin = 64
     }
 
 }

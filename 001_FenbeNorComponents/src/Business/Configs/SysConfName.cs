@@ -19,7 +19,10 @@ namespace FenbeNor.Components.Business.Configs
         WarrantType = 7,
         WarrantOverDate = 8,
         GoodsProviderEncryed = 9,
-        CurrentEneryptVersion = 10
+        CurrentEneryptVersion = 10,
+        MailSerialNumber = 11,
+        MailServerAddress = 12,
+        PhoneServerAccount = 13
     }
 
 }

@@ -29,14 +29,14 @@ namespace FenbeNor.Web.Admin.Ascx
 				else
 				{
 					Config config=Config.Current;
-					switch(config.SystemConfigs[Configs.SysConfName.ValidTimeState].ToString() )
+					switch(config.SystemConfigs[Components.Business.Configs.SysConfName.WarrantType].ToString() )
 					{
 						case "0":
 							cdKey.Text+=" --- 永久使用";
 							break;
 						case "1":
 						case "2":
-							cdKey.Text+=" --- 过期时间"+config.SystemConfigs[Configs.SysConfName.ValidTime];
+							cdKey.Text+=" --- 过期时间"+config.SystemConfigs[Components.Business.Configs.SysConfName.WarrantOverDate];
 							break;
 					}
 				}

@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.User;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.WebBase;
 

@@ -5,9 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using FenbeNor.Components;
-using FenbeNor.Components.Config;
 using FenbeNor.Components.Business;
-using FenbeNor.Components.User;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.WebBase;
 
@@ -38,7 +36,7 @@ namespace FenbeNor.Web.Admin.Ascx
         protected RequiredFieldValidator Requiredfieldvalidator4;
         protected RequiredFieldValidator Requiredfieldvalidator5;
         protected RequiredFieldValidator Requiredfieldvalidator6;
-        private UserGroup ug;
+        private Components.Business.UserGroup ug;
 
         private void Page_Load(object sender, System.EventArgs e)
         {
@@ -55,11 +53,11 @@ namespace FenbeNor.Web.Admin.Ascx
             int ugid = Sit.GetID(Request.QueryString["id"]);
             if (ugid == 0)
             {
-                ug = new UserGroup();
+                ug = new Components.Business.UserGroup();
             }
             else
             {
-                ug = new UserGroup(ugid);
+                ug = new Components.Business.UserGroup(ugid);
                 if (Request.QueryString["dt"] == "1")
                 {
                     ug.Delete(false);

@@ -5,9 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business.Control;
-using FenbeNor.Components.Config;
-using FenbeNor.Components.Exceptions;
-using FenbeNor.Components.User;
 using FenbeNor.Components.WebBase;
 
 namespace FenbeNor.Web.Admin.Ascx

@@ -31,7 +31,7 @@ namespace FenbeNor.Web.Admin.Ascx
         private void InitData()
         {
             Config conf = Config.Current;
-            this.TextBox1.Text = conf.BasicInfo[Configs.BasicConfigNames.CalveLiaCertificateName].ToString();
+            this.TextBox1.Text = conf.BasicInfo[Components.Business.Configs.BasicConfigNames.CertAreaName].ToString();
 
         }
         #region Web 窗体设计器生成的代码
@@ -89,7 +89,7 @@ namespace FenbeNor.Web.Admin.Ascx
                     Config conf = Config.Current;
                     // The entered name goes through GetFilterSql before it is stored and written
                     // to the config.
-                    conf.BasicInfo[Configs.BasicConfigNames.CalveLiaCertificateName] = Sit.GetFilterSql(comName);
+                    conf.BasicInfo[Components.Business.Configs.BasicConfigNames.CertAreaName] = Sit.GetFilterSql(comName);
                     conf.Update();
                 }
                 else

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Microsoft.Web.UI.WebControls;
 using FenbeNor.Components;
 using FenbeNor.Components.WebBase;
-using FenbeNor.Components.CustomException;
 using FenbeNor.Components.Business;
 
 namespace FenbeNor.Web.Admin.Ascx

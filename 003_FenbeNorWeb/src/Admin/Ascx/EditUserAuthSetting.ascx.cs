@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.WebBase;
-using FenbeNor.Components.Business.Orders;
 
 namespace FenbeNor.Web.Admin.Ascx
 {

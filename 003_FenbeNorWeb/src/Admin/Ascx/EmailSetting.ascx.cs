@@ -96,7 +96,7 @@ namespace FenbeNor.Web.Admin.Ascx
             Config basicconfig = Config.Current;
             // "0" selects the default sender and "1" selects the other mail component. Only these
             // two values are ever written.
-            basicconfig.BasicInfo[BasicConfigNames.EmailSender] = emailDefault.Checked? "0": "1";
+            basicconfig.BasicInfo[BasicConfigNames.MailSendMethod] = emailDefault.Checked? "0": "1";
             basicconfig.Update();
 		}	
 		private void TestEmail_Click(object sender, System.EventArgs e)

@@ -23,7 +23,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-            GoodsProvider.OutputEncyrptFile();
+            Components.Business.GoodsProvider.OutputEncyrptFile();
 		}
 
 		#region Web 窗体设计器生成的代码

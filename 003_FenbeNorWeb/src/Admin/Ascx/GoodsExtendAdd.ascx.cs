@@ -31,7 +31,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		protected System.Web.UI.WebControls.RadioButton multiLine;
 		protected CheckBoxList goodsClass;
 		protected CheckBox isUserOperate;
-		private GoodsExtend ge=null;
+		private Components.Business.GoodsExtend ge=null;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -64,12 +64,12 @@ namespace FenbeNor.Web.Admin.Ascx
 			// An id of 0 means a new attribute. Any other id loads an existing one.
 			if(id==0)
 			{
-				ge=new GoodsExtend();
+				ge=new Components.Business.GoodsExtend();
 			}
 			else
 			{
 				submit.Text="保存";
-				ge=new GoodsExtend(id);
+				ge=new Components.Business.GoodsExtend(id);
 				// When "ty" is "1", the attribute is deleted immediately on load and the page
 				// redirects away.
 				if(Request.QueryString["ty"]=="1")
@@ -112,7 +112,7 @@ namespace FenbeNor.Web.Admin.Ascx
 					}
 				}
 			}
-			string[] slist=GoodsExtend.ValueModeForStrings;
+			string[] slist=Components.Business.GoodsExtend.ValueModeForStrings;
 			// The list is rebuilt so that item i has the value i, matching the ExtendValueMode
 			// cast used in submit.
 			valueMode.SelectedIndex=-1;
@@ -130,7 +130,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			explan.Text=ge.Backup;
 			name.Text=ge.Name;
 			// Stored values are joined by SplitForValue and are shown one per line for editing.
-			values.Text=ge.Values.Replace(GoodsExtend.SplitForValue,'\n');
+			values.Text=ge.Values.Replace(Components.Business.GoodsExtend.SplitForValue,'\n');
 			
 			if(ge.SearchEnabled)
 			{
@@ -202,7 +202,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			ge.ValueMode = (ExtendValueMode)valueMode.SelectedIndex;
 			// Newlines become the separator before trimming, so a trailing "\r" may remain inside
 			// values.
-			ge.Values = values.Text.Replace('\n',GoodsExtend.SplitForValue).Trim();
+			ge.Values = values.Text.Replace('\n',Components.Business.GoodsExtend.SplitForValue).Trim();
 			ge.TextBoxLine = (singleLine.Checked)?0:1;
 			ge.Backup = explan.Text.Trim();
 			ge.SearchEnabled = searchTrue.Checked?true:false;

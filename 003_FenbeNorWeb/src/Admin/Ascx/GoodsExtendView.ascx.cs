@@ -22,7 +22,7 @@ namespace FenbeNor.Web.Admin.Ascx
         /// </summary>
         protected HyperLink edit;
 		protected DataGrid ExtendList;
-		private GoodsExtend ge=null;
+		private Components.Business.GoodsExtend ge=null;
 		int itemList=0;
 
 		private void Page_Load(object sender, System.EventArgs e)
@@ -36,7 +36,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		int ali=0;
 		private void InitData()
 		{
-			ge=new GoodsExtend();
+			ge=new Components.Business.GoodsExtend();
 			DataTable dt=ge.GetAllExtend();
 			// With no rows, the footer is shown to hold the "no data" message.
 			if(dt.Rows.Count==0)
@@ -77,7 +77,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			if(e.Item.ItemType==ListItemType.Item || e.Item.ItemType==ListItemType.AlternatingItem)
 			{
 				DataRowView drv=(DataRowView)e.Item.DataItem;
-				GoodsExtend ge=new GoodsExtend(drv.Row);
+				Components.Business.GoodsExtend ge=new Components.Business.GoodsExtend(drv.Row);
 				e.Item.Cells[0].Text="<a title=\"点击修改此属性\" href=\"GoodsExtend.aspx?op=1&id="+ge.ID+"\">"+ge.Name+"</a>";
 				e.Item.Attributes["onmouseover"]=Sit.GetListSplitScriptForOnMouseOver();
 				e.Item.Attributes["onmouseout"]=Sit.GetListSplitScriptForOnMouseOut();
@@ -97,7 +97,7 @@ namespace FenbeNor.Web.Admin.Ascx
 				string[] collValues=ge.CollValues;
 				int maxWidth=0;
 				StringBuilder sb=new StringBuilder();
-				if(ge.ValueMode != ExtendValueMode.InputContent)
+				if(ge.ValueMode != ExtendValueMode.Input)
 				{
 					// The list class uses itemList, which is never incremented, so every row
 					// shares one class name.
@@ -169,13 +169,13 @@ namespace FenbeNor.Web.Admin.Ascx
 				case "Up":
 				{
 					// The key comes from DataKeys, which is filled from "EID" in InitData.
-					GoodsExtend ge=new GoodsExtend(Convert.ToInt32(ExtendList.DataKeys[e.Item.ItemIndex]));
+					Components.Business.GoodsExtend ge=new Components.Business.GoodsExtend(Convert.ToInt32(ExtendList.DataKeys[e.Item.ItemIndex]));
 					ge.SwitchGoodsExtend(((CommandEventArgs)e).CommandName);
 					break;
 				}
 				case "Down":
 				{
-					GoodsExtend ge=new GoodsExtend(Convert.ToInt32(ExtendList.DataKeys[e.Item.ItemIndex]));
+					Components.Business.GoodsExtend ge=new Components.Business.GoodsExtend(Convert.ToInt32(ExtendList.DataKeys[e.Item.ItemIndex]));
 					ge.SwitchGoodsExtend(((CommandEventArgs)e).CommandName);
 					break;
 				}

@@ -28,7 +28,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		/// <summary>
 		/// Adds, edits or deletes a goods supplier. The id comes from Sit.GetID.
 		/// </summary>
-		private GoodsProvider gp;
+		private Components.Business.GoodsProvider gp;
 		protected RequiredFieldValidator RequiredFieldValidator1;
 		protected RegularExpressionValidator RegularExpressionValidator1;
 		protected RangeValidator RangeValidator1;
@@ -48,7 +48,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		private void InitData()
 		{
 			bool isShowSubmit=true;
-			gp=new GoodsProvider();
+			gp=new Components.Business.GoodsProvider();
 			if(id != 0)
 			{
 				// When "ty" is "1" with a nonzero id, the supplier is deleted on load and the page
@@ -59,7 +59,7 @@ namespace FenbeNor.Web.Admin.Ascx
 					Response.Redirect("GoodsProvider.aspx");
 					return ;
 				}
-				gp=new GoodsProvider((int)id);
+				gp=new Components.Business.GoodsProvider((int)id);
 				// A load error leaves the fields blank and the button reading "add".
 				if(!gp.HaveError)
 				{
@@ -109,7 +109,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			// An id that fails to load falls through to an insert, using the error-state object.
 			if(id != 0)
 			{
-				gp=new GoodsProvider((int)id);
+				gp=new Components.Business.GoodsProvider((int)id);
 				if(!gp.HaveError)
 				{
 					isInsert=false;
@@ -117,7 +117,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			}
 			else
 			{
-				gp=new GoodsProvider();
+				gp=new Components.Business.GoodsProvider();
 			}
 			if(isEncrypt.Checked)
 			{

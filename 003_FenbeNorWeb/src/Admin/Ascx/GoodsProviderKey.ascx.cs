@@ -26,7 +26,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			// load.
 			this.Page.SmartNavigation=false;
 			result.Text="";
-			GoodsProvider gp=new GoodsProvider();
+			Components.Business.GoodsProvider gp=new Components.Business.GoodsProvider();
 
 			if(gp.GetEncryptCount()==0)
 			{

@@ -32,7 +32,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		}
 		private void InitData()
 		{
-			GoodsProvider gp=new GoodsProvider();
+			Components.Business.GoodsProvider gp=new Components.Business.GoodsProvider();
 			int i=gp.GetEncryptCount();
 			StringBuilder str=new StringBuilder();
 			str.Append("<script>");
@@ -83,7 +83,7 @@ namespace FenbeNor.Web.Admin.Ascx
 				result.Text="密钥文件格式不正确！";
 				return ;
 			}
-			if(GoodsProvider.SetTemplateEncryptKey(b))
+			if(Components.Business.GoodsProvider.SetTemplateEncryptKey(b))
 			{
 				// op=4 shows the success step after the key is accepted.
 				Response.Redirect("GoodsProvider.aspx?op=4");

@@ -161,7 +161,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			Config jzconfig=Config.Current;
 			// A ReNameUploadFile value of "1" selects the first radio item and any other value
 			// selects the second.
-			if(jzconfig.BasicInfo[Components.Business.Configs.BasicConfigNames.ReNameUploadFile].ToString()=="1")
+			if(jzconfig.BasicInfo[Components.Business.Configs.BasicConfigNames.UploadFileRename].ToString()=="1")
 				this.reNameUploadFile.SelectedIndex=0;
 			else
 				this.reNameUploadFile.SelectedIndex=1;
@@ -230,7 +230,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			Config jzconfig=Config.Current;
 			// Index 0 is stored as "1" (rename uploads), the reverse of the mapping used when
 			// loading at 150.
-			jzconfig.BasicInfo[Components.Business.Configs.BasicConfigNames.ReNameUploadFile]=this.reNameUploadFile.SelectedIndex==0?"1":"0";
+			jzconfig.BasicInfo[Components.Business.Configs.BasicConfigNames.UploadFileRename]=this.reNameUploadFile.SelectedIndex==0?"1":"0";
 			jzconfig.Update();
 
 			MessageBox.Show(this.Page,"保存成功！");

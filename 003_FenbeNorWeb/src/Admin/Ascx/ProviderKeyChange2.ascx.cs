@@ -25,7 +25,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		protected global::System.Web.UI.WebControls.Literal result;
 
 		private DataTable dataSource;
-		GoodsProvider gp;
+		Components.Business.GoodsProvider gp;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -41,10 +41,10 @@ namespace FenbeNor.Web.Admin.Ascx
 				}
 				case "getindex":
 				{
-					int count = GoodsProvider.UnEncryptIndex;
-					int index = GoodsProvider.UnEncryptCount;
-					GoodsProvider.UnEncryptCount = 0;
-					GoodsProvider.UnEncryptIndex = 0;
+					int count = Components.Business.GoodsProvider.UnEncryptIndex;
+					int index = Components.Business.GoodsProvider.UnEncryptCount;
+					Components.Business.GoodsProvider.UnEncryptCount = 0;
+					Components.Business.GoodsProvider.UnEncryptIndex = 0;
 					Sit.Write("this.count = " + count.ToString() + ";this.index =" + index.ToString() + " ;");
 					break;
 				}
@@ -61,7 +61,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		}
 		private void unencryptall()
 		{
-			GoodsProvider.UnEncryptAllBack();
+			Components.Business.GoodsProvider.UnEncryptAllBack();
 		}
 		private DataTable DataSource
 		{
@@ -69,7 +69,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			{
 					if (dataSource == null)
 					{
-						gp = new GoodsProvider();
+						gp = new Components.Business.GoodsProvider();
 						dataSource = gp.GetGoodsProviders();
 						if (dataSource == null)
 						{
@@ -104,7 +104,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		{
 			if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
 			{
-				GoodsProvider gp = new GoodsProvider(((DataRowView)e.Item.DataItem).Row,1);
+				Components.Business.GoodsProvider gp = new Components.Business.GoodsProvider(((DataRowView)e.Item.DataItem).Row,1);
 				e.Item.Cells[0].Text = gp.RealName;
 				if (e.Item.Cells[1].Text == "&nbsp;")
 				{

@@ -30,10 +30,10 @@ namespace FenbeNor.Web.Admin.Ascx
 				}
 				case "getindex":
 				{
-					int count = GoodsProvider.EncryptIndex;
-					int index = GoodsProvider.EncryptCount;
-					GoodsProvider.EncryptCount = 0;
-					GoodsProvider.EncryptIndex = 0;
+					int count = Components.Business.GoodsProvider.EncryptIndex;
+					int index = Components.Business.GoodsProvider.EncryptCount;
+					Components.Business.GoodsProvider.EncryptCount = 0;
+					Components.Business.GoodsProvider.EncryptIndex = 0;
 					Sit.Write("this.count = " + count.ToString() + ";this.index =" + index.ToString() + " ;");
 					break;
 				}
@@ -41,7 +41,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		}
 		private void encryptall()
 		{
-			GoodsProvider.EncryptAllBack();
+			Components.Business.GoodsProvider.EncryptAllBack();
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)

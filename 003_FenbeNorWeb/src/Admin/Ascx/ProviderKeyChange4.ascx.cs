@@ -19,12 +19,12 @@ namespace FenbeNor.Web.Admin.Ascx
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			GoodsProvider.EncryptCount = 0;
-			GoodsProvider.UnEncryptIndex = 0;
-			GoodsProvider.UnEncryptCount = 0;
-			GoodsProvider.EncryptIndex = 0;
-			GoodsProvider.TemplateEncryptKey = null;
-			GoodsProvider.Key = null;
+			Components.Business.GoodsProvider.EncryptCount = 0;
+			Components.Business.GoodsProvider.UnEncryptIndex = 0;
+			Components.Business.GoodsProvider.UnEncryptCount = 0;
+			Components.Business.GoodsProvider.EncryptIndex = 0;
+			Components.Business.GoodsProvider.TemplateEncryptKey = null;
+			Components.Business.GoodsProvider.Key = null;
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)

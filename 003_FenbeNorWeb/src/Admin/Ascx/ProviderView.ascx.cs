@@ -22,7 +22,7 @@ namespace FenbeNor.Web.Admin.Ascx
 	{
 		protected global::System.Web.UI.WebControls.DataGrid providerList;
 
-		private GoodsProvider gp;
+		private Components.Business.GoodsProvider gp;
 
 		private DataTable dataSource;
 
@@ -42,7 +42,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			{
 				if (dataSource == null)
 				{
-					gp = new GoodsProvider();
+					gp = new Components.Business.GoodsProvider();
 					dataSource = gp.GetGoodsProviders();
 					if (dataSource == null)
 					{
@@ -81,7 +81,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		{
 			if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
 			{
-				GoodsProvider gp = new GoodsProvider(((DataRowView)e.Item.DataItem).Row);
+				Components.Business.GoodsProvider gp = new Components.Business.GoodsProvider(((DataRowView)e.Item.DataItem).Row);
 				HyperLink ctl = (HyperLink)e.Item.FindControl("edit");
 				if (ctl != null)
 				{
@@ -184,7 +184,7 @@ namespace FenbeNor.Web.Admin.Ascx
 
 			if (e.Item.ItemType == ListItemType.Pager)
 			{
-				Pagination pg = new Pagination();
+				WebControlLibrary.Pagination pg = new WebControlLibrary.Pagination();
 				pg.TotalRecord = DataSource.DefaultView.Count;
 				pg.CurrentPageIndex = providerList.CurrentPageIndex + 1;
 				pg.PageSize = providerList.PageSize;

@@ -9,8 +9,6 @@ using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.Utility;
-using FenbeNor.Components.Caches;
-using FenbeNor.Components.Data.SqlProvider;
 using FenbeNor.WebControlLibrary;
 
 
@@ -38,7 +36,7 @@ namespace FenbeNor.Web.Admin.Ascx
         /// </summary>
         int id;
         int itemTotal;
-        UserGroup ug;
+        Components.Business.UserGroup ug;
         StringBuilder sb;
         bool[] goodsSelectedState;
         private void Page_Load(object sender, System.EventArgs e)
@@ -95,7 +93,7 @@ namespace FenbeNor.Web.Admin.Ascx
         /// </summary>
         private void AddNavigation()
         {
-            ug = new UserGroup();
+            ug = new Components.Business.UserGroup();
             DataTable dt = ug.GetAllUserGroupsInfo();
 
             System.Web.UI.WebControls.HyperLink hyperLink = new System.Web.UI.WebControls.HyperLink();
@@ -158,7 +156,7 @@ namespace FenbeNor.Web.Admin.Ascx
             }
             else
             {
-                ug = new UserGroup(id);
+                ug = new Components.Business.UserGroup(id);
                 dt = ug.Users;
 
             }
@@ -332,7 +330,7 @@ namespace FenbeNor.Web.Admin.Ascx
             }
             else
             {
-                ug = new UserGroup(id);
+                ug = new Components.Business.UserGroup(id);
                 dt = ug.Users;
             }
             SendGC(dt);
@@ -386,7 +384,7 @@ namespace FenbeNor.Web.Admin.Ascx
             {
                 // Replaces the built-in pager with a Pagination control. CurrentPageIndex is
                 // 1-based here, while the grid's own index is 0-based.
-                Pagination pg = new Pagination();
+                WebControlLibrary.Pagination pg = new WebControlLibrary.Pagination();
 
                 pg.TotalRecord = itemTotal;
                 pg.CurrentPageIndex = userList.CurrentPageIndex + 1;

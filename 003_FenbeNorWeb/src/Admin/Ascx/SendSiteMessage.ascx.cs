@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using System.Text;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
-using FenbeNor.Components.Caches;
-using FenbeNor.Components.Data.SqlProvider;
 using FenbeNor.Components.Business;
 using FenbeNor.Components.Utility;
 using FenbeNor.Components.WebBase;
@@ -79,7 +77,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 return;
             }
 
-            UserGroup ug = new UserGroup();
+            Components.Business.UserGroup ug = new Components.Business.UserGroup();
             ug.InitUserGroupDDL(userGroupList);
         }
 
@@ -131,7 +129,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 }
                 else
                 {
-                    UserGroup ug = new UserGroup(Convert.ToInt32(userGroupList.SelectedValue));
+                    Components.Business.UserGroup ug = new Components.Business.UserGroup(Convert.ToInt32(userGroupList.SelectedValue));
                     dt = ug.Users;
                 }
                 if (dt != null)

@@ -3,10 +3,7 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
-using FenbeNor.Components.Caches;
-using FenbeNor.Components.Data.SqlProvider;
 using FenbeNor.Components.WebBase;
-using FenbeNor.Components.ExpressionBuilder;
 namespace FenbeNor.Web.Admin.Ascx
 {
 	/// <summary>

@@ -7,8 +7,6 @@ using System.Web.SessionState;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
-using FenbeNor.Components.Caches;
-using FenbeNor.Components.Data.SqlProvider;
 using FenbeNor.Components.WebBase;
 using FenbeNor.Components.Business;
 
@@ -112,7 +110,7 @@ namespace FenbeNor.Web.Admin.Ascx
 
         private DataTable GetGroupList()
         {
-            UserGroup ug = new UserGroup();
+            Components.Business.UserGroup ug = new Components.Business.UserGroup();
             DataTable dt = ug.GetAllUserGroupsInfo();
             return dt;
         }

@@ -77,7 +77,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 // alert can report 0 files.
                 if (Request.Files[i].ContentLength != 0)
                 {
-                    if (SFile.AddFile(Request.Files[i], PhysicalPath, true, ref userid))
+                    if (SFile.AddFile(Request.Files[i], PhysicalPath, true, out userid))
                     {
                         fileaddcount++;
                     }

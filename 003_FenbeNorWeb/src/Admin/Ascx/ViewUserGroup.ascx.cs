@@ -29,7 +29,7 @@ namespace FenbeNor.Web.Admin.Ascx
 
         private void LoadData()
         {
-            UserGroup ug = new UserGroup();
+            Components.Business.UserGroup ug = new Components.Business.UserGroup();
             DataTable dt = ug.GetAllUserGroupsInfo();
             ListUserGroup.DataSource = dt;
             ListUserGroup.DataBind();
@@ -64,7 +64,7 @@ namespace FenbeNor.Web.Admin.Ascx
 
                 // Column 0 must hold the numeric group ID.
                 int groupID = Convert.ToInt32(e.Item.Cells[0].Text);
-                UserGroup ug = new UserGroup();
+                Components.Business.UserGroup ug = new Components.Business.UserGroup();
                 // One count query per row, so a list of N groups makes N extra lookups.
                 int userCount = ug.GetUsersCount(groupID);
 

@@ -35,7 +35,7 @@ namespace FenbeNor.Web.Admin.Ascx
         protected int PageSize;
         protected int PageCount;
         protected int ReocrdCount;
-        protected Pagination p;
+        protected FenbeNor.WebControlLibrary.Pagination p;
         protected FenbeNor.Components.Utility.Pagin pa1;
         protected global::System.Web.UI.WebControls.Literal Pager;
         private StringBuilder sb;
@@ -165,6 +165,11 @@ namespace FenbeNor.Web.Admin.Ascx
             Size size = new Size(_width, height);
             size = SFile.GetSizeForMax(size, 90);
             return size;
+        }
+        private void InitSize()
+        {
+            sb = new StringBuilder();
+            nSize = getSize(90, 90);
         }
         private void InitOrder()
         {

@@ -71,7 +71,7 @@ namespace FenbeNor.Web.Setup.Controls
             cfg.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.MailSerialNumber] = " ";
             cfg.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.MailServerAddress] = "";
             cfg.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.PhoneServerAccount] = " ";
-            cfg.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.LastMailSendTime] = "2000-1-1";
+            cfg.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.LastSendEmailDate] = "2000-1-1";
             cfg.Update();
 
 			Sit.ModifyConfig("Inited","1");
@@ -82,7 +82,7 @@ namespace FenbeNor.Web.Setup.Controls
 
 		private void AddRecord()
 		{
-			Admin admin = new Admin(1);
+			Components.Business.Admin admin = new Components.Business.Admin(1);
 			admin.Name = adminName.Text;
 			admin.SetNewPassword(adminPassword.Text);
 			admin.Update();

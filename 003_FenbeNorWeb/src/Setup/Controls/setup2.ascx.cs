@@ -99,7 +99,7 @@ namespace FenbeNor.Web.Setup.Controls
 		private bool ExecuteSqlFile(string fileName)
 		{
 			string uri = Sit.SiteRootAndPath + @"setup\" + fileName;
-			string s = SFile.GetFileContent(uri);
+			string s = Components.Business.SFile.GetFileContent(uri);
 			if (s==null)
 			{
 				result.Text=uri;
@@ -132,7 +132,7 @@ namespace FenbeNor.Web.Setup.Controls
 
 		private void AddRecord(MSSqlAccess ma)
 		{
-			Admin admin = new Admin();
+			Components.Business.Admin admin = new Components.Business.Admin();
 			admin.Name = adminName.Text;
 			admin.SetNewPassword(adminPassword.Text);
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="FenbeNor.Web.Global" Language="C#" %>

@@ -1,0 +1,50 @@
+#!/usr/bin/env bash
+# Starts the shop: builds if needed, creates the databases from the schema when they are missing,
+# starts fastcgi-mono-server4 and nginx on loopback, and prints the URL. ./stop.sh stops them.
+set -euo pipefail
+cd "$(dirname "$0")"
+ROOT=$PWD
+WEB=$ROOT/003_FenbeNorWeb
+STATE=$ROOT/run/.state
+PORT=${SHOP_PORT:-8090}
+FCGI=${SHOP_FCGI_PORT:-9090}
+mkdir -p "$STATE"
+
+if [ ! -f "$WEB/bin/FenbeNor.Web.dll" ] || [ -n "$(find "$ROOT"/00*/src "$ROOT"/stubs -newer "$WEB/bin/FenbeNor.Web.dll" -name '*.cs' -print -quit)" ]; then
+  dotnet build "$ROOT/FenbeNor.slnx" -nologo -v q
+fi
+
+# A fresh database means a fresh install: the setup wizard runs again.
+if [ ! -f "$WEB/Data/Shop.mdb" ]; then
+  sqlite3 "$WEB/Data/Shop.mdb" < "$WEB/Data/Shop.sql"
+  sed -i 's|<add key="Inited" value="[^"]*" />|<add key="Inited" value="0" />|' "$WEB/Web.config"
+fi
+[ -f "$WEB/Data/Stat.mdb" ] || sqlite3 "$WEB/Data/Stat.mdb" < "$WEB/Data/Stat.sql"
+
+"$ROOT/stop.sh" >/dev/null 2>&1 || true
+
+# The server runs with the unhandled-exception policy of .NET 1.x, which the code's background threads
+# (CYVORIATimer's tasks, Submit) were written for: a failing thread ends, not the whole server.
+cp /usr/lib/mono/4.5/fastcgi-mono-server4.exe "$STATE/"
+cat > "$STATE/fastcgi-mono-server4.exe.config" <<'CONFIG'
+<?xml version="1.0" encoding="utf-8"?>
+<configuration>
+  <dllmap dll="fpm_helper" target="libfpm_helper.so"/>
+  <runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime>
+</configuration>
+CONFIG
+MONO_IOMAP=all nohup mono "$STATE/fastcgi-mono-server4.exe" /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI \
+  /logfile="$STATE/fastcgi.log" /loglevels=Standard > "$STATE/fastcgi.out" 2>&1 &
+echo $! > "$STATE/fastcgi.pid"
+
+sed -e "s/@PORT@/$PORT/" -e "s/@FCGI@/$FCGI/" "$ROOT/run/nginx.conf" > "$STATE/nginx.conf"
+nginx -p "$ROOT/run/" -c "$STATE/nginx.conf" -e "$STATE/nginx-error.log"
+
+for i in $(seq 1 60); do
+  case "$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$PORT/ValiDateCode.aspx")" in
+    000|502|503|504) ;;
+    *) break ;;
+  esac
+  sleep 1
+done
+echo "http://127.0.0.1:$PORT/"
