@@ -625,21 +625,18 @@ namespace FenbeNor.Components.DBProvider
 				}
 			}
             // The tree changes above must run before this row update, because they read cClass's
-            // old ParentStr, Depth and Child values.
-            sql = "Update CYVORIA_Class Set [ClassName] = @ClassName, [ParentID] = @ParentID, [RootID] = @RootID, [ParentStr] = @ParentStr, [Child] = @Child, [Depth] = @Depth, [Hidden] = @Hidden, [Orders] = @Orders, [ArticleClassID] = @ArticleClassID, [TemplateClass] = @TemplateClass, [SPID] = @SPID  Where [ClassID] = @ClassID ";
-			OleDbParameter[] Parameter=new OleDbParameter[12];
+            // old ParentStr, Depth and Child values; they have already set the moved class's new
+            // RootID, ParentStr and Depth, so only its parent and own fields are written here.
+            sql = "Update CYVORIA_Class Set [ClassName] = @ClassName, [ParentID] = @ParentID, [Hidden] = @Hidden, [Orders] = @Orders, [ArticleClassID] = @ArticleClassID, [TemplateClass] = @TemplateClass, [SPID] = @SPID  Where [ClassID] = @ClassID ";
+			OleDbParameter[] Parameter=new OleDbParameter[8];
 			Parameter[0]=new OleDbParameter("@ClassName",cClass.Name);
-			Parameter[1]=new OleDbParameter("@ParentID",cClass.ParentID);
-			Parameter[2]=new OleDbParameter("@RootID",cClass.RootID);
-			Parameter[3]=new OleDbParameter("@ParentStr",cClass.ParentStr);
-			Parameter[4]=new OleDbParameter("@Child",cClass.Child);
-			Parameter[5]=new OleDbParameter("@Depth",cClass.Depth);
-			Parameter[6]=new OleDbParameter("@Hidden",cClass.Show);
-			Parameter[7]=new OleDbParameter("@Orders",cClass.Orders);
-			Parameter[8]=new OleDbParameter("@ArticleClassID",cClass.ArticleClassID);
-			Parameter[9]=new OleDbParameter("@TemplateClass",cClass.TemplateClass);
-			Parameter[10]=new OleDbParameter("@SPID",cClass.SPID);
-			Parameter[11]=new OleDbParameter("@ClassID",cClass.ID);
+			Parameter[1]=new OleDbParameter("@ParentID",gClass.RootID == 0 ? 0 : gClass.ID);
+			Parameter[2]=new OleDbParameter("@Hidden",cClass.Show);
+			Parameter[3]=new OleDbParameter("@Orders",cClass.Orders);
+			Parameter[4]=new OleDbParameter("@ArticleClassID",cClass.ArticleClassID);
+			Parameter[5]=new OleDbParameter("@TemplateClass",cClass.TemplateClass);
+			Parameter[6]=new OleDbParameter("@SPID",cClass.SPID);
+			Parameter[7]=new OleDbParameter("@ClassID",cClass.ID);
 			Db.ExecuteNonQuery(sql,CommandType.Text,Parameter);
 			
             // The class's SPID is copied to the class and to every descendant.
