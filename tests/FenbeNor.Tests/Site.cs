@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -159,6 +160,50 @@ namespace FenbeNor.Tests
         static string HttpUtility(string s)
         {
             return System.Web.HttpUtility.UrlEncode(s, Gb2312);
+        }
+
+        /// <summary>
+        /// Fetches a check-code image and reads its four digits the way a person would: each slot is
+        /// compared with every digit drawn in the same font, looking only at the dark blue ink.
+        /// </summary>
+        public string ReadCheckCode(string page)
+        {
+            Send(page, null);
+            using (Bitmap image = new Bitmap(new MemoryStream(Body)))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
+            {
+                StringBuilder code = new StringBuilder();
+                for (int slot = 0; slot < 4; slot++)
+                {
+                    int best = -1, bestScore = int.MinValue;
+                    for (int digit = 0; digit < 10; digit++)
+                    {
+                        using (Bitmap glyph = new Bitmap(60, 22))
+                        using (Graphics g = Graphics.FromImage(glyph))
+                        {
+                            g.Clear(Color.White);
+                            g.DrawString(digit.ToString(), font, Brushes.DarkBlue, 4 + slot * 13, 2);
+                            int score = 0;
+                            for (int x = 4 + slot * 13; x < Math.Min(60, 17 + slot * 13); x++)
+                                for (int y = 0; y < 22; y++)
+                                    if (Ink(glyph.GetPixel(x, y)) == Ink(image.GetPixel(x, y)))
+                                        score++;
+                            if (score > bestScore)
+                            {
+                                bestScore = score;
+                                best = digit;
+                            }
+                        }
+                    }
+                    code.Append(best);
+                }
+                return code.ToString();
+            }
+        }
+
+        static bool Ink(Color c)
+        {
+            return c.B > 80 && c.R < 80 && c.G < 80;
         }
 
         string Send(string path, byte[] form)

@@ -29,7 +29,10 @@ namespace FenbeNor.Components.WebBase
 				{
 					g.DrawLine(Pens.Silver, Sit.CYVORIARan.Next(60), Sit.CYVORIARan.Next(22), Sit.CYVORIARan.Next(60), Sit.CYVORIARan.Next(22));
 				}
-				g.DrawString(code, font, Brushes.DarkBlue, 4, 2);
+				for (int i = 0; i < code.Length; i++)
+				{
+					g.DrawString(code[i].ToString(), font, Brushes.DarkBlue, 4 + i * 13, 2);
+				}
 				g.DrawRectangle(Pens.Gray, 0, 0, 59, 21);
 				image.Save(ms, ImageFormat.Png);
 
