@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
-# Stops what start.sh started.
+# Stops what start.sh started: nginx, the server and the stand-ins.
 cd "$(dirname "$0")"
 STATE=$PWD/run/.state
-for name in nginx fastcgi; do
+for name in nginx fastcgi licence smtp; do
   if [ -f "$STATE/$name.pid" ]; then
     pid=$(cat "$STATE/$name.pid")
     kill "$pid" 2>/dev/null

@@ -271,7 +271,7 @@ namespace FenbeNor.Components
         }
 
         /// <summary>
-        /// 当前网址和路径, 如 http://www.abc.com/shop/ (没有请求时用网站域名)
+        /// 当前网址和路径, 如 http://www.abc.com/shop/ (没有请求时用网站域名, 没有域名时用管理员登录时记下的网址 ShopUrl)
         /// </summary>
         public static string SiteUrlAndPath
         {
@@ -281,7 +281,7 @@ namespace FenbeNor.Components
                 {
                     return GetSiteUrlAndPath(Current.Request.Url.Authority);
                 }
-                return GetSiteUrlAndPath(Domain);
+                return GetSiteUrlAndPath(Domain != "" ? Domain : TWeb.GetDomain(Config.Current.BasicInfo[BasicConfigNames.ShopUrl].ToString()));
             }
         }
 

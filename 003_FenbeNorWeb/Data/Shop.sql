@@ -626,9 +626,9 @@ VALUES (1, '网上商店', '', '', '', '', '', '', '',
   '|||' || '网上商店' ||                  -- IndexTitle
   '|||' || '' ||                         -- IndexDescription
   '|||' || '' ||                         -- IndexMetaKeywords
-  '|||' || '' ||                         -- SmtpServerName
-  '|||' || '' ||                         -- SmtpUserName
-  '|||' || '' ||                         -- SmtpPassword
+  '|||' || '127.0.0.1:2525' ||           -- SmtpServerName (host:port; the SMTP stand-in start.sh runs)
+  '|||' || 'shop@example.com' ||         -- SmtpUserName (also the sender of the shop's mail)
+  '|||' || 'shop' ||                     -- SmtpPassword
   '|||' || '1' ||                        -- ShopOnOff (0 = closed)
   '|||' || '' ||                         -- OffReason
   '|||' || '0' ||                        -- EmailNotify

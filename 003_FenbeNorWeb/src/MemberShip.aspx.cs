@@ -66,7 +66,7 @@ namespace FenbeNor.Web
 		private void LoadControl()
 		{
 			// Built once per application and shared by all requests, since the field is static.
-			// Keys are the "c" values; "3" is not a key.
+			// Keys are the "c" values.
 			if(allGoodsHashTable == null)     //生成HashTable
 			{
 				allGoodsHashTable =new Hashtable(28, 0.5f);
@@ -83,6 +83,7 @@ namespace FenbeNor.Web
 				allGoodsHashTable.Add("12",10);          //收件箱
 				allGoodsHashTable.Add("13",11);          //发件箱
                 allGoodsHashTable.Add("14", 12);          //查看站内信
+				allGoodsHashTable.Add("3",13);          //我的收藏
 			}
 			// Clears everything so the page shows only the one member control chosen below.
 			Controls.Clear();
@@ -93,7 +94,7 @@ namespace FenbeNor.Web
 
 			string ctrlName=string.Empty;
 			// An unknown "c" gives a null lookup, and Convert.ToInt32(null) is 0, so it shows the
-			// order list. For example, c=3 shows OrderAdmin.ascx, and c=12 maps to 10 and shows
+			// order list. For example, c=15 shows OrderAdmin.ascx, and c=12 maps to 10 and shows
 			// the inbox.
 			switch((Height==null)?-1:Convert.ToInt32(allGoodsHashTable[Height]))
 			{
@@ -138,6 +139,9 @@ namespace FenbeNor.Web
                 case 12:
                     ctrlName = "MemberViewSiteMessage.ascx";       //查看站内信
                     break;
+				case 13:
+					ctrlName="MyFavorite.ascx";       //我的收藏
+					break;
 				default:
 					ctrlName="OrderAdmin.ascx";			//不符合以上条件，则默认显示订单管理
 					break;

@@ -1573,16 +1573,18 @@ namespace FenbeNor.WebControlLibrary
             {
                 sb.Append("<div class=\"$ID$_Toolbar\">" + GetOtherOptionBar() + "</div>");
             }
+            // The textarea is shown and the design view hidden until the editor script switches
+            // them, so the text can be edited and posted without the scripts.
             // The textarea is the field that posts the content. Its name becomes ClientID, which
             // is the key read by LoadViewState, the Text getter and the form lookup. Its id
             // becomes StyleID, which the script passes as the editor id.
             sb.Append("\r\n"
             + "                </div>\r\n"
-            + "                <div id=\"$ID$_designEditorArea\" style=\"clear: both; padding-top: 1px;\">\r\n"
+            + "                <div id=\"$ID$_designEditorArea\" style=\"clear: both; padding-top: 1px; display: none;\">\r\n"
             + "                    <iframe id=\"$ID$_designEditor\" style=\"padding: 0px; width: $Width$px;height: $Height$px;\" src=\"about:blank\" class=\"$ID$_DesignBox\">\r\n"
             + "                    </iframe>\r\n"
             + "                </div>\r\n"
-            + "                <div id=\"$ID$_htmlEditorArea\" style=\"clear: both; display: none;\r\n"
+            + "                <div id=\"$ID$_htmlEditorArea\" style=\"clear: both;\r\n"
             + "                    padding-bottom: 1px;\">"
             + "                    <textarea id=\"$ID$\" name=\"$ClientID$\" style=\"padding: 0px; width: $Width$px; height: $Height$px;\" class=\"$ID$_HtmlBox\">"
             + HttpUtility.HtmlEncode(Text)

@@ -50,6 +50,8 @@ namespace FenbeNor.Tests
             ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(Root, script));
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
+            // Without the licence stand-in the licence check goes unanswered and the admin pages stay open.
+            psi.EnvironmentVariables["SHOP_LICENCE"] = "0";
             using (Process p = Process.Start(psi))
             {
                 string output = p.StandardOutput.ReadToEnd();

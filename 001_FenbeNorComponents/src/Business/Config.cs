@@ -584,10 +584,14 @@ namespace FenbeNor.Components.Business
 			get
 			{
 				// An empty table is taken as not yet loaded, so it is parsed lazily on first read;
-				// a table emptied by a caller is rebuilt from the stored string.
-				if (basicInfo.Count == 0)
+				// a table emptied by a caller is rebuilt from the stored string. The shared
+				// Config.Current is read by requests and the timer at once, so one thread fills it.
+				lock (basicInfo)
 				{
-					GetBasicInfo(basicConfig);
+					if (basicInfo.Count == 0)
+					{
+						GetBasicInfo(basicConfig);
+					}
 				}
 				return basicInfo;
 			}
@@ -601,9 +605,12 @@ namespace FenbeNor.Components.Business
 		{
 			get
 			{
-				if (systemConfigs.Count == 0)
+				lock (systemConfigs)
 				{
-					GetSystemConfigs(systemConfig);
+					if (systemConfigs.Count == 0)
+					{
+						GetSystemConfigs(systemConfig);
+					}
 				}
 				return systemConfigs;
 			}

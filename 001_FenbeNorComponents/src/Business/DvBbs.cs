@@ -185,6 +185,11 @@ namespace FenbeNor.Components.Business
 				}
 				this.UserName = u.Email;
 				this.UserPassWord = u.Password;
+				// Cut as SetUserInfoToBbs cuts it: the forum keeps the 16-character form.
+				if (this.UserPassWord.Length == 32)
+				{
+					this.UserPassWord = this.UserPassWord.Substring(8, 16).ToLower();
+				}
 
 				Provider.UpdateUserInfoToBbsDv(this);
 			}

@@ -89,7 +89,7 @@ namespace FenbeNor.Components.Business {
                 goodsCount = Convert.ToInt32(dr["GoodsCount"]);
                 goodsWeight = Convert.ToSingle(dr["GoodsWeight"]);
                 goodsTop = Convert.ToBoolean(dr["GoodsTop"]);
-                goodsTopTime = Convert.ToDateTime(dr["GoodsTopTime"]);
+                if (dr["GoodsTopTime"] != DBNull.Value) goodsTopTime = Convert.ToDateTime(dr["GoodsTopTime"]);
                 goodsAlert = Convert.ToBoolean(dr["GoodsAlert"]);
                 alertCount = Convert.ToInt32(dr["AlertCount"]);
                 goodsState = Convert.ToBoolean(dr["GoodsState"]);
@@ -98,10 +98,10 @@ namespace FenbeNor.Components.Business {
                 bigImgUrl = dr["BigImgUrl"].ToString();
                 smallImgUrl = dr["SmallImgUrl"].ToString();
                 goodsIntro = dr["GoodsIntro"].ToString();
-                joinDate = Convert.ToDateTime(dr["JoinDate"]);
+                if (dr["JoinDate"] != DBNull.Value) joinDate = Convert.ToDateTime(dr["JoinDate"]);
                 updated = Convert.ToBoolean(dr["Updated"]);
-                lastEditDate = Convert.ToDateTime(dr["LastEditDate"]);
-                lastUpdateDate = Convert.ToDateTime(dr["LastUpdateDate"]);
+                if (dr["LastEditDate"] != DBNull.Value) lastEditDate = Convert.ToDateTime(dr["LastEditDate"]);
+                if (dr["LastUpdateDate"] != DBNull.Value) lastUpdateDate = Convert.ToDateTime(dr["LastUpdateDate"]);
                 keywords = dr["Keywords"].ToString();
                 description = dr["Description"].ToString();
                 title = dr["Title"].ToString();

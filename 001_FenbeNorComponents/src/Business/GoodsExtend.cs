@@ -149,6 +149,7 @@ namespace FenbeNor.Components.Business
 				if (Name != string.Empty)
 				{
 					GoodsExtend ex = new GoodsExtend(Name);
+					ex.Orders = ex.ID; // 新属性排在最后，才能上移、下移
 					ex.Update();
 					if (ex.ID != 0)
 					{

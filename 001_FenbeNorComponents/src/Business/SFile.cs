@@ -454,12 +454,12 @@ namespace FenbeNor.Components.Business
 						//解决路径形式冲突问题
 						imgResource=imgResource.Replace(@"/",@"\").Replace(@"\\",@"\");
 						Components.Utility.CYVORIAImage imgOut=new Components.Utility.CYVORIAImage();
-						System.Drawing.Image img=System.Drawing.Image.FromFile(path);
+						System.Drawing.Image img=System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
 						if(WaterType == Components.Configs.WaterType.PicWater)
 						{
 							if(File.Exists(imgResource))
 							{
-								System.Drawing.Image imgWaterMark=System.Drawing.Image.FromFile(imgResource);
+								System.Drawing.Image imgWaterMark=System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(imgResource)));
 								imgOut.DrawingImage(img,imgWaterMark,WaterTransparence,ImagePositionAnign,ImagePositionVAnign,20,20);
 								//保存图片并覆盖源图，返回值表明是否覆盖源图,ref img为调用图像对象的引用
 								imgOut.Save(path,ref img);
@@ -685,7 +685,7 @@ namespace FenbeNor.Components.Business
 			Image img = null;
 			try
 			{
-				img = Image.FromFile(path);
+				img = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
 			}
 			catch
 			{
@@ -1032,7 +1032,7 @@ namespace FenbeNor.Components.Business
 		/// <returns></returns>
 		public static double GetDataFileSize()
 		{
-			return GetDirectorySize(Sit.SiteRootFolder + "data");
+			return GetDirectorySize(Sit.SiteRootFolder + "Data");
 		}
 
 		/// <summary>
@@ -1210,7 +1210,7 @@ namespace FenbeNor.Components.Business
 		public static string DeleteDir(string absolutePath)
 		{
 			string result;
-			string tfolder = UploadFilePathForAbsolute.ToLower() + "/";
+			string tfolder = UploadFilePathForAbsolute + "/";
 			string tFile = Sit.SiteRootAndPath + tfolder + absolutePath;
 			if(!IsInsideUploadFolder(tFile)) return "1";
 			DirectoryInfo di = new DirectoryInfo(tFile);
@@ -1260,7 +1260,7 @@ namespace FenbeNor.Components.Business
 		public static string CreateDirForImage(string cu)
 		{
 			string result;
-			string tFile = Sit.SiteRootAndPath + UploadFilePathForAbsolute.ToLower() + "/" + cu.Replace('/','\\');
+			string tFile = Sit.SiteRootAndPath + UploadFilePathForAbsolute + "/" + cu.ToLower().Replace('/','\\');
 			if(!IsInsideUploadFolder(tFile)) return "2";
 			if(!System.IO.Directory.Exists(tFile))
 			{
@@ -1678,7 +1678,7 @@ namespace FenbeNor.Components.Business
 			{
 				isAdd = true;
 				tempDirName = "";
-				index = dirName.LastIndexOf("\\");
+				index = dirName.LastIndexOf(Path.DirectorySeparatorChar);
 				if(index != -1)
 				{
 					tempDirName = dirName.Substring( index + 1).ToLower();

@@ -232,7 +232,7 @@ namespace FenbeNor.Components.Business
         /// <returns></returns>
         public DataTable GetSendMethod(bool state)
         {
-                dataTable = GetSendMethodFromCache();
+                dataTable = isCache ? GetSendMethodFromCache() : Provider.GetSendMethod();
 
             //排序
             if (dataTable != null)

@@ -252,7 +252,8 @@ namespace FenbeNor.Components.Configs
 
 		public string GetColorToHTML(Color c)										//转换颜色格式方法
 		{
-			string html = System.Drawing.ColorTranslator.ToHtml(c);
+			// FromArgb drops the colour name, so the text is always #RRGGBB, which GetColorFromHTML reads.
+			string html = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(c.ToArgb()));
 			return html;
 		}
 

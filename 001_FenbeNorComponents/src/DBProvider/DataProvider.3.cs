@@ -60,12 +60,10 @@ namespace FenbeNor.Components.DBProvider{
 			//如果为自定义快递方式则需要添加自定义快递表信息
 			if (sm.Type != 0)
 			{
-				// The custom rate row is keyed by smc.SendMethodID as the caller supplied it, not
-				// by intSendMethodID read above. The caller must set it to the ID of the method it
-				// belongs to.
+				// The custom rate row is keyed by the new method's ID read above.
 				insertSql = "Insert Into CYVORIA_SendMethodCustom([SendMethodID], [SendMethodMoney], [SendMethodWeight], [SendMethodUnit], [SendMethodPerUnit], [SendMethodMaxMoney]) values(@SendMethodID, @SendMethodMoney, @SendMethodWeight, @SendMethodUnit, @SendMethodPerUnit, @SendMethodMaxMoney)";
 				parms = new OleDbParameter[]{
-					new OleDbParameter("@SendMethodID",smc.SendMethodID),
+					new OleDbParameter("@SendMethodID",intSendMethodID),
 					new OleDbParameter("@SendMethodMoney",smc.Money),
 					new OleDbParameter("@SendMethodWeight",smc.Weight),
 					new OleDbParameter("@SendMethodUnit",smc.Unit),
@@ -156,7 +154,7 @@ namespace FenbeNor.Components.DBProvider{
 			{
 				updateSql = "Insert Into CYVORIA_SendMethodCustom([SendMethodID], [SendMethodMoney], [SendMethodWeight], [SendMethodUnit], [SendMethodPerUnit], [SendMethodMaxMoney]) values(@SendMethodID, @SendMethodMoney, @SendMethodWeight, @SendMethodUnit, @SendMethodPerUnit, @SendMethodMaxMoney)";
 				parms = new OleDbParameter[]{
-					new OleDbParameter("@SendMethodID",smc.SendMethodID),
+					new OleDbParameter("@SendMethodID",sm.ID),
 					new OleDbParameter("@SendMethodMoney",smc.Money),
 					new OleDbParameter("@SendMethodWeight",smc.Weight),
 					new OleDbParameter("@SendMethodUnit",smc.Unit),

@@ -329,7 +329,7 @@ namespace FenbeNor.Components.DBProvider //ADO.NET数据访问基础类
 		public DataTable GetGroupMembers(UserGroup group)
 		{
             // The inner join drops users whose GroupID has no matching group row.
-            sql = "Select UserID,UserName,Email,JoinDate,LoginCount,Jifen,GroupName from CYVORIA_User,CYVORIA_UserGroup where CYVORIA_User.GroupID = CYVORIA_UserGroup.GroupID and CYVORIA_User.GroupID="
+            sql = "Select UserID,UserName,Email,BEmail,JoinDate,LoginCount,Jifen,GroupName from CYVORIA_User,CYVORIA_UserGroup where CYVORIA_User.GroupID = CYVORIA_UserGroup.GroupID and CYVORIA_User.GroupID="
                   + group.ID;
 			dataTable = Db.ExecuteDataTable(sql);
 			return dataTable;

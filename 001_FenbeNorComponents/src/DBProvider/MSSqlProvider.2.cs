@@ -585,7 +585,7 @@ namespace FenbeNor.Components.DBProvider
         /// </summary>
 		public DataView GetUserLog(int userID)
 		{
-            DataTable dt = this.Db.ExecuteDataTable("CYVORIA_Log_Select", new SqlParameter("@Action", "GetUserLog"));
+            DataTable dt = this.Db.ExecuteDataTable("CYVORIA_Log_Select", new SqlParameter("@Action", "GetUserLog"), new SqlParameter("@UserID", userID));
             if (dt == null) dt = new DataTable();
 
             return dt.DefaultView;

@@ -178,8 +178,9 @@ namespace FenbeNor.Components.DBProvider
         {
             string sp_Name = "CYVORIA_SendMethod_Select";
             SqlParameter[] parms;
-            parms = new SqlParameter[1]{
-                                       new SqlParameter("@Action","GetCustomBySMID")
+            parms = new SqlParameter[2]{
+                                       new SqlParameter("@Action","GetCustomBySMID"),
+                                       new SqlParameter("@SendMethodID",sendMethodID)
                                   };
             return Db.ExecuteDataRow(sp_Name, parms);
         }
@@ -317,8 +318,9 @@ namespace FenbeNor.Components.DBProvider
         {
             string sp_Name = "CYVORIA_OnlinePay_Select";
             SqlParameter[] parms;
-            parms = new SqlParameter[1]{
-                new SqlParameter("@Action","ByOnlineState")                                  };
+            parms = new SqlParameter[2]{
+                new SqlParameter("@Action","ByOnlineState"),
+                new SqlParameter("@OnlineState",onlineState)                                  };
             return Db.ExecuteDataRow(sp_Name, parms);
         }
         /// <summary>

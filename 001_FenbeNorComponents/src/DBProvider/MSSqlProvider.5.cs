@@ -133,6 +133,7 @@ namespace FenbeNor.Components.DBProvider
             SqlParameter[] prams = {
 									   new SqlParameter("@StartDate",d1.ToString()),	
 									   new SqlParameter("@EndDate",d2.ToString()),	
+                                       new SqlParameter("@State",state),
                                        new SqlParameter("@Action","GetOrderFormMoney")
                                    };
 

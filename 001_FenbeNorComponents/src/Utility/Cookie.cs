@@ -66,7 +66,10 @@ namespace FenbeNor.Components.Utility
             isEncrypy = false;
             _value = HttpUtility.UrlEncode(_value);
             HttpCookie _cookie;
-            if (Sit.Current.Request.Cookies[_name] == null) _cookie = new HttpCookie(_name);
+            // A new cookie joins the request's cookies, as ASP.NET on .NET does with every cookie
+            // added to the response (Mono does not), so that the next key set in this request
+            // goes into the same cookie and not into a second one that replaces it.
+            if (Sit.Current.Request.Cookies[_name] == null) Sit.Current.Request.Cookies.Add(_cookie = new HttpCookie(_name));
             else _cookie = Sit.Current.Request.Cookies[_name];
 
             if (isEncrypy)

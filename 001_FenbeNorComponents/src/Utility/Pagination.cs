@@ -151,6 +151,7 @@ namespace FenbeNor.Components.Utility
             }
 
             PlaceHolder paginationPl = (PlaceHolder)dataList.Controls[6];
+            paginationPl.Controls.Clear();
             int minPage, maxPage;
 
             // Works out the window of numbered links. On the first page it shows up to pagenumber
@@ -292,6 +293,7 @@ namespace FenbeNor.Components.Utility
             }
 
             PlaceHolder paginationPl = (PlaceHolder)dataList.Controls[6];
+            paginationPl.Controls.Clear();
             int minPage, maxPage;
 
             if (this.CurrentPage == 1)

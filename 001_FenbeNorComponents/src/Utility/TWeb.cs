@@ -284,13 +284,16 @@ namespace FenbeNor.Components.Utility{
 			webReq.Method=method;
 			webReq.ContentType="application/x-www-form-urlencoded";
 			
+			string html;
+			try
+			{
 			if(data!=null)
 			{  
 				byte[] sendData=EncodedData(data);
 				// ContentLength must be set before GetRequestStream is opened.
 				webReq.ContentLength=sendData.Length;
-				// Failures while writing the request are outside the try below and reach the
-				// caller, unlike failures while reading the response.
+				// Writing the request is inside the try, so a server that is down gives its
+				// message like a failed response does.
 				Stream toServer=webReq.GetRequestStream();
 				toServer.Write(sendData , 0 , sendData.Length);
 				toServer.Close();
@@ -299,9 +302,6 @@ namespace FenbeNor.Components.Utility{
 			{
 				webReq.ContentLength=0;
 			}
-			string html;
-			try
-			{
 				//长度为`512`的`recBuffer`接受数据传送
 				WebResponse webRes=webReq.GetResponse();
 				Stream fromServer=webRes.GetResponseStream();
@@ -316,6 +316,9 @@ namespace FenbeNor.Components.Utility{
 					html+=(_encoder.GetString(recBuffer , 0 , numBytesRead));
 					numBytesRead=fromServer.Read(recBuffer , 0, 512);
 				}	
+				// Closed, so that its connection goes back to the pool; open responses use up the
+				// connections to the server, and the next request waits for one for ever.
+				webRes.Close();
 			}
 			catch(Exception exp)
 			{

@@ -81,7 +81,7 @@ namespace FenbeNor.Web.Admin
             {
                 WebControlLibrary.Pagination control = new WebControlLibrary.Pagination();
                 // The pager shows pages counted from 1, while the grid index starts at 0.
-                control.TotalRecord = Dt.DefaultView.Count;
+                control.TotalRecord = Dt != null ? Dt.DefaultView.Count : 0;
                 control.CurrentPageIndex = this.ListData.CurrentPageIndex + 1;
                 control.PageSize = this.ListData.PageSize;
                 control.ChangePageClick += new CommandEventHandler(this.pg_ChangePageClick);

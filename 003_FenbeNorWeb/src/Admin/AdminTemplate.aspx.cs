@@ -208,9 +208,7 @@ namespace FenbeNor.Web.Admin
                 case "Del"://删除
                     try
                     {
-                        // SitRootAndPath is only set in LoadData on the first request, and it is a
-                        // field, so its value here depends on per-request state.
-                        DirectoryInfo di = new DirectoryInfo(SitRootAndPath + "Skin\\" + e.CommandArgument.ToString());
+                        DirectoryInfo di = new DirectoryInfo(Sit.SiteRootAndPath + "Skin\\" + e.CommandArgument.ToString());
 
                         di.Delete(true);
                     }

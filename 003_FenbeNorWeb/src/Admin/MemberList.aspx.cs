@@ -48,7 +48,7 @@ namespace FenbeNor.Web.Admin
 		{
 			User user=new User();
 			user.Key = KeyWord.Value;
-			Dt = user.GetUsersAndGroup();
+			Dt = user.SearchUser();
 			BindData(Dt);
 		}
 		#endregion
@@ -171,7 +171,7 @@ namespace FenbeNor.Web.Admin
 			if(e.Item.ItemType == ListItemType.Pager)
 			{
 				Pagination pg = new Pagination();
-				pg.TotalRecord =Dt.DefaultView.Count;
+				pg.TotalRecord =Dt != null?Dt.DefaultView.Count:0;
 				pg.CurrentPageIndex = li.CurrentPageIndex+1;  
 				pg.PageSize =li.PageSize;
 				pg.ChangePageClick +=new CommandEventHandler(pg_ChangePageClick);

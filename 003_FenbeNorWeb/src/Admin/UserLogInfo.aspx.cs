@@ -27,7 +27,8 @@ namespace FenbeNor.Web.Admin
 		private void InitData()
 		{
 			Log Logs = new Log();
-			Dt =Logs.GetUserLog(Convert.ToInt32(base.Request.QueryString["uid"])).Table;
+			System.Data.DataView logs = Logs.GetUserLog(Convert.ToInt32(base.Request.QueryString["uid"]));
+			Dt = logs == null ? new System.Data.DataTable() : logs.Table;
 			li.DataSource=Dt;
 			li.CurrentPageIndex =Sit.GetCurrentPage(li,Dt); 
 			li.DataBind();
@@ -98,7 +99,7 @@ namespace FenbeNor.Web.Admin
 			if(e.Item.ItemType==ListItemType.Pager)
 			{
 				WebControlLibrary.Pagination pg1=new WebControlLibrary.Pagination();
-				pg1.TotalRecord=Dt.DefaultView.Count;
+				pg1.TotalRecord=Dt != null?Dt.DefaultView.Count:0;
 				pg1.CurrentPageIndex=li.CurrentPageIndex+1;
 				pg1.PageSize=li.PageSize;
 				pg1.ChangePageClick+=new CommandEventHandler(pg_ChangePageClick);

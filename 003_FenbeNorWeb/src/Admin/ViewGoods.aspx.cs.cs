@@ -622,9 +622,9 @@ namespace FenbeNor.Web.Admin
             {
                 if (((CheckBox)ListGoods.Items[i].Cells[0].Controls[0]).Checked)
                 {
-                    // The ID is read from the last cell of the row. Each selected ID is followed
-                    // by a comma.
-                    sb.Append(ListGoods.Items[i].Cells[ListGoods.Items[i].Cells.Count - 1].Text + ",");
+                    // The ID is read from DataKeys, as in UpdateCommand. Each selected ID is
+                    // followed by a comma.
+                    sb.Append(ListGoods.DataKeys[i] + ",");
                     goodsSelectedState[i] = true;
                 }
                 else 

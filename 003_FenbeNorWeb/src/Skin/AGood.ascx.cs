@@ -78,9 +78,9 @@ namespace FenbeNor.Web.Skin
 		private string linkUrl = "";
 	
 		private int goodsId = 0;
-		private string goodsNumber = "";
+		private string goodsNumberText = "";
 	
-		private string goodsIntro = "";
+		private string goodsIntroText = "";
 		
 		private bool isPresent = false;
 		
@@ -116,8 +116,8 @@ namespace FenbeNor.Web.Skin
 			linkUrl = "../../" + linkUrl;
 			
 			BinderHtmlAnchor(Name,goodName,linkUrl,SubTextCount,true,title);
-			BinderLiteral(GoodsIntro,goodsIntro,IntroTextCount);
-			BinderLiteral(GoodsNumber,goodsNumber);
+			BinderLiteral(GoodsIntro,goodsIntroText,IntroTextCount);
+			BinderLiteral(GoodsNumber,goodsNumberText);
 			BinderHtmlAnchor(GoodLink,true,linkUrl,title);
 			BinderHtmlImage(GoodImg,imgUrl);
 			// Gift goods hide both buy links instead of binding them to the cart.
@@ -178,9 +178,9 @@ namespace FenbeNor.Web.Skin
 			memberPrice = Goods.MemberPrice.ToString();
 			
 			linkUrl = FenbeNor.Components.UrlLink.GetGoodsLink(Goods.ID.ToString());
-			goodsNumber = Goods.GoodsNumber;
+			goodsNumberText = Goods.GoodsNumber;
 	
-			goodsIntro = Goods.GoodsIntroNoHtml;
+			goodsIntroText = Goods.GoodsIntroNoHtml;
 			isPresent = Goods.IsPresent;
 		}
 	

@@ -91,7 +91,7 @@ namespace FenbeNor.Web.Skin
 			}
 		}
 		#endregion
-		private string showMode = "AGood.ascx";
+		private string showMode = "AHelp.ascx";
 		private int maxShowHelpCount = 0;
 		public int MaxShowHelpCount 
 		{

@@ -44,7 +44,7 @@ namespace FenbeNor.Web.Skin
 				p.PageSize=Convert.ToInt32(PageSize.Text);
 				p.PageNumber=Convert.ToInt32(PageNumber.Text);
 				
-				p.RepeaterDataBind(ConsignesList,dataView,Paging,"MemberShip.aspx?c=1&page=$Page$");
+				p.RepeaterDataBind(ConsignesList,dataView,Paging,"MemberShip.aspx?c=2&page=$Page$");
 
 			}
 			else

@@ -157,6 +157,8 @@ namespace FenbeNor.Web.Skin
 
 		private void Submit_Click(object sender, System.EventArgs e)
 		{
+			if(!Page.IsValid)
+				return;
 			Components.Business.LeaveWord leave = new Components.Business.LeaveWord();
 			leave.LeaveDate = DateTime.Now;
 			leave.IP = Request.UserHostAddress;

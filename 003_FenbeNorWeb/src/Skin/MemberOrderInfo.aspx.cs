@@ -39,7 +39,7 @@ namespace FenbeNor.Web.Skin
         private OrderForm of;
         protected System.Web.UI.WebControls.Button PrintOrder;
 		private decimal goodsTotalMoney = 0;
-		private string paystate = string.Empty;
+		private string payStateText = string.Empty;
 		#endregion
 
 		#region Web 窗体设计器生成的代码
@@ -117,15 +117,15 @@ namespace FenbeNor.Web.Skin
 			switch(of.IsSuccess)
 			{
 				case 0:
-					paystate = OnlinePayStates[0]; break;
+					payStateText = OnlinePayStates[0]; break;
 				case 1:
-					paystate = OnlinePayStates[1]; break;
+					payStateText = OnlinePayStates[1]; break;
 				case 2:
-					paystate = OnlinePayStates[2];
+					payStateText = OnlinePayStates[2];
 					OnlinePay.Visible = false; 
 					break;
 			}
-			payState.Text = paystate;
+			payState.Text = payStateText;
 			remark.Text = of.Remark;
 			cName.Text = of.CName;
 			cTelphone.Text = of.CTelephone;

@@ -39,7 +39,7 @@ namespace FenbeNor.Web.Skin
 
 		private void InitData()
 		{
-			User userRule = new User(Cookie.GetCookie("UserEmail",true));
+			User userRule = new User(User.GetUserCookie(1));
 			
 			Favorite favoriteRule = new Favorite();
 			dt = favoriteRule.AdminFavoriteInfo(userRule.ID);

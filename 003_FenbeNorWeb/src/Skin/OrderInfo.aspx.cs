@@ -365,9 +365,9 @@ namespace FenbeNor.Web.Skin
 				}
 			}
 			OnlinePay online=new OnlinePay(Convert.ToInt32(Cookie.GetCookie(consigneeName,"PayMentID")));
-			o.PayMentType=online.State;
 					if(Convert.ToInt32(Cookie.GetCookie(consigneeName,"PayMentID"))<0)
 					{
+						o.PayMentType=online.State;
 						o.IsSuccess=1;
 					}
 

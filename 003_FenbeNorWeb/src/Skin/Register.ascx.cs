@@ -164,7 +164,7 @@ namespace FenbeNor.Web.Skin
 
 		private void Submit_ServerClick(object sender, System.EventArgs e)
 		{
-			if(IsValidate())
+			if(Page.IsValid && IsValidate())
 			{
 				string Email = this.Email.Text.Trim();
 				string bbsEmail = string.Empty;

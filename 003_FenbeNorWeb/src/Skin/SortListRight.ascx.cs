@@ -36,7 +36,6 @@ namespace FenbeNor.Web.Skin
         protected Literal ClassName;
         protected Panel AGood;
         protected PlaceHolder GoodsListPlaceHolder;
-        protected Literal ShopName;
         private int id;
         private int subTextCount = 0;
         private int pageSize = 0;

@@ -98,15 +98,15 @@ namespace FenbeNor.Components.Business.Control {
             }
         }
 
-        public bool Insert() {
+        public virtual bool Insert() {
             return Provider.UserControlAttributeInsert(this);
         }
 
-        public bool Update() {
+        public virtual bool Update() {
             return Provider.UserControlAttributeUpdate(this);
         }
 
-        public bool Delete(int id) {
+        public virtual bool Delete(int id) {
             return Provider.UserControlAttributeDelete(id);
         }
     }

@@ -1,18 +1,10 @@
 using System;
-using System.Data;
 
 namespace FenbeNor.Components.Business.Control {
     /// <summary>
-    /// 页面控制信息的控件 (CYVORIA_Control)
+    /// 页面控制信息的控件 (CYVORIA_Control): the same fields as Attribute, kept in its own table.
     /// </summary>
-    public class BasicControl : DbBaseClass {
-        int id = 0;
-        int userControlID = 0;
-        string type = string.Empty;
-        string name = string.Empty;
-        string explan = string.Empty;
-        string backup = string.Empty;
-
+    public class BasicControl : Attribute {
         public BasicControl() {
         }
 
@@ -21,92 +13,15 @@ namespace FenbeNor.Components.Business.Control {
             InitData(dataRow);
         }
 
-        public void InitData(DataRow dr) {
-            if (dr != null) {
-                id = Convert.ToInt32(dr["ID"]);
-                userControlID = Convert.ToInt32(dr["UserControlID"]);
-                type = dr["Type"].ToString();
-                name = dr["Name"].ToString();
-                explan = dr["Explan"].ToString();
-                backup = dr["Backup"].ToString();
-            }
-            else {
-                haveError = true;
-            }
-        }
-
-        public int ID {
-            set {
-                id = value;
-            }
-            get {
-                return id;
-            }
-        }
-
-        /// <summary>
-        /// 所属页面控制信息 (UserControl) 的 ID
-        /// </summary>
-        public int UserControlID {
-            set {
-                userControlID = value;
-            }
-            get {
-                return userControlID;
-            }
-        }
-
-        public string Type {
-            set {
-                type = value;
-            }
-            get {
-                return type;
-            }
-        }
-
-        public string Name {
-            set {
-                name = value;
-            }
-            get {
-                return name;
-            }
-        }
-
-        /// <summary>
-        /// 说明
-        /// </summary>
-        public string Explan {
-            set {
-                explan = value;
-            }
-            get {
-                return explan;
-            }
-        }
-
-        /// <summary>
-        /// 备注
-        /// </summary>
-        public string Backup {
-            set {
-                backup = value;
-            }
-            get {
-                return backup;
-            }
-        }
-
-        public bool Insert() {
+        public override bool Insert() {
             return Provider.ControlOfUserControlInsert(this);
         }
 
-        public bool Update() {
+        public override bool Update() {
             return Provider.ControlOfUserControlUpdate(this);
         }
 
-        public bool Delete(int id) {
+        public override bool Delete(int id) {
             return Provider.ControlOfUserControlDelete(id);
         }
     }

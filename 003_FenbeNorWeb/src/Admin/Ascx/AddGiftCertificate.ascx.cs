@@ -120,7 +120,7 @@ namespace FenbeNor.Web.Admin.Ascx
 			gc.Explain=GCExplain.Text;
 			if(id==0)
 			{
-				if(gc.HaveError)
+				if(!gc.HaveError)
 				{
 					MessageBox.Show(this.Page, "此礼券编号已存在,请重新填写！");
 					return;

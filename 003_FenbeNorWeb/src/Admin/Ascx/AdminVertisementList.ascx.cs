@@ -94,7 +94,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 if (lb != null)
                 {
                     lb.CommandArgument = ad.ID.ToString();
-                    lb.Text = (ad.IsShow) ? "<img title='显示' src='Images/icon_yes.gif' />" : "<img title='不显示' src='Images/ico_no.gif' />";
+                    lb.Text = (ad.IsShow) ? "<img title='显示' src='Images/icon_yes.gif' />" : "<img title='不显示' src='Images/icon_no.gif' />";
                 }
                 HyperLink hl = (HyperLink)e.Item.FindControl("edit");
                 if (hl != null)

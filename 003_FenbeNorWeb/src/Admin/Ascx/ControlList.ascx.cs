@@ -63,7 +63,7 @@ namespace FenbeNor.Web.Admin.Ascx
 				Pagination pg = new Pagination();
 				// TotalRecord counts every row, not only the current page; for example, 45 rows
 				// with PageSize 20 gives 3 pages.
-				pg.TotalRecord	= dataSource.DefaultView.Count;
+				pg.TotalRecord	= dataSource != null ? dataSource.DefaultView.Count : 0;
 				// The pager counts from 1, while the DataGrid's CurrentPageIndex counts from 0.
 				pg.CurrentPageIndex = controlList.CurrentPageIndex + 1;
 				pg.PageSize = controlList.PageSize;

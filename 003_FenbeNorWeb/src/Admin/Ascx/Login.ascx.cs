@@ -91,8 +91,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		/// <returns></returns>
 		private bool getShowValidCode(int count)
 		{
-			// The captcha row is shown once failures go above 1, but it is only checked once they
-			// go above 2 (see 477), so the third try shows the box without enforcing it.
+			// The captcha row is shown, and checked, once failures go above 1.
 			return getErrorTime()>count;
 		}
 		private bool getShowValidCode()
@@ -116,7 +115,7 @@ namespace FenbeNor.Web.Admin.Ascx
 		private void LoginIn_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{ 
             // 验证码
-			if(getShowValidCode(2) && !FenbeNor.Components.WebBase.ValidateCodeBase.CheckCode(this.CheckCode.Text.Trim()))
+			if(getShowValidCode() && !FenbeNor.Components.WebBase.ValidateCodeBase.CheckCode(this.CheckCode.Text.Trim()))
 			{
 				MessageBox.Show(this.Page, "验证码不正确");
 				return ;

@@ -182,15 +182,15 @@ namespace FenbeNor.Web.Admin.Ascx
         }
 
         /// <summary>
-        /// Swaps the built-in pager for a Pagination control. TotalRecord reads dt, so dt must
-        /// already be filled by InitData when the pager row is created.
+        /// Swaps the built-in pager for a Pagination control. TotalRecord reads dt, which is still
+        /// empty when a postback rebuilds the grid from view state; InitData then binds it again.
         /// </summary>
         private void ListData_ItemCreated(object sender, DataGridItemEventArgs e)
         {
             if (e.Item.ItemType == ListItemType.Pager)
             {
                 Pagination p = new Pagination();
-                p.TotalRecord = dt.Rows.Count;
+                p.TotalRecord = dt != null ? dt.Rows.Count : 0;
                 // The pager counts pages from 1 and the grid counts from 0. Grid page 0 shows as
                 // page 1.
                 p.CurrentPageIndex = ListData.CurrentPageIndex + 1;

@@ -30,7 +30,7 @@ namespace FenbeNor.Web.Admin.Ascx
         protected global::System.Web.UI.HtmlControls.HtmlAnchor size;
         protected SFile sf;
         protected string[] outer;
-        protected string[] keys;
+        protected string[] keys = new string[] { "", "" };
         protected int CurrentPage;
         protected int PageSize;
         protected int PageCount;

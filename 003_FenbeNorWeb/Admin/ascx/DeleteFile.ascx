@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="FenbeNor.Web.Admin.Ascx.DeleteFile" %>

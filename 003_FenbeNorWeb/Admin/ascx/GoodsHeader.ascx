@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="FenbeNor.Web.Admin.Ascx.GoodsHeader" %>
+<p><a href="ViewGoods.aspx">商品列表</a> | <a href="AddGoods.aspx">添加商品</a> | <a href="AdminClass.aspx">商品分类</a> | <a href="AddClass.aspx">添加分类</a> | <a href="GoodsExtend.aspx">扩展属性</a> | <a href="GoodsProvider.aspx">供货商</a> | <a href="AdminComment.aspx">商品评论</a> | <a href="AdminGoodsSetting.aspx">缺货处理</a></p>

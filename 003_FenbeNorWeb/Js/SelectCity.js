@@ -1,0 +1,40 @@
+// 省市联动 (Register.ascx, EditUserDetailInfo.ascx)
+// 页面是 gb2312, 本文件不带编码说明地载入, 所以字符串中的中文写成 \u 转义.
+// 页面代码在页尾注册: stateC 省份下拉框, cityC 城市下拉框, con 保存所选城市的隐藏框;
+// 注册页另有 cbCon (填写详细资料), 资料页另有 cityName (已保存的城市).
+var cityList = {
+    "\u5b89\u5fbd\u7701": "\u5408\u80a5|\u829c\u6e56|\u868c\u57e0|\u5b89\u5e86|\u9ec4\u5c71", "\u5317\u4eac\u5e02": "\u4e1c\u57ce\u533a|\u897f\u57ce\u533a|\u671d\u9633\u533a|\u6d77\u6dc0\u533a|\u4e30\u53f0\u533a",
+    "\u798f\u5efa\u7701": "\u798f\u5dde|\u53a6\u95e8|\u6cc9\u5dde|\u6f33\u5dde", "\u7518\u8083\u7701": "\u5170\u5dde|\u5929\u6c34|\u9152\u6cc9", "\u5e7f\u4e1c\u7701": "\u5e7f\u5dde|\u6df1\u5733|\u73e0\u6d77|\u6c55\u5934|\u4f5b\u5c71|\u4e1c\u839e",
+    "\u5e7f\u897f": "\u5357\u5b81|\u6842\u6797|\u67f3\u5dde|\u5317\u6d77", "\u8d35\u5dde\u7701": "\u8d35\u9633|\u9075\u4e49|\u5b89\u987a", "\u6d77\u5357\u7701": "\u6d77\u53e3|\u4e09\u4e9a",
+    "\u6cb3\u5317\u7701": "\u77f3\u5bb6\u5e84|\u5510\u5c71|\u4fdd\u5b9a|\u90af\u90f8", "\u6cb3\u5357\u7701": "\u90d1\u5dde|\u6d1b\u9633|\u5f00\u5c01|\u65b0\u4e61", "\u9ed1\u9f99\u6c5f": "\u54c8\u5c14\u6ee8|\u9f50\u9f50\u54c8\u5c14|\u5927\u5e86|\u7261\u4e39\u6c5f",
+    "\u6e56\u5317\u7701": "\u6b66\u6c49|\u5b9c\u660c|\u8944\u9633|\u8346\u5dde", "\u6e56\u5357\u7701": "\u957f\u6c99|\u682a\u6d32|\u6e58\u6f6d|\u8861\u9633", "\u5409\u6797\u7701": "\u957f\u6625|\u5409\u6797|\u56db\u5e73",
+    "\u6c5f\u82cf\u7701": "\u5357\u4eac|\u82cf\u5dde|\u65e0\u9521|\u5e38\u5dde|\u626c\u5dde", "\u6c5f\u897f\u7701": "\u5357\u660c|\u4e5d\u6c5f|\u8d63\u5dde", "\u8fbd\u5b81\u7701": "\u6c88\u9633|\u5927\u8fde|\u978d\u5c71|\u629a\u987a",
+    "\u5185\u8499\u53e4": "\u547c\u548c\u6d69\u7279|\u5305\u5934|\u8d64\u5cf0", "\u5b81\u590f": "\u94f6\u5ddd|\u77f3\u5634\u5c71", "\u9752\u6d77\u7701": "\u897f\u5b81|\u683c\u5c14\u6728",
+    "\u5c71\u4e1c\u7701": "\u6d4e\u5357|\u9752\u5c9b|\u70df\u53f0|\u6f4d\u574a", "\u5c71\u897f\u7701": "\u592a\u539f|\u5927\u540c|\u8fd0\u57ce", "\u9655\u897f\u7701": "\u897f\u5b89|\u54b8\u9633|\u5b9d\u9e21|\u5ef6\u5b89",
+    "\u4e0a\u6d77\u5e02": "\u9ec4\u6d66\u533a|\u5f90\u6c47\u533a|\u6d66\u4e1c\u65b0\u533a|\u95f5\u884c\u533a", "\u56db\u5ddd\u7701": "\u6210\u90fd|\u7ef5\u9633|\u5b9c\u5bbe|\u5357\u5145", "\u5929\u6d25\u5e02": "\u548c\u5e73\u533a|\u6cb3\u897f\u533a|\u5357\u5f00\u533a|\u6ee8\u6d77\u65b0\u533a",
+    "\u897f\u85cf": "\u62c9\u8428|\u65e5\u5580\u5219", "\u65b0\u7586": "\u4e4c\u9c81\u6728\u9f50|\u514b\u62c9\u739b\u4f9d|\u5580\u4ec0", "\u4e91\u5357\u7701": "\u6606\u660e|\u5927\u7406|\u4e3d\u6c5f|\u66f2\u9756",
+    "\u6d59\u6c5f\u7701": "\u676d\u5dde|\u5b81\u6ce2|\u6e29\u5dde|\u7ecd\u5174|\u91d1\u534e", "\u91cd\u5e86\u5e02": "\u6e1d\u4e2d\u533a|\u6c5f\u5317\u533a|\u6c99\u576a\u575d\u533a|\u4e07\u5dde\u533a", "\u5176\u5b83": "\u5176\u5b83"
+};
+
+// 按所选省份列出城市, 选中原来的城市并记入隐藏框
+function SelectCity() {
+    if (typeof (stateC) == "undefined" || !stateC || !cityC) return;
+    var selected = con.value;
+    if (selected == "" && typeof (cityName) != "undefined") selected = cityName;
+    var list = cityList[stateC.value];
+    cityC.options.length = 0;
+    if (list) {
+        var names = list.split("|");
+        for (var i = 0; i < names.length; i++) {
+            cityC.options[i] = new Option(names[i], names[i]);
+            if (names[i] == selected) cityC.selectedIndex = i;
+        }
+    }
+    con.value = cityC.value;
+}
+
+// 注册页: 勾选“填写详细资料”时显示详细资料
+function CheckBox_Click() {
+    var info = document.getElementById("addInfo");
+    if (info && typeof (cbCon) != "undefined" && cbCon) info.style.display = cbCon.checked ? "" : "none";
+}

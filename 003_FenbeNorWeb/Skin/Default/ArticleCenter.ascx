@@ -1,0 +1,30 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="FenbeNor.Web.Skin.ArticleCenter" %>
+<%@ Register TagPrefix="uc" TagName="MainHeader" Src="MainHeader.ascx" %>
+<%@ Register TagPrefix="uc" TagName="MainFooter" Src="MainFooter.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ArticleClassList" Src="ArticleClassList.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ArticleNavigation" Src="ArticleNavigation.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ArticleCenterList" Src="ArticleCenterList.ascx" %>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=gb2312" />
+<title><asp:Literal ID="HeaderTitle" runat="server" /></title>
+<meta name="keywords" content="<asp:Literal ID="HeaderKeyWords" runat="server" />" />
+<meta name="description" content="<asp:Literal ID="HeaderDescription" runat="server" />" />
+</head>
+<body>
+<form runat="server">
+<uc:MainHeader ID="MainHeader" runat="server" />
+<div>今天是：<asp:Literal ID="HeaderBulletinDate" runat="server" /></div>
+<table width="100%">
+<tr>
+<td valign="top" width="200"><uc:ArticleClassList ID="ArticleClassList" runat="server" /></td>
+<td valign="top">
+<uc:ArticleNavigation ID="ArticleNavigation" runat="server" />
+<uc:ArticleCenterList ID="ArticleCenterList" runat="server" ShowDate="true" />
+</td>
+</tr>
+</table>
+<uc:MainFooter ID="MainFooter" runat="server" />
+</form>
+</body>
+</html>
