@@ -110,6 +110,8 @@ namespace FenbeNor.Tests
             string to = "buyer-" + token + "@example.com", subject = "订单通知 " + token;
             SetConfig("BasicConfig", (int)BasicConfigNames.SmtpServerName, "127.0.0.1:" + (Environment.GetEnvironmentVariable("SHOP_SMTP_PORT") ?? "2525"));
             SetConfig("BasicConfig", (int)BasicConfigNames.SmtpUserName, "shop@example.com");
+            // The queue is due at once (it is sent every SendEmailPeriods minutes).
+            SetConfig("SystemConfig", (int)SysConfName.LastSendEmailDate, "2000-01-01 00:00:00");
             // As MailQueue.Insert writes it (DataProvider.7.cs): queued now, never sent.
             Site.Query("insert into CYVORIA_MailQueue (Body, FromAddress, FromName, ToAddress, ToName, Subject, BodyFormat, JoinTime, LastSendTime, SendCount, IsSuccess)"
                 + " values ('<b>您好</b>', 'shop@example.com', '茶馆', '" + to + "', '李明', '" + subject + "', 'html', datetime('now', 'localtime'), datetime('now', 'localtime'), 0, 0)");

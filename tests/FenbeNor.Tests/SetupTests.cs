@@ -44,8 +44,14 @@ namespace FenbeNor.Tests
             Assert.Contains("Tea House", Site.Query("select BasicConfig from CYVORIA_Config"));
             Assert.Equal("owner|" + FenbeNor.Components.Business.OnlinePay.GetMD5("s3cret").ToLower(),
                 Site.Query("select UserName, lower(UserPassword) from CYVORIA_Admin where ID=1"));
-            // A second visit finds the shop installed.
-            browser.Get("/setup/");
+            // A second visit finds the shop installed (once the site has reloaded Web.config).
+            for (int i = 0; i < 30; i++)
+            {
+                browser.Get("/setup/");
+                if (browser.Text.Contains("网店已经安装"))
+                    break;
+                System.Threading.Thread.Sleep(1000);
+            }
             Assert.Contains("网店已经安装", browser.Text);
         }
 
