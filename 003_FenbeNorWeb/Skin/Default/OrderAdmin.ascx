@@ -9,18 +9,7 @@
 <title><asp:Literal ID="HeaderTitle" runat="server" /></title>
 <meta name="keywords" content="<asp:Literal ID="HeaderKeyWords" runat="server" />" />
 <meta name="description" content="<asp:Literal ID="HeaderDescription" runat="server" />" />
-<script type="text/javascript">
-// 日期选择: 代码注册 oCalendarChs = new PopupCalendar('oCalendarChs') 并调用 Init
-function PopupCalendar(name) {
-    this.name = name;
-    this.Init = function () { };
-    this.Show = function (box) {
-        var d = new Date();
-        var v = prompt("请输入日期，如 2008-1-31", box.value != "" ? box.value : d.getFullYear() + "-" + (d.getMonth() + 1) + "-" + d.getDate());
-        if (v != null) box.value = v;
-    };
-}
-</script>
+<script type="text/javascript" src="Js/PopupCalendar.js"></script>
 </head>
 <body>
 <form runat="server">
@@ -35,7 +24,7 @@ function PopupCalendar(name) {
 <p>会员 <asp:Literal ID="CurrentUser" runat="server" /> 共有 <asp:Literal ID="TotalCount" runat="server" /> 个订单</p>
 <asp:Panel ID="CurrentOrder" runat="server">
 <p><a id="navi0" href="MemberShip.aspx?c=1&amp;os=0">全部</a> | <a id="navi1" href="MemberShip.aspx?c=1&amp;os=1">未确认</a> | <a id="navi2" href="MemberShip.aspx?c=1&amp;os=2">等待付款</a> | <a id="navi3" href="MemberShip.aspx?c=1&amp;os=3">已付款</a> | <a id="navi4" href="MemberShip.aspx?c=1&amp;os=4">已发货</a> | <a id="navi5" href="MemberShip.aspx?c=1&amp;os=5">已取消</a></p>
-<p>订单号：<input type="text" id="orderID" /> 下单日期：<input type="text" id="start" size="10" onclick="oCalendarChs.Show(this)" /> 至 <input type="text" id="end" size="10" onclick="oCalendarChs.Show(this)" />
+<p>订单号：<input type="text" id="orderID" /> 下单日期：<input type="text" id="start" size="10" onclick="oCalendarChs.show(this)" /> 至 <input type="text" id="end" size="10" onclick="oCalendarChs.show(this)" />
 状态：<asp:DropDownList ID="OrderState" runat="server" /> <asp:Button ID="SearchOrder" runat="server" Text="查询" OnClientClick="searchOrder();return false;" /></p>
 <asp:Panel ID="SearchOrderList" runat="server">
 <asp:Repeater ID="OrderList" runat="server">
