@@ -22,6 +22,8 @@ fi
 [ -f "$WEB/Data/Stat.mdb" ] || sqlite3 "$WEB/Data/Stat.mdb" < "$WEB/Data/Stat.sql"
 # The Dvbbs forum database, used once Web.config's BbsDataBasePath names it (Data\Bbs.mdb).
 [ -f "$WEB/Data/Bbs.mdb" ] || sqlite3 "$WEB/Data/Bbs.mdb" < "$WEB/Data/Bbs.sql"
+# The media library's folder (SFile.UploadFilePath): the logo download in the site settings writes into it.
+mkdir -p "$WEB/UploadFile"
 
 "$ROOT/stop.sh" >/dev/null 2>&1 || true
 

@@ -738,8 +738,8 @@ namespace FenbeNor.Tests
 
         #region settings
 
-        [Fact(Skip = "In the full suite the AdminConfig post answers 500 after other classes' tests (it passes alone and with this class); the cause is not found yet")]
-                public void SiteSettingsSaveTheLogoAndClosingTheShopShowsTheReason()
+        [Fact]
+        public void SiteSettingsSaveTheLogoAndClosingTheShopShowsTheReason()
         {
             Browser browser = Admin();
             string reason = Name("Stocktaking");
