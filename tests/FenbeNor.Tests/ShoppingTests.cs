@@ -728,5 +728,30 @@ namespace FenbeNor.Tests
             Assert.Equal("0", Site.Query("select count(*) from CYVORIA_Favorite where FavoriteID=" + fid));
             Assert.DoesNotContain(name, b.Text);
         }
+
+        // ---- issue 18: selling rules ----
+
+        [Fact]
+        public void CheckoutListsShippingMethodsInTheAdminOrder()
+        {
+            string first = Unique("ship"), second = Unique("ship"), methods = "";
+            foreach (string name in new[] { second, first })
+                methods += "," + Insert("insert into CYVORIA_SendMethod (SendMethodName, SendMethodMoney, SendMethodArea, SendMethodType, IsDefault, IsDisabled, Orders, ReleaseType) values ('"
+                    + name + "', 5, '全国', 0, 0, 1, " + (name == first ? 7 : 8) + ", 0)");
+            try
+            {
+                string email;
+                Browser b = Member(out email);
+                b.Get("/ShopCart.aspx?GoodsID=" + Goods(Unique("tea"), 100));
+                b.Get("/ShopCart.aspx");
+                b.Get("/ShopCart.aspx?Step=2");
+                int i = b.Text.IndexOf(" " + first + "</td>"), j = b.Text.IndexOf(" " + second + "</td>");
+                Assert.True(0 < i && i < j, i + " " + j);
+            }
+            finally
+            {
+                Site.Query("update CYVORIA_SendMethod set IsDisabled=0 where SendMethodID in (0" + methods + ")");
+            }
+        }
     }
 }

@@ -245,7 +245,7 @@ namespace FenbeNor.Components.Business
                 {
                     dataTable.DefaultView.RowFilter = "IsDisabled = false";
                 }
-                dataTable.DefaultView.Sort = "Orders DESC";
+                dataTable.DefaultView.Sort = "Orders Asc";
             }
             return dataTable;
         }

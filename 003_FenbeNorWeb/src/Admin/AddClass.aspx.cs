@@ -48,7 +48,7 @@ namespace FenbeNor.Web.Admin
 							LoadData();
 						}
 					}
-					else
+					else if(!IsPostBack)
 					{
 						// A new category defaults to the first visibility option.
 						Hidden.SelectedIndex=0;

@@ -66,6 +66,13 @@ namespace FenbeNor.Web.Admin
 
 			if(dt != null)
 			{
+				//加密的供货商名称按供货商列表的方式解密显示
+				foreach(DataRow dr in dt.Rows)
+				{
+					Components.Business.GoodsProvider gp = new Components.Business.GoodsProvider(Convert.ToInt32(dr["FeederID"]));
+					if(gp.IsEncrypt!=0)
+						dr["FeederName"]=gp.RealName;
+				}
 				//绑定数据
 				dataGrid.DataSource = dt;
 				dataGrid.DataBind();

@@ -99,7 +99,7 @@ namespace FenbeNor.Web.Admin
 			if(e.Item.ItemType == ListItemType.Pager)
 			{
 				Pagination pa = new Pagination();
-				pa.PagingTemplate="ViewGoods.aspx?Page=$Page$&ps=" + PageSize.ToString();
+				pa.PagingTemplate="GoodsList.aspx?classID=" + classID + "&spid=" + Sit.GetID(Request.QueryString["spid"]) + "&Page=$Page$&ps=" + PageSize.ToString();
 				pa.ButtonType = WebControlLibrary.ButtonType.HyperLink;
                 if (this.pds != null)
 				{

@@ -127,6 +127,10 @@ namespace FenbeNor.Web.Admin.Ascx
 			switch(e.CommandName)
 			{
 				case "del":
+					//同时取消其赠品的赠品属性
+					string presents = sp.SPType==1 ? new SalesPromotionResult().GetSPGoodsIds(sp.ID) : "";
+					if(presents!="")
+						new Goods().SetGoodsIsPresent(presents,false);
 					sp.Delete();
 					break;
 				// This name has to match the grid's CommandName spelling exactly.
