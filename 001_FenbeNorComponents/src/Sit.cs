@@ -286,10 +286,14 @@ namespace FenbeNor.Components
         }
 
         /// <summary>
-        /// 指定域名下的网址和路径, 以 / 结尾
+        /// 指定域名下的网址和路径, 以 / 结尾 (域名为空时同 SiteUrlAndPath, 用网站的网址)
         /// </summary>
         public static string GetSiteUrlAndPath(string domain)
         {
+            if (string.IsNullOrEmpty(domain))
+            {
+                domain = Current != null ? Current.Request.Url.Authority : TWeb.GetDomain(Config.Current.BasicInfo[BasicConfigNames.ShopUrl].ToString());
+            }
             string url = "http://" + domain + "/";
             if (RunFolderName != "")
             {
@@ -789,11 +793,17 @@ namespace FenbeNor.Components
         }
 
         /// <summary>
-        /// 生成订单编号: 时间加四位随机数
+        /// 生成订单编号: 时间加四位随机数, 已有订单用了的编号重取 (同一秒的订单可能抽到同一个数)
         /// </summary>
         public static string GetOrderForm(int type)
         {
-            return DateTime.Now.ToString("yyyyMMddHHmmss") + CYVORIARan.Next(1000, 10000);
+            string number;
+            do
+            {
+                number = DateTime.Now.ToString("yyyyMMddHHmmss") + CYVORIARan.Next(1000, 10000);
+            }
+            while (!new OrderForm(number).HaveError);
+            return number;
         }
 
         #endregion

@@ -717,7 +717,7 @@ VALUES (2, '找回会员密码', '$ShopName$：您的新密码',
   '$RealName$，您好！<br>您在$ShopName$的用户名：$UserName$<br>新密码：$Password$<br>请登录后修改密码。<br>$ShopName$',
   '会员找回密码时发给会员。可用：$ShopName$ 商店名称，$UserName$ 用户名，$RealName$ 会员名称，$Password$ 新密码。', 1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
-VALUES (3, '用户订单生成', '$ShopName$：您的订单$OrderNumber$已生成',
+VALUES (3, '用户订单生成', '$ShopName$：您的订单已生成',
   '$RealName$，您好！<br>您在$ShopName$的订单已生成。<br>订单号：$OrderNumber$<br>商品金额：$Money$<br>收货地址：$Address$<br>$OrderInfo$<br>$ShopName$',
   '会员提交订单后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', 1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
@@ -725,11 +725,11 @@ VALUES (4, '留言回复', '$ShopName$回复了您的留言',
   '$RealName$，您好！<br>您的留言：$Leaveword$<br>回复：$Reply$<br>$ShopName$',
   '店主回复留言后发给留言人。可用：$ShopName$ 商店名称，$RealName$ 留言人，$Leaveword$ 留言内容，$Reply$ 回复内容。', 1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
-VALUES (5, '店主收到款通知', '$ShopName$：已收到订单$OrderNumber$的货款',
+VALUES (5, '店主收到款通知', '$ShopName$：已收到您订单的货款',
   '$RealName$，您好！<br>$ShopName$已收到您订单$OrderNumber$的货款：$Money$。<br>$ShopName$',
   '店主收到货款后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人。', 1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
-VALUES (6, '店主发货通知', '$ShopName$：订单$OrderNumber$已发货',
+VALUES (6, '店主发货通知', '$ShopName$：您的订单已发货',
   '$RealName$，您好！<br>您在$ShopName$的订单$OrderNumber$已发货。<br>商品金额：$Money$<br>收货地址：$Address$<br>$OrderInfo$<br>$ShopName$',
   '订单发货时发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', 1);
 

@@ -800,7 +800,7 @@ values (2, N'找回会员密码', N'$ShopName$：您的新密码',
   N'$RealName$，您好！<br>您在$ShopName$的用户名：$UserName$<br>新密码：$Password$<br>请登录后修改密码。<br>$ShopName$',
   N'会员找回密码时发给会员。可用：$ShopName$ 商店名称，$UserName$ 用户名，$RealName$ 会员名称，$Password$ 新密码。', 1)
 insert into CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
-values (3, N'用户订单生成', N'$ShopName$：您的订单$OrderNumber$已生成',
+values (3, N'用户订单生成', N'$ShopName$：您的订单已生成',
   N'$RealName$，您好！<br>您在$ShopName$的订单已生成。<br>订单号：$OrderNumber$<br>商品金额：$Money$<br>收货地址：$Address$<br>$OrderInfo$<br>$ShopName$',
   N'会员提交订单后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', 1)
 insert into CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
@@ -808,11 +808,11 @@ values (4, N'留言回复', N'$ShopName$回复了您的留言',
   N'$RealName$，您好！<br>您的留言：$Leaveword$<br>回复：$Reply$<br>$ShopName$',
   N'店主回复留言后发给留言人。可用：$ShopName$ 商店名称，$RealName$ 留言人，$Leaveword$ 留言内容，$Reply$ 回复内容。', 1)
 insert into CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
-values (5, N'店主收到款通知', N'$ShopName$：已收到订单$OrderNumber$的货款',
+values (5, N'店主收到款通知', N'$ShopName$：已收到您订单的货款',
   N'$RealName$，您好！<br>$ShopName$已收到您订单$OrderNumber$的货款：$Money$。<br>$ShopName$',
   N'店主收到货款后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人。', 1)
 insert into CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
-values (6, N'店主发货通知', N'$ShopName$：订单$OrderNumber$已发货',
+values (6, N'店主发货通知', N'$ShopName$：您的订单已发货',
   N'$RealName$，您好！<br>您在$ShopName$的订单$OrderNumber$已发货。<br>商品金额：$Money$<br>收货地址：$Address$<br>$OrderInfo$<br>$ShopName$',
   N'订单发货时发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', 1)
 set identity_insert CYVORIA_EmailFormat off

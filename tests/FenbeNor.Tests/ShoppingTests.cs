@@ -507,7 +507,7 @@ namespace FenbeNor.Tests
                 Assert.Contains("name='amount' value='110.00'", b.Text);
                 string returnUrl = Regex.Match(b.Text, "name='merchant_url' value='([^']*)'").Groups[1].Value;
                 Assert.EndsWith("/OnlineReceive.aspx", returnUrl);
-                string mac = Md5("merchant_id=" + Account + "&orderid=" + number + "&amount=110&merchant_url=" + returnUrl + "&key=" + Key);
+                string mac = Md5("merchant_id=" + Account + "&orderid=" + number + "&amount=110.00&merchant_url=" + returnUrl + "&key=" + Key);
                 Assert.Contains("name='mac' value='" + mac + "'", b.Text);
             }
             finally
@@ -752,6 +752,83 @@ namespace FenbeNor.Tests
             {
                 Site.Query("update CYVORIA_SendMethod set IsDisabled=0 where SendMethodID in (0" + methods + ")");
             }
+        }
+
+        [Fact]
+        public void CheckoutRightAfterChangingACountChargesShippingOnTheNewCount()
+        {
+            string method = Unique("post"), name = Unique("tea");
+            int sm = Insert("insert into CYVORIA_SendMethod (SendMethodName, SendMethodMoney, SendMethodArea, SendMethodType, IsDefault, IsDisabled, Orders, ReleaseType, MinOrderMoney1, ReleaseCharge, MinOrderMoney2, MaxCharge, MinOrderMoney3) values ('"
+                + method + "', 0, '全国', 1, 0, 1, 9, 1, 9999, 0, 9999, 0, 9999)");
+            // 5 for the first kilogram, 3 for each half kilogram more.
+            Site.Query("insert into CYVORIA_SendMethodCustom (SendMethodID, SendMethodMoney, SendMethodWeight, SendMethodUnit, SendMethodPerUnit, SendMethodMaxMoney) values (" + sm + ", 5, 1, 0.5, 3, 100)");
+            try
+            {
+                string email;
+                Browser m = Member(out email);
+                m.Get("/ShopCart.aspx?GoodsID=" + Goods(name, 10, 1.5));
+                m.Get("/ShopCart.aspx");
+                // 去结算 with the count changed to 4: 6 kg, 5 + 10 x 3.
+                m.Post("/ShopCart.aspx", Form(Control(m, name, "GoodsCount"), "4", "ctl00$ShopCartStep", ""));
+                m.Get("/ShopCart.aspx?Step=2");
+                Assert.Equal(Money(35), Regex.Match(m.Text, method + "</td><td>([^<]*)").Groups[1].Value);
+            }
+            finally
+            {
+                Site.Query("update CYVORIA_SendMethod set IsDisabled=0 where SendMethodID=" + sm);
+            }
+        }
+
+        [Fact]
+        public void OrderMailSubjectIsFilledIn()
+        {
+            string email, number;
+            MemberWithOrder(out email, out number);
+            Assert.Equal("Tea House：您的订单已生成", Site.Query("select Subject from CYVORIA_MailQueue where ToAddress='" + email + "' and Body like '%" + number + "%'"));
+        }
+
+        [Fact]
+        public void FavouritesLinkToTheGoodsAndTheCart()
+        {
+            string email;
+            Browser b = Member(out email);
+            int gid = Goods(Unique("tea"), 88);
+            Site.Query("insert into CYVORIA_Favorite (UserID, GoodsID, JoinDate) values (" + UserID(email) + ", " + gid + ", '2008-05-01 00:00:00')");
+            b.Get("/MemberShip.aspx?c=3");
+            Assert.Contains("href=\"ShowGoods.aspx?gid=" + gid + "\">", b.Text);
+            Assert.Contains("href=\"ShopCart.aspx?GoodsID=" + gid + "\">购买</a>", b.Text);
+        }
+
+        [Fact]
+        public void OrderGetsANumberNoOrderHasYet()
+        {
+            string email;
+            Browser b = Member(out email);
+            b.Get("/ShopCart.aspx?GoodsID=" + Goods(Unique("tea"), 100));
+            Checkout(b, email, "1", "1");
+            // Every number of the next seconds is taken by an order of 0.00.
+            Site.Query("with recursive s(i) as (select 0 union all select i+1 from s where i<26999) insert into CYVORIA_OrderForm (OrderFormNum, UserID, UserName, GoodsMoney, SendMethodMoney, GoodsCount, State, JoinDate) "
+                + "select strftime('%Y%m%d%H%M%S', 'now', 'localtime', '+' || (i / 9000) || ' seconds') || (1000 + i % 9000), 0, 'taken', 0, 0, 0, 1, '2000-01-01 00:00:00' from s");
+            try
+            {
+                string number = Order(b);
+                Assert.Equal("1", Site.Query("select count(*) from CYVORIA_OrderForm where OrderFormNum='" + number + "'"));
+                Assert.Contains("应付金额：" + Money(110), b.Text);
+            }
+            finally
+            {
+                Site.Query("delete from CYVORIA_OrderForm where UserName='taken'");
+            }
+        }
+
+        [Fact]
+        public void HeaderShowsTheMessageCountOnceAfterAPostback()
+        {
+            string email;
+            Browser b = Member(out email);
+            b.Get("/MemberShip.aspx?c=4");
+            b.Post("/MemberShip.aspx?c=4", Form("ctl00$OldPassword", "bad", "ctl00$NewPassword", "new456", "ctl00$RePassword", "new456", "ctl00$Save", "修改密码"));
+            Assert.Contains(">短消息(0)</a>", b.Text);
         }
     }
 }

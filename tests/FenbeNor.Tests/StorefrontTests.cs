@@ -479,5 +479,40 @@ namespace FenbeNor.Tests
             Assert.Equal(HttpStatusCode.Found, b.Status);
             Assert.Equal("/", new Uri(new Uri("http://x/"), b.Location).AbsolutePath);
         }
+
+        [Fact]
+        public void CategoryListBookmarksTheGoodsAddress()
+        {
+            Get("/SortList.aspx?gcid=" + Id("Class", "ClassName", "SF茶具"));
+            Assert.Contains("AddFavorite(&#39;" + site.Url.TrimEnd('/') + "/ShowGoods.aspx?gid=" + Goods("SF紫砂壶") + "&#39;,", b.Text);
+        }
+
+        [Fact]
+        public void GoodsPageCountsAViewButNotAPostback()
+        {
+            string gid = Goods("SF紫砂壶"), seen = "select ViewCount from CYVORIA_Goods where GoodsID=" + gid;
+            int before = int.Parse(Site.Query(seen));
+            Get("/ShowGoods.aspx?gid=" + gid);
+            b.Post("/ShowGoods.aspx?gid=" + gid, Form());
+            Assert.Equal(before + 1, int.Parse(Site.Query(seen)));
+        }
+
+        [Fact]
+        public void ArticleFeedLinksTheShopAddress()
+        {
+            Get("/Rss.aspx?Type=0&ID=" + Site.Query("select ClassID from CYVORIA_ArticleClass where ClassName='SF茶文化'"));
+            Assert.Contains("<link>" + site.Url.TrimEnd('/') + "/ArticleShow.aspx?aid=" + Id("Article", "Title", "SF品茶之道") + "</link>", b.Text);
+        }
+
+        [Fact]
+        public void HeaderShowsTheNavigationItemsSetToBeShown()
+        {
+            // The admin's 显示 (AdminNavigation) keeps Hidden=1; NType=1 opens in a new window.
+            string shown = "SF导航" + Token(), hidden = "SF隐藏" + Token();
+            Site.Query("insert into CYVORIA_Navigation (NName, NUrl, NType, Hidden, Orders) values ('" + shown + "', 'http://nav.example.com/', 1, 1, 0), ('" + hidden + "', 'HelpCenter.aspx', 0, 0, 0)");
+            Get("/Index.aspx");
+            Assert.Contains("<a href=\"http://nav.example.com/\" target=\"_blank\">" + shown + "</a>", b.Text);
+            Assert.DoesNotContain(hidden, b.Text);
+        }
     }
 }

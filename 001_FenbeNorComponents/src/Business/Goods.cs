@@ -169,6 +169,13 @@ namespace FenbeNor.Components.Business {
         }
 
         /// <summary>
+        /// 浏览次数加一
+        /// </summary>
+        public bool SetViewCount() {
+            return Provider.GoodsViewCountUpdate(this.ID);
+        }
+
+        /// <summary>
         /// 批量设置置顶、推荐、特价、上架；参数为 "true"、"false" 或 null（不改）
         /// </summary>
         public bool Update(string ids, string isTop, string isRecommend, string isSale, string enable) {

@@ -234,7 +234,7 @@ namespace FenbeNor.Components.Business
             string CurUrlAndPath = Sit.SiteUrlAndPath;
 
             //MAC字符串
-            signMsgVal = FormsAuthentication.HashPasswordForStoringInConfigFile("merchant_id=" + this.onlineAccount + "&orderid=" + of.Number + "&amount=" + (of.GoodsMoney + of.SendMethodMoney - of.UsedGCMoney) + "&merchant_url=" + CurUrlAndPath + "OnlineReceive.aspx&key=" + this.onlinekey, "md5").ToUpper();
+            signMsgVal = FormsAuthentication.HashPasswordForStoringInConfigFile("merchant_id=" + this.onlineAccount + "&orderid=" + of.Number + "&amount=" + (of.GoodsMoney + of.SendMethodMoney - of.UsedGCMoney).ToString("0.00") + "&merchant_url=" + CurUrlAndPath + "OnlineReceive.aspx&key=" + this.onlinekey, "md5").ToUpper();
 
             //提交表单
             this.sb.Append("<form name = 'frm'  method='post' action='https://www.99bill.com/webapp/receiveMerchantInfoAction.do'>");
@@ -243,8 +243,7 @@ namespace FenbeNor.Components.Business
             this.sb.Append("<input name='merchant_id' value='" + this.onlineAccount + "' type='hidden'>");
             this.sb.Append("<input name='orderid' value='" + of.Number + "' type='hidden'>");
             // Amount equals goods plus shipping minus gift-card money; for example, 100 + 10 - 20
-            // gives "90.00". The signed string above uses the decimal's default text instead of
-            // the "0.00" format.
+            // gives "90.00", the same text as signed above.
             this.sb.Append("<input name='amount' value='" + (of.GoodsMoney + of.SendMethodMoney - of.UsedGCMoney).ToString("0.00") + "' type='hidden'>");
             this.sb.Append("<input name='currency' value='1' type='hidden'>");
             this.sb.Append("<input name='merchant_url' value='" + CurUrlAndPath + "OnlineReceive.aspx" + "' type='hidden'>");

@@ -12,6 +12,7 @@
 <a href="<asp:Literal ID="GoodsCenterUrl" runat="server" />">商品中心</a> |
 <asp:HyperLink ID="RecommendLink" runat="server" Text="推荐商品" /> |
 <asp:HyperLink ID="SaleLink" runat="server" Text="特价商品" /> |
+<asp:Literal ID="NavigationLinks" runat="server" />
 <a href="ArticleCenter.aspx">文章中心</a> |
 <a href="BulletinList.aspx">商店公告</a> |
 <a href="HelpCenter.aspx">帮助中心</a> |

@@ -467,9 +467,9 @@ namespace FenbeNor.Web.Skin
 
                     HtmlAnchor Favorite = (HtmlAnchor)e.Item.FindControl("Favorite");
                     HtmlImage GoodImg;
-                    // An absolute address built from the request host, used for the favorite link,
-                    // where the other links are relative.
-                    string LinkUrl = Sit.GetSiteUrlAndPath(Request.Url.Host) + UrlLink.GetGoodsLink(mModel.ID.ToString());
+                    // The site's absolute address from the request's host and port, used for the
+                    // favorite link, where the other links are relative.
+                    string LinkUrl = Sit.GetSiteUrlAndPath(Request.Url.Authority);
                     if (Favorite != null)
                     {
                         Favorite.HRef = "../../" + UrlLink.GetGoodsLink(mModel.ID.ToString());

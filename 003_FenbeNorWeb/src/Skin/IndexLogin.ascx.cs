@@ -44,8 +44,9 @@ namespace FenbeNor.Web.Skin
                 SiteMessage sm = new SiteMessage();
                 if (siteMessage != null)
                 {
-                    // Appends the count in parentheses to the existing text, e.g. "Messages"
-                    // becomes "Messages(3)".
+                    // Appends the count in parentheses to the markup's text, e.g. "Messages"
+                    // becomes "Messages(3)"; the text is not kept across postbacks.
+                    siteMessage.EnableViewState = false;
                     siteMessage.Text += "(" + sm.GetUserNewMessageCount(Sit.GetID(User.GetUserCookie(0))).ToString() + ")";
                     siteMessage.NavigateUrl = "../../MemberShip.aspx?c=12";
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Web;
 using FenbeNor.Components;
 using FenbeNor.Components.WebBase;
@@ -23,6 +24,7 @@ namespace FenbeNor.Web.Skin
         protected IndexLogin IndexLogin ;
         protected HyperLink SaleLink;
         protected HyperLink RecommendLink;
+        protected Literal NavigationLinks;
 
 		#endregion
 
@@ -70,6 +72,17 @@ namespace FenbeNor.Web.Skin
             if (GoodsCenterUrl != null)
             {
                 GoodsCenterUrl.Text = UrlLink.GetGoodsCenterLink(null);
+            }
+
+            //导航栏: 后台设为显示的栏目(存于 Hidden 列), 按序号; NType 为真时在新窗口打开
+            DataTable navigations = new Navigation().GetNavigations();
+            if (NavigationLinks != null && navigations != null)
+            {
+                NavigationLinks.Text = "";
+                foreach (DataRow dr in navigations.Select("Hidden=true"))
+                {
+                    NavigationLinks.Text += "<a href=\"" + dr["NUrl"] + "\"" + (Convert.ToBoolean(dr["NType"]) ? " target=\"_blank\"" : "") + ">" + dr["NName"] + "</a> | ";
+                }
             }
 
             if (this.IndexLogin != null)

@@ -88,7 +88,7 @@ namespace FenbeNor.Web.Skin
 				goodsName.Text = drv["GoodsName"].ToString();
 
 				HtmlAnchor goodsLink = (HtmlAnchor)e.Item.FindControl("goodsLink");
-                goodsLink.HRef = "#";
+                goodsLink.HRef = "../../" + UrlLink.GetGoodsLink(drv["GoodsID"].ToString());
 
 				goodsName = (Literal)e.Item.FindControl("marketPrice");
 				goodsName.Text = Sit.GetMoneyString(Convert.ToDecimal(drv["MarketPrice"]));
@@ -100,7 +100,7 @@ namespace FenbeNor.Web.Skin
 				goodsName.Text = Convert.ToDateTime(drv["JoinDate"]).ToShortDateString();
 
 				HtmlAnchor buy = (HtmlAnchor)e.Item.FindControl("buy");
-                buy.HRef = "#";
+                buy.HRef = "../../" + UrlLink.GetShopCartLink(drv["GoodsID"].ToString());
 
 				LinkButton Del = (LinkButton)e.Item.FindControl("Del");
 				Del.Attributes.Add("onclick","return confirm('" + Language.Member_FavoriteList_ConfirmDelete + "')");

@@ -382,6 +382,8 @@ namespace FenbeNor.Web.Skin
 		private void ShopCartStep_Click(object sender, EventArgs e)
 		{
 			CurrentSC.EditGoodsCount(ShopList);
+			//按刚保存的数量重算下一步读取的总金额和总重量
+			LoadData();
 			if(url!=null)
 			{
 				Response.Redirect(UrlLink.GetShopCartLink(Components.ShopCarStep.Step3));

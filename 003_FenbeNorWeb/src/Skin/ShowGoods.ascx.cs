@@ -95,6 +95,8 @@ namespace FenbeNor.Web.Skin
 			{
 				// 最近浏览的商品
 				new User().SetRecentViewGoodsInfoCookie(goods.ID, goods.Name);
+				//浏览次数
+				goods.SetViewCount();
 			}
 			BindComment();
 		}
