@@ -57,11 +57,12 @@ namespace FenbeNor.UrlRewriter
         public virtual IHttpHandler GetHandler(HttpContext app, string requestType, string url, string pathTranslated)
         {
             HttpCookie cookie = app.Request.Cookies["a"];
-            // Response.Redirect ends the request by default, so none of the steps after it run
-            // until the database is set up.
+            // Until the database is set up, none of the steps after the redirect run: under Mono
+            // Response.Redirect does not end the handler, so it ends here.
             if (!Components.Business.Config.DataBaseIsInited())
             {
                 app.Response.Redirect("setup/");
+                return null;
             }
             // The length check keeps the lower-case comparison to paths long enough to end with
             // the switch-skin file name.

@@ -998,5 +998,54 @@ namespace FenbeNor.Tests
         }
 
         #endregion
+
+        #region deleted skin, ICP name, member e-mail
+
+        [Fact]
+        public void DeletedSkinLeavesTheTemplateList()
+        {
+            Browser browser = Admin();
+            string skin = Name("Autumn");
+            string folder = Path.Combine(Web, "Skin", skin);
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(Web, "Skin/Default/skin.config"), Path.Combine(folder, "skin.config"));
+            browser.Get("/Admin/AdminTemplate.aspx");
+            Command(browser, "Skin/" + skin, "删除");
+            Assert.False(Directory.Exists(folder));
+            Assert.Equal("0", Q("select count(*) from CYVORIA_TemplateClass where TemplateName='" + skin + "'"));
+            browser.Get("/Admin/AdminTemplate.aspx");
+            Assert.DoesNotContain("Skin/" + skin, browser.Text);
+        }
+
+        [Fact]
+        public void IcpNameIsSavedBesideTheCertificateAndShownInTheFooter()
+        {
+            Browser browser = Admin();
+            string icp = Name("京ICP备");
+            browser.Get("/Admin/UpCert.aspx");
+            string box = Regex.Match(browser.Text, "name=\"(\\w+\\$)TextBox1\"").Groups[1].Value;
+            Upload(browser, "/Admin/UpCert.aspx", Form(box + "TextBox1", icp, box + "UpButton", "保存备案名称"), box + "File1", "site.cert", Encoding.ASCII.GetBytes("CERT"));
+            File.Delete(Path.Combine(Web, "Admin/Up/cert"));
+            Assert.Contains("文件上传成功", browser.Text);
+            browser.Get("/");
+            Assert.Contains(">" + icp + "</a>", browser.Text);
+        }
+
+        [Fact]
+        public void MemberEmailIsChangedFromTheMemberView()
+        {
+            Browser browser = Admin();
+            string name = Name("lily");
+            int id = NewUser(name, 1);
+            browser.Get("/Admin/UserInfo.aspx?state=1&UserID=" + id);
+            string page = "/Admin/" + Regex.Match(browser.Text, "href=\"[^\"]*(UserDetail\\.aspx\\?userid=\\d+)\"").Groups[1].Value;
+            Assert.Equal("/Admin/UserDetail.aspx?userid=" + id, page);
+            browser.Get(page);
+            Assert.Contains("value=\"" + name + "\"", browser.Text);
+            browser.Post(page, Form("email", name + "@new.example", "save", "保存"));
+            Assert.Equal(name + "@new.example", Q("select Email from CYVORIA_User where UserID=" + id));
+        }
+
+        #endregion
     }
 }

@@ -323,6 +323,29 @@ namespace FenbeNor.Tests
         {
             return new Goods().GetGoods().Columns.Cast<DataColumn>().Select(c => c.ColumnName);
         }
+
+        [Fact]
+        public void MailQueueGoesOnPastMailsThatFailedFiveTimes()
+        {
+            // A round's worth of mails that failed five times, first in line, and a new mail behind them; the SMTP
+            // server is down. The timer's rounds (CYVORIATimer: Mail.SendCollectivityEamil) try the new mail.
+            FenbeNor.Components.Configs.OtherConfig smtp = new FenbeNor.Components.Configs.OtherConfig();
+            smtp.SmtpServer = "127.0.0.1:1";
+            smtp.Update();
+            int count = Convert.ToInt32(Config.Current.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.SendEmailCount]);
+            for (int i = 0; i <= count; i++)
+            {
+                MailQueue mail = new MailQueue();
+                mail.ToAddress = i < count ? "failed@example.com" : "new@example.com";
+                mail.SendCount = i < count ? 5 : 0;
+                mail.LastSendTime = new DateTime(1999, 1, 1).AddDays(i);
+                mail.Insert();
+            }
+            Mail.SendCollectivityEamil(true);
+            Mail.SendCollectivityEamil(true);
+            DataRow[] rows = new MailQueue().GetMailQueues(1000).Select("ToAddress in ('failed@example.com', 'new@example.com')");
+            Assert.Equal(Enumerable.Repeat("5", count).Concat(new[] { "1" }), rows.Select(r => r["SendCount"].ToString()).OrderByDescending(c => c));
+        }
     }
 
 }

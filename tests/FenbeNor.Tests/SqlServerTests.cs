@@ -203,5 +203,27 @@ namespace FenbeNor.Tests
             }
             return false;
         }
+
+        [Fact]
+        public void UnreachableServerBeforeSetupSendsTheVisitorToTheWizard()
+        {
+            string webConfig = Web("Web.config");
+            string original = File.ReadAllText(webConfig);
+            Browser browser = new Browser(site);
+            try
+            {
+                File.WriteAllText(webConfig, original.Replace("<add key=\"DataProvider\" value=\"\" />", "<add key=\"DataProvider\" value=\"Server=127.0.0.1,1;Timeout=3;uid=sa;pwd=x;database=shop\" />")
+                    .Replace("<add key=\"Inited\" value=\"1\" />", "<add key=\"Inited\" value=\"0\" />"));
+                Assert.True(WaitFor(browser, true), "the site did not read the SQL Server setting");
+                browser.Get("/");
+                Assert.Equal(System.Net.HttpStatusCode.Found, browser.Status);
+                Assert.EndsWith("/setup/", browser.Location);
+            }
+            finally
+            {
+                File.WriteAllText(webConfig, original);
+                WaitFor(browser, false);
+            }
+        }
     }
 }

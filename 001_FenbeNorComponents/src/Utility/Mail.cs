@@ -281,10 +281,11 @@ namespace FenbeNor.Components.Utility
                                 }
                                 // The time and count advance on failure too, so every attempt
                                 // counts toward the five.
-                                otherBll.LastSendTime = System.DateTime.Now;
                                 otherBll.SendCount++;
-                                otherBll.Update();
                             }
+                            // Skipped rows get the time too (not the count), so they go behind the others next round.
+                            otherBll.LastSendTime = System.DateTime.Now;
+                            otherBll.Update();
 						}
 						//上次发送邮件时间
 						config.SystemConfigs[FenbeNor.Components.Business.Configs.SysConfName.LastSendEmailDate] = System.DateTime.Now;

@@ -13,7 +13,7 @@ function discountCheck(){var v=parseFloat(c.value);if(c.value!=""&&(isNaN(v)||v<
 <form id="Form1" runat="server">
 <p><a id="a1" runat="server">基本信息</a> | <a id="a2" runat="server">送货地址</a> | <a id="a3" runat="server">详细资料</a></p>
 <table>
-<tr><td>用户名：</td><td><asp:Label ID="lblEail" runat="server" /></td></tr>
+<tr><td>用户名：</td><td><asp:Label ID="lblEail" runat="server" /> <a id="a4" runat="server">修改</a></td></tr>
 <tr><td>电子邮件：</td><td><asp:Label ID="lblBEmail" runat="server" /></td></tr>
 <tr><td>会员组：</td><td><asp:DropDownList ID="ddl" runat="server" />
 <asp:RequiredFieldValidator ID="Requiredfieldvalidator2" runat="server" ControlToValidate="ddl" ErrorMessage="*" /></td></tr>

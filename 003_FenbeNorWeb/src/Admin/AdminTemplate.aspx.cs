@@ -211,6 +211,7 @@ namespace FenbeNor.Web.Admin
                         DirectoryInfo di = new DirectoryInfo(Sit.SiteRootAndPath + "Skin\\" + e.CommandArgument.ToString());
 
                         di.Delete(true);
+                        new TemplateClass(Convert.ToInt32(e.Item.Cells[0].Text)).Delete();
                     }
                     catch
                     {

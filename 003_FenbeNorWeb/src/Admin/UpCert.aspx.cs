@@ -18,6 +18,8 @@ namespace FenbeNor.Web.Admin
 		protected System.Web.UI.HtmlControls.HtmlInputFile File1;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			//备案名称(网站底部备案链接的文字), 每次载入以处理它的回发
+			Form.Controls.Add(LoadControl("ascx/EditCertName.ascx"));
 			if(!Page.IsPostBack)
 			{
 				InitData();

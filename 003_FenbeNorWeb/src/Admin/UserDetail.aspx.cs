@@ -25,7 +25,6 @@ namespace FenbeNor.Web.Admin
 		protected System.Web.UI.HtmlControls.HtmlInputButton save;
 		private User u;
 		protected System.Web.UI.HtmlControls.HtmlInputText ip;
-		protected System.Web.UI.HtmlControls.HtmlInputText Email;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			u = new User(Convert.ToInt32(Request.QueryString["userid"])); 

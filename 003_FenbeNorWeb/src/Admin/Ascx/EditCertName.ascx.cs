@@ -65,7 +65,7 @@ namespace FenbeNor.Web.Admin.Ascx
 
             if (Request.Files.Count != 0)
             {
-                string fileName = Request.Files[0].FileName;
+                string fileName = File1.PostedFile.FileName;
                 if (fileName.Length > 0)
                 {
                     // If there is no dot, LastIndexOf returns -1 and the whole name is kept.
@@ -75,7 +75,7 @@ namespace FenbeNor.Web.Admin.Ascx
                     {
                         // The file is saved into the control's Up folder under its extension
                         // alone.
-                        Request.Files[0].SaveAs(Server.MapPath("Up") + "\\" + fileName.Substring(fileName.LastIndexOf(@"\") + 1));
+                        File1.PostedFile.SaveAs(Server.MapPath("Up") + "\\" + fileName.Substring(fileName.LastIndexOf(@"\") + 1));
 
                         Response.Write("<script>window.alert('文件上传成功');</script>");
                     }

@@ -35,6 +35,7 @@ namespace FenbeNor.Web.Admin.Ascx
         int id;
         protected System.Web.UI.WebControls.CheckBox isDiscount;
         protected System.Web.UI.HtmlControls.HtmlAnchor a3;
+        protected System.Web.UI.HtmlControls.HtmlAnchor a4;
         protected System.Web.UI.WebControls.RequiredFieldValidator Requiredfieldvalidator2;
         protected System.Web.UI.WebControls.RegularExpressionValidator rev1;
         User u;
@@ -50,6 +51,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 a1.HRef = "../UserInfo.aspx?state=1&UserID=" + id.ToString();
                 a2.HRef = "../UserInfo.aspx?state=2&UserID=" + id.ToString();
                 a3.HRef = "../UserInfo.aspx?state=3&UserID=" + id.ToString();
+                a4.HRef = "../UserDetail.aspx?userid=" + id.ToString();
                 Initddl();
                 InitData();
             }
