@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="FenbeNor.Web.MemberShip" %>
+<%@ Page Language="C#" AutoEventWireup="false" ValidateRequest="false" Inherits="FenbeNor.Web.MemberShip" %>

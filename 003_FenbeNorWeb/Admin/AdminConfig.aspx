@@ -35,7 +35,7 @@ window.onload=function(){document.getElementById('qqEdit').value=document.getEle
 <tr><td>QQ 列表：</td><td><input type="text" id="qqEdit" size="50" onchange="document.getElementById(con['qqList']).value=this.value" />（名称|号码#名称|号码）<input type="hidden" id="qqList" runat="server" /></td></tr>
 <tr><td>版权信息：</td><td><fb:HtmlEditor ID="Copyright" runat="server" /></td></tr>
 </table>
-<p><input type="submit" id="Add" runat="server" value="保存设置" /></p>
+<p><input type="submit" id="Add" runat="server" value="保存设置" CausesValidation="false" onclick="if(typeof(Page_ClientValidate)=='function')if(!Page_ClientValidate())return false;" /></p>
 <%-- 以下控件的设置在首页设置（AdminSetting）和图片设置（ImagesManage?op=3）中，此处不显示 --%>
 <input type="text" id="IndexTitle" runat="server" Visible="False" /><asp:RequiredFieldValidator ID="RIndexTitle" runat="server" Visible="False" ControlToValidate="IndexTitle" />
 <textarea id="IndexMeta" runat="server" Visible="False"></textarea><asp:RequiredFieldValidator ID="RIndexMeta" runat="server" Visible="False" ControlToValidate="IndexMeta" />

@@ -830,5 +830,57 @@ namespace FenbeNor.Tests
             b.Post("/MemberShip.aspx?c=4", Form("ctl00$OldPassword", "bad", "ctl00$NewPassword", "new456", "ctl00$RePassword", "new456", "ctl00$Save", "修改密码"));
             Assert.Contains(">短消息(0)</a>", b.Text);
         }
+
+        [Fact]
+        public void MemberFormButtonsPostBackFromAWellFormedOnclickAfterTheClientCheck()
+        {
+            string email;
+            Browser b = Member(out email);
+            foreach (string page in new[] { "/Register.aspx Submit", "/Login.aspx Submit", "/MemberShip.aspx?c=7 Add" })
+            {
+                string[] p = page.Split(' ');
+                b.Get(p[0]);
+                Assert.Equal("if(typeof(Page_ClientValidate)=='function')if(!Page_ClientValidate())return false;__doPostBack('ctl00$" + p[1] + "','')",
+                    Regex.Match(b.Text, "<input onclick=\"([^\"]*)\"[^>]* id=\"ctl00_" + p[1] + "\"").Groups[1].Value);
+            }
+        }
+
+        [Fact]
+        public void HeaderLoginOnTheHomePageLogsIn()
+        {
+            string email;
+            Member(out email);
+            Browser b = new Browser(site);
+            b.Get("/Index.aspx");
+            b.Post("/Index.aspx", Form("ctl00$MainHeader$IndexLogin$Name", email, "ctl00$MainHeader$IndexLogin$Password", "pw123", "ctl00$MainHeader$IndexLogin$IndexSubmit", "登录"));
+            Assert.Equal(HttpStatusCode.Found, b.Status);
+            Assert.Contains("欢迎您，" + email, b.Get("/Index.aspx"));
+        }
+
+        [Fact]
+        public void CartRefusesAnEmptyCountWithItsMessageAndKeepsWorking()
+        {
+            string name = Unique("tea");
+            Browser b = new Browser(site);
+            b.Get("/ShopCart.aspx?GoodsID=" + Goods(name, 100));
+            b.Get("/ShopCart.aspx");
+            b.Post("/ShopCart.aspx", Form(Control(b, name, "GoodsCount"), "", "ctl00$AdjustShopCar.x", "5", "ctl00$AdjustShopCar.y", "5"));
+            Assert.Equal(HttpStatusCode.OK, b.Status);
+            Assert.Contains("*(必填)", b.Text);
+            b.Get("/ShopCart.aspx");
+            Assert.Equal(HttpStatusCode.OK, b.Status);
+            Assert.Contains("商品总金额：" + Money(100), b.Text);
+        }
+
+        [Fact]
+        public void MemberSendsASiteMessageOfTwoLines()
+        {
+            string email, subject = Unique("lines");
+            Browser b = Member(out email);
+            b.Get("/MemberShip.aspx?c=13");
+            b.Post("/MemberShip.aspx?c=13", Form("ctl00$Subject", subject, "ctl00_Content", "first line<br>second line", "ctl00$Send", "发送"));
+            Assert.Equal(HttpStatusCode.OK, b.Status);
+            Assert.Equal("first line<br>second line", Site.Query("select Content from CYVORIA_SiteMessage where Subject='" + subject + "'"));
+        }
     }
 }

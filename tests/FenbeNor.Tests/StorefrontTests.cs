@@ -514,5 +514,15 @@ namespace FenbeNor.Tests
             Assert.Contains("<a href=\"http://nav.example.com/\" target=\"_blank\">" + shown + "</a>", b.Text);
             Assert.DoesNotContain(hidden, b.Text);
         }
+
+        [Fact]
+        public void CachedCategoryPageStillDefinesThePageJumpFunction()
+        {
+            string green = Id("Class", "ClassName", "SF绿茶");
+            Get("/SortList.aspx?gcid=" + green + "&page=2");
+            Get("/SortList.aspx?gcid=" + green + "&page=2");
+            Assert.Contains("initPage(2,", b.Text);
+            Assert.Contains("function initPage(", b.Text);
+        }
     }
 }

@@ -139,9 +139,8 @@ namespace FenbeNor.Components.Utility
                     string funStr = Source.GetJsForHashTable()[JSFunction.InitPage].ToString();
                     if (dataControl != null)
                     {
-                        // Registered under one key, so the function is emitted once per page
-                        // however many pagers there are.
-                        dataControl.Page.RegisterClientScriptBlock("initPageFunction", "<script>" + funStr + "</script>");
+                        // The function goes with the pager, so a cached fragment that holds the pager holds it too.
+                        dataList.Controls.Add(new LiteralControl("<script>" + funStr + "</script>"));
 
                         Literal jsLiteral = new Literal();
                         jsLiteral.Text = "<script>initPage(" + ps.PageCount + ",\"" + url.Replace("../", "") + "\",\"" + ddl.ClientID + "\"," + page + ",\"" + Sit.Language.Page_DropDownListText.Replace("\"", "\\\"") + "\")</script>";
@@ -283,7 +282,7 @@ namespace FenbeNor.Components.Utility
                     string funStr = Source.GetJsForHashTable()[JSFunction.InitPage].ToString();
                     if (dataControl != null)
                     {
-                        dataControl.Page.RegisterClientScriptBlock("initPageFunction", "<script>" + funStr + "</script>");
+                        dataList.Controls.Add(new LiteralControl("<script>" + funStr + "</script>"));
 
                         Literal jsLiteral = new Literal();
                         jsLiteral.Text = "<script>initPage(" + this.PageCount.ToString() + ",\"" + url.Replace("../", "") + "\",\"" + ddl.ClientID + "\"," + this.CurrentPage + ",\"" + Sit.Language.Page_DropDownListText.Replace("\"", "\\\"") + "\")</script>";

@@ -3,4 +3,4 @@
 <table><tr>
 <asp:Repeater ID="GoodsListRepeater" runat="server"><ItemTemplate><td valign="top"><asp:Panel ID="AGoods" runat="server" /></td></ItemTemplate></asp:Repeater>
 </tr></table>
-<asp:DataList ID="GoodsListDataList" runat="server" Visible="false"><ItemTemplate><asp:Panel ID="AGoods" runat="server" /></ItemTemplate></asp:DataList>
+<asp:DataList ID="GoodsListDataList" runat="server" Visible="false" EnableViewState="false"><ItemTemplate><asp:Panel ID="AGoods" runat="server" /></ItemTemplate></asp:DataList>

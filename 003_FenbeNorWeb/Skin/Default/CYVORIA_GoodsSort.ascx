@@ -6,4 +6,4 @@
 <asp:Repeater ID="GoodsList" runat="server"><ItemTemplate><td valign="top"><asp:Panel ID="AGoods" runat="server" /></td></ItemTemplate></asp:Repeater>
 </tr></table>
 </ItemTemplate></asp:Repeater>
-<asp:DataList ID="GoodsSortDataList" runat="server" Visible="false"><ItemTemplate><asp:HyperLink ID="GoodsSortLink" runat="server" /></ItemTemplate></asp:DataList>
+<asp:DataList ID="GoodsSortDataList" runat="server" Visible="false" EnableViewState="false"><ItemTemplate><asp:HyperLink ID="GoodsSortLink" runat="server" /></ItemTemplate></asp:DataList>

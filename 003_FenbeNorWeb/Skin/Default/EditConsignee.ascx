@@ -34,7 +34,7 @@
 <asp:RequiredFieldValidator ID="REmail" runat="server" ControlToValidate="Email" Display="Dynamic" ErrorMessage="请填写E-mail" />
 <asp:RegularExpressionValidator ID="ReEmail" runat="server" ControlToValidate="Email" Display="Dynamic" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="E-mail格式不正确" /></td></tr>
 </table>
-<p><input type="button" id="Add" runat="server" value="添加" /> <input type="button" id="Submit1" runat="server" value="返回" onclick="window.location='MemberShip.aspx?c=2'" /></p>
+<p><input type="button" id="Add" runat="server" value="添加" CausesValidation="false" onclick="if(typeof(Page_ClientValidate)=='function')if(!Page_ClientValidate())return false;" /> <input type="button" id="Submit1" runat="server" value="返回" onclick="window.location='MemberShip.aspx?c=2'" /></p>
 </td></tr>
 </table>
 <uc:MainFooter ID="MainFooter" runat="server" />

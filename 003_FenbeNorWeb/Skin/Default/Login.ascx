@@ -36,7 +36,7 @@ function checkMemberLogin(box, submitID) {
 <asp:RequiredFieldValidator ID="RValidateCode" runat="server" ControlToValidate="ValidateCode" Display="Dynamic" ErrorMessage="请输入验证码" />
 <asp:Literal ID="InValidateCode" runat="server" /></td></tr>
 </table>
-<p><input type="button" id="Submit" runat="server" value="登录" />
+<p><input type="button" id="Submit" runat="server" value="登录" CausesValidation="false" onclick="if(typeof(Page_ClientValidate)=='function')if(!Page_ClientValidate())return false;" />
 <a id="RegisterLink" runat="server">注册新会员</a> <a href="GetPassword.aspx">忘记密码？</a></p>
 <uc:MainFooter ID="MainFooter" runat="server" />
 </form>

@@ -54,7 +54,7 @@
 <h3>会员注册协议</h3>
 <asp:TextBox ID="ServerClause" runat="server" TextMode="MultiLine" style="display:none" />
 <iframe id="ServerClauseShow" width="600" height="150"></iframe>
-<p><input type="button" id="Submit" runat="server" value="同意协议并注册" /></p>
+<p><input type="button" id="Submit" runat="server" value="同意协议并注册" CausesValidation="false" onclick="if(typeof(Page_ClientValidate)=='function')if(!Page_ClientValidate())return false;" /></p>
 <uc:MainFooter ID="MainFooter" runat="server" />
 </form>
 <script type="text/javascript">CheckBox_Click();SelectCity();</script>

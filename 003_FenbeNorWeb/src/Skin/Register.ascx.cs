@@ -164,6 +164,8 @@ namespace FenbeNor.Web.Skin
 
 		private void Submit_ServerClick(object sender, System.EventArgs e)
 		{
+			//按钮不引发验证（CausesValidation="false"，Mono 才能输出可用的 onclick），在此验证
+			Page.Validate();
 			if(Page.IsValid && IsValidate())
 			{
 				string Email = this.Email.Text.Trim();

@@ -162,6 +162,7 @@ namespace FenbeNor.Web.Skin
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.ShopList.ItemCreated += new System.Web.UI.WebControls.RepeaterItemEventHandler(this.ShopList_ItemCreated);
 			this.ShopList.ItemDataBound += new System.Web.UI.WebControls.RepeaterItemEventHandler(this.ShopList_ItemDataBound);
 			this.ShopList.ItemCommand += new System.Web.UI.WebControls.RepeaterCommandEventHandler(this.ShopList_ItemCommand);
 			this.ClearShopCart.Command += new CommandEventHandler(ClearShopCart_Command);
@@ -257,27 +258,19 @@ namespace FenbeNor.Web.Skin
 				}
 
 				//输出数量超上限时的提示
-				System.Web.UI.WebControls.RequiredFieldValidator requir = new RequiredFieldValidator();
+				Label checkLabel=(Label)e.Item.FindControl("GoodsCheck");
+				System.Web.UI.WebControls.RequiredFieldValidator requir = (RequiredFieldValidator)checkLabel.Controls[0];
 				requir.ControlToValidate=goodsCountTB.ID;
 				requir.ErrorMessage = Language.ShopCart_GoodsAmountErrorMessage;
 				requir.Display=ValidatorDisplay.Dynamic;
 			
-				RangeValidator valid3=new RangeValidator();
+				RangeValidator valid3=(RangeValidator)checkLabel.Controls[1];
 				valid3.ControlToValidate=goodsCountTB.ID;
 				valid3.ErrorMessage = Language.ShopCart_GoodsAmountOvertopErrorMessage+"（"+drv["GoodsCount"].ToString()+" "+drv["GoodsUnit"].ToString()+"）";
 				valid3.MaximumValue=Convert.ToInt32(drv["GoodsCount"]).ToString();
 				valid3.MinimumValue="1";
 				valid3.Type=ValidationDataType.Integer;
 				valid3.Display=ValidatorDisplay.Dynamic;
-
-
-		
-				Label checkLabel=(Label)e.Item.FindControl("GoodsCheck");
-				if(checkLabel!=null)
-				{
-					checkLabel.Controls.Add(requir);
-					checkLabel.Controls.Add(valid3);
-				}
 
 				string goodsAttribute = "";
 				if(Cookie.GetCookieKey(goodsID) != null)
@@ -356,6 +349,19 @@ namespace FenbeNor.Web.Skin
 		
 
 		/// <summary>
+		/// 每次请求都建立数量的验证控件，回发时才能验证；其设置在绑定时给出，回发时由视图状态恢复。
+		/// </summary>
+		private void ShopList_ItemCreated(object sender, RepeaterItemEventArgs e)
+		{
+			if(e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
+			{
+				Label checkLabel=(Label)e.Item.FindControl("GoodsCheck");
+				checkLabel.Controls.Add(new RequiredFieldValidator());
+				checkLabel.Controls.Add(new RangeValidator());
+			}
+		}
+
+		/// <summary>
 		/// 删除某种商品
 		/// </summary>
 		private void ShopList_ItemCommand(object source, RepeaterCommandEventArgs e)
@@ -370,6 +376,10 @@ namespace FenbeNor.Web.Skin
 		/// </summary>
 		private void AdjustShopCar_Command(object sender, System.Web.UI.WebControls.CommandEventArgs e)
 		{
+			if(!Page.IsValid)
+			{
+				return;
+			}
 
 			CurrentSC.EditGoodsCount(ShopList);
 			redirect();
