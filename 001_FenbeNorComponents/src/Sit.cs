@@ -714,7 +714,7 @@ namespace FenbeNor.Components
         }
 
         /// <summary>
-        /// 转为编号 (非负整数), 不是时为 0
+        /// 转为编号 (整数, 如 -1), 不是时为 0
         /// </summary>
         public static int GetID(object o)
         {
@@ -722,12 +722,12 @@ namespace FenbeNor.Components
         }
 
         /// <summary>
-        /// 转为编号 (非负整数), 不是时为默认值
+        /// 转为编号 (整数, 如 -1), 不是时为默认值
         /// </summary>
         public static int GetID(object o, int defaultValue)
         {
             int id;
-            if (o == null || !Regex.IsMatch(o.ToString(), @"^\d+$") || !int.TryParse(o.ToString(), out id))
+            if (o == null || !Regex.IsMatch(o.ToString(), @"^-?\d+$") || !int.TryParse(o.ToString(), out id))
             {
                 return defaultValue;
             }

@@ -13,7 +13,7 @@
 <tr><th>订单与销售</th></tr>
 <tr><td><a href="AdminOrderForm.aspx">订单管理</a><br /><a href="AdminSendMethod.aspx">配送方式</a><br /><a href="AdminPayMent.aspx">支付方式</a><br /><a href="AdminOnlinePay.aspx">在线支付</a><br /><a href="AdminSalesPromotion.aspx">优惠策略</a><br /><a href="AdminGiftCertificate.aspx">礼券管理</a></td></tr>
 <tr><th>会员</th></tr>
-<tr><td><a href="MemberList.aspx">会员列表</a><br /><a href="AdminUser.aspx?groupID=-1">会员管理</a><br /><a href="UserGroup.aspx">会员组</a><br /><a href="SendEmail.aspx?groupID=-1">邮件群发</a><br /><a href="AdminSiteMessage.aspx">站内短信</a><br /><a href="AdminLeaveWord.aspx">留言管理</a></td></tr>
+<tr><td><a href="MemberList.aspx">会员列表</a><br /><a href="AdminUser.aspx?groupID=-1">会员管理</a><br /><a href="UserGroup.aspx">会员组</a><br /><a href="SendEmail.aspx?groupID=-1">邮件群发</a><br /><a href="AdminSiteMessage.aspx?state=1">站内短信</a><br /><a href="AdminLeaveWord.aspx">留言管理</a></td></tr>
 <tr><th>内容</th></tr>
 <tr><td><a href="AdminArticle.aspx">文章管理</a><br /><a href="AdminArticleClass.aspx">文章分类</a><br /><a href="AdminBulletin.aspx">公告管理</a><br /><a href="HelpList.aspx">帮助管理</a><br /><a href="HelpClass.aspx">帮助分类</a><br /><a href="AdminLink.aspx">友情链接</a><br /><a href="AdminNavigation.aspx">导航栏</a><br /><a href="AdminVertisement.aspx">广告管理</a><br /><a href="Research.aspx">调查管理</a><br /><a href="AdminCustomerServiceIM.aspx">在线客服</a><br /><a href="ImagesManage.aspx">媒体库</a></td></tr>
 <tr><th>系统</th></tr>

@@ -9,7 +9,7 @@
 --   float                              double (Double)
 --   money                              currency (Decimal)
 --   datetime                           date/time, stored as 'yyyy-MM-dd HH:mm:ss' (DateTime)
---   bit                                yes/no, stored as 1/0, never -1 (Boolean)
+--   bit                                yes/no, stored as -1/0 as Jet does (Boolean)
 -- Number, currency and yes/no columns default to 0, as Jet tables made in Access do.
 -- Column order matters where the code reads by position (noted on the table).
 
@@ -89,7 +89,7 @@ CREATE TABLE CYVORIA_Bulletin (
 );
 
 -- Read by position: column 0 ClassID, column 5 Child (DBProvider/DataProvider.cs:521-523;
--- Business/GoodsSort.cs:215). Hidden = 1 means the class is shown.
+-- Business/GoodsSort.cs:215). Hidden = -1 means the class is shown.
 CREATE TABLE CYVORIA_Class (
   ClassID INTEGER PRIMARY KEY AUTOINCREMENT,
   ClassName varchar(100),
@@ -374,7 +374,7 @@ CREATE TABLE CYVORIA_Navigation (
   Orders int DEFAULT 0
 );
 
--- OnlineState names the gateway (Business/OnlinePay.cs:208-216); IsDefault = 1 offers it at
+-- OnlineState names the gateway (Business/OnlinePay.cs:208-216); IsDefault = -1 offers it at
 -- checkout. There is no insert, admin only edits these rows.
 CREATE TABLE CYVORIA_OnlinePay (
   OnlinePayID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -432,7 +432,7 @@ CREATE TABLE CYVORIA_OrderFormDetail (
 );
 
 -- Read by position: column 0 PaymentID (DBProvider/DataProvider.3.cs:284).
--- IsDisabled = 1 means the payment is offered (Business/Payment.cs, Skin/Payment.ascx.cs:94).
+-- IsDisabled = -1 means the payment is offered (Business/Payment.cs, Skin/Payment.ascx.cs:94).
 CREATE TABLE CYVORIA_Payment (
   PaymentID INTEGER PRIMARY KEY AUTOINCREMENT,
   PayMentName varchar(100),
@@ -485,7 +485,7 @@ CREATE TABLE CYVORIA_SalesPromotionResult (
 );
 
 -- Read by position: column 0 SendMethodID (DBProvider/DataProvider.3.cs:51-57).
--- IsDisabled = 1 means the method is offered (Business/SendMethod.cs:242).
+-- IsDisabled = -1 means the method is offered (Business/SendMethod.cs:242).
 -- SendMethodType 0 is one price; any other type prices by weight from CYVORIA_SendMethodCustom.
 CREATE TABLE CYVORIA_SendMethod (
   SendMethodID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -696,7 +696,7 @@ VALUES (1, '网上商店', '', '', '', '', '', '', '',
 INSERT INTO CYVORIA_Admin (ID, UserName, UserPassword, LastLoginIP, LastLoginTime, LastLogoutTime,
   LoginTimes, Authority, State, IsSystemAdmin)
 VALUES (1, 'admin', '21232f297a57a5a743894a0e4a801fc3', '', '2000-01-01 00:00:00',
-  '2000-01-01 00:00:00', 0, '', 1, 1);
+  '2000-01-01 00:00:00', 0, '', -1, -1);
 
 -- The habits of administrator 1 (Admin/AddGoods.aspx.cs:157,219).
 INSERT INTO CYVORIA_UserHabit (ID, LastCommData) VALUES (1, '');
@@ -711,27 +711,27 @@ VALUES (1, '普通会员', '默认会员组', '', '', 0, 0);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
 VALUES (1, '会员注册', '欢迎您注册成为$ShopName$的会员',
   '$RealName$，您好！<br>欢迎您注册成为$ShopName$的会员。<br>您的用户名：$UserName$<br>$ShopName$',
-  '会员注册成功后发给会员。可用：$ShopName$ 商店名称，$UserName$ 用户名，$RealName$ 会员名称，$Password$ 密码。', 1);
+  '会员注册成功后发给会员。可用：$ShopName$ 商店名称，$UserName$ 用户名，$RealName$ 会员名称，$Password$ 密码。', -1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
 VALUES (2, '找回会员密码', '$ShopName$：您的新密码',
   '$RealName$，您好！<br>您在$ShopName$的用户名：$UserName$<br>新密码：$Password$<br>请登录后修改密码。<br>$ShopName$',
-  '会员找回密码时发给会员。可用：$ShopName$ 商店名称，$UserName$ 用户名，$RealName$ 会员名称，$Password$ 新密码。', 1);
+  '会员找回密码时发给会员。可用：$ShopName$ 商店名称，$UserName$ 用户名，$RealName$ 会员名称，$Password$ 新密码。', -1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
 VALUES (3, '用户订单生成', '$ShopName$：您的订单已生成',
   '$RealName$，您好！<br>您在$ShopName$的订单已生成。<br>订单号：$OrderNumber$<br>商品金额：$Money$<br>收货地址：$Address$<br>$OrderInfo$<br>$ShopName$',
-  '会员提交订单后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', 1);
+  '会员提交订单后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', -1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
 VALUES (4, '留言回复', '$ShopName$回复了您的留言',
   '$RealName$，您好！<br>您的留言：$Leaveword$<br>回复：$Reply$<br>$ShopName$',
-  '店主回复留言后发给留言人。可用：$ShopName$ 商店名称，$RealName$ 留言人，$Leaveword$ 留言内容，$Reply$ 回复内容。', 1);
+  '店主回复留言后发给留言人。可用：$ShopName$ 商店名称，$RealName$ 留言人，$Leaveword$ 留言内容，$Reply$ 回复内容。', -1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
 VALUES (5, '店主收到款通知', '$ShopName$：已收到您订单的货款',
   '$RealName$，您好！<br>$ShopName$已收到您订单$OrderNumber$的货款：$Money$。<br>$ShopName$',
-  '店主收到货款后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人。', 1);
+  '店主收到货款后发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人。', -1);
 INSERT INTO CYVORIA_EmailFormat (ID, EmailType, EmailTitle, EmailTemplate, ExplainInfo, IsSend)
 VALUES (6, '店主发货通知', '$ShopName$：您的订单已发货',
   '$RealName$，您好！<br>您在$ShopName$的订单$OrderNumber$已发货。<br>商品金额：$Money$<br>收货地址：$Address$<br>$OrderInfo$<br>$ShopName$',
-  '订单发货时发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', 1);
+  '订单发货时发给会员。可用：$ShopName$ 商店名称，$OrderNumber$ 订单号，$Money$ 商品金额，$RealName$ 收货人，$Address$ 收货地址，$OrderInfo$ 商品清单。', -1);
 
 -- Mail templates 1 (Register) and 2 (OrderForCustomer) (Business/MailTemplate.cs:288-301).
 INSERT INTO CYVORIA_MailTemplate (MTID, [Name], Content, DefaultContent, Backup, Explan)
@@ -748,13 +748,13 @@ VALUES (2, '快钱', '快钱在线支付', '', '', '99bill', 0);
 INSERT INTO CYVORIA_OnlinePay (OnlinePayID, OnlinePayName, OnlineIntro, OnlineAccount, Onlinekey, OnlineState, IsDefault)
 VALUES (3, '网银在线', '网银在线支付', '', '', 'chinabank', 0);
 
--- One payment and one shipping method offered at checkout (IsDisabled = 1 means offered).
+-- One payment and one shipping method offered at checkout (IsDisabled = -1 means offered).
 INSERT INTO CYVORIA_Payment (PaymentID, PayMentName, PayMentDetail, IsDefault, IsDisabled, Orders)
-VALUES (1, '银行汇款', '请将货款汇入本店银行帐户，汇款后请与我们联系。', 1, 1, 1);
+VALUES (1, '银行汇款', '请将货款汇入本店银行帐户，汇款后请与我们联系。', -1, -1, 1);
 
 INSERT INTO CYVORIA_SendMethod (SendMethodID, SendMethodName, SendMethodMoney, SendMethodArea,
   SendMethodType, IsDefault, IsDisabled, Orders, ReleaseType, MinOrderMoney1, ReleaseCharge,
   MinOrderMoney2, MaxCharge, MinOrderMoney3)
-VALUES (1, '快递', 10, '全国', 0, 1, 1, 1, 0, 0, 0, 0, 0, 0);
+VALUES (1, '快递', 10, '全国', 0, -1, -1, 1, 0, 0, 0, 0, 0, 0);
 
 COMMIT;

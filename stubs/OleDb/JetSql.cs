@@ -6,7 +6,7 @@ namespace System.Data.OleDb
 {
 	/// <summary>
 	/// 把本系统 SQL 里 Jet 的写法改成 SQLite 的写法：@参数按位置编号为 @p0、@p1…，SELECT TOP n 改为 LIMIT n，
-	/// #日期# 改为 ISO 文本，DELETE * FROM 去掉 *，单独的 Now 改为 now()，文本常量旁的 + 改为 ||，
+	/// #日期# 改为 ISO 文本，DELETE * FROM 去掉 *，单独的 Now 改为 now()，文本常量旁的 + 改为 ||，True/False 改为 Jet 的 -1/0，
 	/// UNION 前第一个 SELECT 的 ORDER BY 移到语句末尾，ALTER COLUMN 改为加列、复制、删列、改名，DROP COLUMN 去掉类型。
 	/// Year/Month/Day/Now/Len 是注册给 SQLite 的函数（JetFunctions.cs）。
 	/// </summary>
@@ -30,6 +30,8 @@ namespace System.Data.OleDb
 					t[i] = "||";
 				else if (Is(s, "now") && Word(t, Next(t, i)) != "(" && Word(t, Prev(t, i)) != ".")
 					t[i] = "now()";
+				else if (Is(s, "true") || Is(s, "false"))
+					t[i] = Is(s, "true") ? "-1" : "0";
 				else if (Is(s, "delete") && Word(t, Next(t, i)) == "*")
 					t.RemoveAt(Next(t, i));
 				else if (Is(s, "select"))
@@ -65,17 +67,33 @@ namespace System.Data.OleDb
 		}
 
 		/// <summary>
-		/// 参数值：DateTime 和服务器区域格式的日期文本（DateTime.ToString() 的结果）存为 ISO 文本，其余照原样。
+		/// 参数值：DateTime 和服务器区域格式的日期文本（DateTime.ToString() 的结果）存为 ISO 文本，
+		/// Boolean 和 Jet 一样为 -1/0，其余照原样。
 		/// </summary>
 		public static object ToSqlite(object value)
 		{
 			DateTime date;
+			if (value is bool)
+				return (bool)value ? -1 : 0;
 			if (value is DateTime)
 				return ToIso((DateTime)value);
 			if (value is string && DateTime.TryParseExact((string)value, CultureInfo.CurrentCulture.DateTimeFormat.GetAllDateTimePatterns('G'),
 				CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
 				return ToIso(date);
 			return value;
+		}
+
+		/// <summary>
+		/// INSERT INTO 表 … 和 UPDATE 表 … 写的表名，别的语句为 null。
+		/// </summary>
+		public static string WrittenTable(string sql)
+		{
+			List<string> w = Tokenize(sql).FindAll(x => !char.IsWhiteSpace(x[0]));
+			if (w.Count > 2 && Is(w[0], "update"))
+				return w[1].Trim('[', ']');
+			if (w.Count > 2 && Is(w[0], "insert") && Is(w[1], "into"))
+				return w[2].Trim('[', ']');
+			return null;
 		}
 
 		/// <summary>

@@ -30,6 +30,7 @@ namespace System.Data.OleDb
 
 		/// <summary>
 		/// 执行语句，返回影响的行数。改写成几条语句时（ALTER COLUMN）在一个事务里执行。
+		/// 和 Jet 的是/否列一样，写入的表的 bit 列里不是 0 的值（1、NOT 的结果）存为 -1。
 		/// </summary>
 		public int ExecuteNonQuery()
 		{
@@ -44,6 +45,9 @@ namespace System.Data.OleDb
 					using (SqliteCommand command = Prepare(statement, parameterCount))
 						count += command.ExecuteNonQuery();
 				}
+				string table = JetSql.WrittenTable(CommandText);
+				if (table != null)
+					KeepYesNo(table);
 				if (transaction != null)
 					transaction.Commit();
 				return count;
@@ -56,6 +60,28 @@ namespace System.Data.OleDb
 			{
 				if (transaction != null)
 					transaction.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// 表的 bit 列里不是 0 和 -1 的值改为 -1。
+		/// </summary>
+		private void KeepYesNo(string table)
+		{
+			List<string> bits = new List<string>();
+			using (SqliteCommand info = new SqliteCommand("PRAGMA table_info([" + table + "])", connection.Sqlite))
+			using (SqliteDataReader reader = info.ExecuteReader())
+			{
+				while (reader.Read())
+				{
+					if (string.Equals(reader.GetString(2), "bit", StringComparison.OrdinalIgnoreCase))
+						bits.Add(reader.GetString(1));
+				}
+			}
+			foreach (string bit in bits)
+			{
+				using (SqliteCommand update = new SqliteCommand("UPDATE [" + table + "] SET [" + bit + "] = -1 WHERE [" + bit + "] NOT IN (0, -1)", connection.Sqlite))
+					update.ExecuteNonQuery();
 			}
 		}
 

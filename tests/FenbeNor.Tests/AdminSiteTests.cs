@@ -206,7 +206,7 @@ namespace FenbeNor.Tests
             browser.Get("/Admin/UserInfo.aspx?state=1&UserID=" + id);
             Assert.Contains(name + "@mail.example", browser.Text);
             browser.Post("/Admin/UserInfo.aspx?state=1&UserID=" + id, Form("ctl00$ddl", group.ToString(), "ctl00$authSet", "authSet2", "ctl00$isDiscount", "on", "ctl00$txtDiscount", "85", "ctl00$btnOK", "保存"));
-            Assert.Equal(group + "|1|85|", Q("select GroupID, SpecialPermission, AuthSetting from CYVORIA_User where UserID=" + id).Substring(0, (group + "|1|85|").Length));
+            Assert.Equal(group + "|-1|85|", Q("select GroupID, SpecialPermission, AuthSetting from CYVORIA_User where UserID=" + id).Substring(0, (group + "|-1|85|").Length));
 
             browser.Get("/Admin/UserInfo.aspx?state=2&UserID=" + id);
             Assert.Contains("12 Tea Road", browser.Text);
@@ -316,7 +316,7 @@ namespace FenbeNor.Tests
             browser.Get("/Admin/AdminEmail.aspx?op=1&id=4");
             Assert.Contains("$Leaveword$", browser.Text);
             browser.Post("/Admin/AdminEmail.aspx?op=1&id=4", Form("ctl00$emailTitle", title, "ctl00$send", "yesSend", "ctl00_emailTelpate", "<p>$RealName$：$Reply$</p>", "ctl00$submit", "保存"));
-            Assert.Equal(title + "|<p>$RealName$：$Reply$</p>|1", Q("select EmailTitle, EmailTemplate, IsSend from CYVORIA_EmailFormat where ID=4"));
+            Assert.Equal(title + "|<p>$RealName$：$Reply$</p>|-1", Q("select EmailTitle, EmailTemplate, IsSend from CYVORIA_EmailFormat where ID=4"));
         }
 
         [Fact]
@@ -406,7 +406,7 @@ namespace FenbeNor.Tests
             Assert.Contains("Is the oolong fresh?", browser.Text);
             browser.Post("/Admin/Reply.aspx?leaveid=" + id, Form("Content", "Is the oolong fresh?", "ReplyContent", "Picked this spring.", "Submit", "回复"));
             Assert.Contains("回复成功", browser.Text);
-            Assert.Equal("Picked this spring.|1", Q("select ReplyContent, IsReply from CYVORIA_LeaveWord where LeaveID=" + id));
+            Assert.Equal("Picked this spring.|-1", Q("select ReplyContent, IsReply from CYVORIA_LeaveWord where LeaveID=" + id));
             Assert.Contains("Picked this spring.", Q("select Body from CYVORIA_MailQueue where ToAddress='" + nick + "@mail.example'"));
 
             browser.Get("/Admin/AdminLeaveWord.aspx?state=0&key=" + nick + "&Page=1");
@@ -425,7 +425,7 @@ namespace FenbeNor.Tests
             string className = Name("Teaware"), title = Name("Brewing");
             browser.Get("/Admin/AddArticleClass.aspx");
             browser.Post("/Admin/AddArticleClass.aspx", Form("ClassName", className, "ParentID", "0", "IsShow", "on", "AddClass", "添加"));
-            string classId = Q("select ClassID from CYVORIA_ArticleClass where ClassName='" + className + "' and ParentID=0 and IsShow=1");
+            string classId = Q("select ClassID from CYVORIA_ArticleClass where ClassName='" + className + "' and ParentID=0 and IsShow=-1");
             Assert.NotEqual("", classId);
 
             browser.Get("/Admin/AddArticle.aspx");
@@ -525,7 +525,7 @@ namespace FenbeNor.Tests
             string name = Name("Teas");
             browser.Get("/Admin/AdminNavigation.aspx");
             browser.Post("/Admin/AdminNavigation.aspx", Form("NName", name, "Nurl", "SortList.aspx?gcid=1", "Hidden", "1", "Save", "添加"));
-            Assert.Equal("SortList.aspx?gcid=1|1", Q("select NUrl, Hidden from CYVORIA_Navigation where NName='" + name + "'"));
+            Assert.Equal("SortList.aspx?gcid=1|-1", Q("select NUrl, Hidden from CYVORIA_Navigation where NName='" + name + "'"));
             Command(browser, name, "icon_yes");
             Assert.Equal("0", Q("select Hidden from CYVORIA_Navigation where NName='" + name + "'"));
             Command(browser, name, "删除");
@@ -550,7 +550,7 @@ namespace FenbeNor.Tests
                 }
                 // A popup ad is for the home page only, whatever place is chosen.
                 string popup = Q("select ADID from CYVORIA_Advertisement where ADTitle='" + marks[1] + "'");
-                Assert.Equal("1|1|10|20|90|60|1", Q("select ADMode, ShowType, [Config] from CYVORIA_Advertisement where ADID=" + popup));
+                Assert.Equal("1|-1|10|20|90|60|1", Q("select ADMode, ShowType, [Config] from CYVORIA_Advertisement where ADID=" + popup));
 
                 browser.Get("/Admin/AdminVertisementEdit.aspx?id=" + popup);
                 Assert.Contains("value=\"" + marks[1] + "\"", browser.Text);
@@ -948,8 +948,8 @@ namespace FenbeNor.Tests
         {
             Browser browser = Admin();
             string best = Name("Best"), next = Name("Next");
-            Q("insert into CYVORIA_Goods (GoodsName,GoodsNumber,MarketPrice,MemberPrice,ViewCount,BargainCount,GoodsState,JoinDate) values ('" + next + "','N1',10,9,5,9000,1,'2024-01-01 00:00:00')");
-            Q("insert into CYVORIA_Goods (GoodsName,GoodsNumber,MarketPrice,MemberPrice,ViewCount,BargainCount,GoodsState,JoinDate) values ('" + best + "','B1',10,9,5,9001,1,'2024-01-01 00:00:00')");
+            Q("insert into CYVORIA_Goods (GoodsName,GoodsNumber,MarketPrice,MemberPrice,ViewCount,BargainCount,GoodsState,JoinDate) values ('" + next + "','N1',10,9,5,9000,-1,'2024-01-01 00:00:00')");
+            Q("insert into CYVORIA_Goods (GoodsName,GoodsNumber,MarketPrice,MemberPrice,ViewCount,BargainCount,GoodsState,JoinDate) values ('" + best + "','B1',10,9,5,9001,-1,'2024-01-01 00:00:00')");
             browser.Get("/Admin/AdminSaleCount.aspx");
             Assert.True(browser.Text.IndexOf(best) >= 0 && browser.Text.IndexOf(best) < browser.Text.IndexOf(next));
 

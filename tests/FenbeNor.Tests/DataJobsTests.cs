@@ -346,6 +346,41 @@ namespace FenbeNor.Tests
             DataRow[] rows = new MailQueue().GetMailQueues(1000).Select("ToAddress in ('failed@example.com', 'new@example.com')");
             Assert.Equal(Enumerable.Repeat("5", count).Concat(new[] { "1" }), rows.Select(r => r["SendCount"].ToString()).OrderByDescending(c => c));
         }
+
+        [Fact]
+        public void PinnedArticlesAreListedFirst()
+        {
+            // Admin/AddArticle.aspx.cs saves 置顶 in the yes/no column IsTop; the article lists
+            // (Admin/AdminArticle.aspx.cs, Skin/ArticleList.ascx.cs) sort "by IsTop Asc, Orders DESC".
+            foreach (bool top in new[] { true, false })
+            {
+                Article a = new Article();
+                a.Title = (top ? "Pinned" : "Plain") + " tea note";
+                a.IsTop = top;
+                Assert.True(a.Insert());
+            }
+            Assert.Equal(new[] { "Pinned tea note", "Plain tea note" },
+                Rows(new Article().GetArticle("tea note", 10, 1).DataSource, r => (string)r["Title"]));
+        }
+
+        [Fact]
+        public void RegeneratingThumbnailsLeavesTheSmallFoldersAlone()
+        {
+            // Admin/Ascx/ImageSetting.ascx.cs 重新生成 on a media folder made thumbnails of before.
+            // The files only look like pictures, so nothing is written; run.log tells what the job took.
+            string folder = "UploadFile/regen" + DateTime.Now.Ticks, root = Sit.SiteRootAndPath + folder;
+            foreach (string file in new[] { "/a.jpg", "/small/as.jpg", "/sub/b.jpg" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(root + file));
+                File.WriteAllText(root + file, "");
+            }
+            new ReGetThumbnailImage(folder).ReGetThumbnailImageOfPath();
+            string[] taken = File.ReadAllLines(Sit.SiteRootAndPath + "run.log").Where(l => l.Contains(folder)).ToArray();
+            Directory.Delete(root, true);
+            Assert.Contains(taken, l => l.Contains(folder + "/a.jpg"));
+            Assert.Contains(taken, l => l.Contains(folder + "/sub/b.jpg"));
+            Assert.DoesNotContain(taken, l => l.Contains("/small/"));
+        }
     }
 
 }

@@ -118,7 +118,7 @@ namespace FenbeNor.Tests
                 + " values ('<b>您好</b>', 'shop@example.com', '茶馆', '" + to + "', '李明', '" + subject + "', 'html', datetime('now', 'localtime'), '2000-01-01 00:00:00', 0, 0)");
             Restart();
 
-            Assert.True(Eventually(() => Site.Query("select IsSuccess, SendCount from CYVORIA_MailQueue where ToAddress='" + to + "'") == "1|1"));
+            Assert.True(Eventually(() => Site.Query("select IsSuccess, SendCount from CYVORIA_MailQueue where ToAddress='" + to + "'") == "-1|1"));
             string mail = File.ReadAllLines(StateFile("mail.log")).Single(l => l.Contains("\"to\": [\"" + to + "\"]"));
             Assert.Contains("\"subject\": \"" + subject + "\"", mail);
             Assert.Contains("\"auth\": \"shop@example.com\"", mail);

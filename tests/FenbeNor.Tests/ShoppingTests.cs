@@ -57,7 +57,7 @@ namespace FenbeNor.Tests
         static int Goods(string name, decimal price, double weight = 1, int stock = 100)
         {
             return Insert("insert into CYVORIA_Goods (GoodsName, GoodsNumber, GoodsUnit, MarketPrice, MemberPrice, GoodsCount, GoodsWeight, GoodsState, JoinDate) values ('"
-                + name + "', '" + name + "', '件', " + Sql(price + 20) + ", " + Sql(price) + ", " + stock + ", " + Sql(weight) + ", 1, '2008-01-01 00:00:00')");
+                + name + "', '" + name + "', '件', " + Sql(price + 20) + ", " + Sql(price) + ", " + stock + ", " + Sql(weight) + ", -1, '2008-01-01 00:00:00')");
         }
 
         static void Register(Browser b, string email, string password, string contact, string code = null)
@@ -273,7 +273,7 @@ namespace FenbeNor.Tests
         static int Promotion(int type, params decimal[] resultMinAppend)
         {
             int sp = Insert("insert into CYVORIA_SalesPromotion (SPName, SPType, StartTime, EndTime, Enabled, IsAllGoods) values ('"
-                + Unique("sp") + "', " + type + ", '2000-01-01 00:00:00', '2099-12-31 00:00:00', 1, 1)");
+                + Unique("sp") + "', " + type + ", '2000-01-01 00:00:00', '2099-12-31 00:00:00', -1, -1)");
             for (int i = 0; i < resultMinAppend.Length; i += 3)
                 Site.Query("insert into CYVORIA_SalesPromotionResult (SPID, Re, MinConsumeMoney, AppendGoodsMoney, PresentMode) values ("
                     + sp + ", " + Sql(resultMinAppend[i]) + ", " + Sql(resultMinAppend[i + 1]) + ", " + Sql(resultMinAppend[i + 2]) + ", 0)");
@@ -367,7 +367,7 @@ namespace FenbeNor.Tests
         {
             string method = Unique("post");
             int sm = Insert("insert into CYVORIA_SendMethod (SendMethodName, SendMethodMoney, SendMethodArea, SendMethodType, IsDefault, IsDisabled, Orders, ReleaseType, MinOrderMoney1, ReleaseCharge, MinOrderMoney2, MaxCharge, MinOrderMoney3) values ('"
-                + method + "', 0, '全国', 1, 0, 1, 9, 1, 300, 5, 9999, 0, 500)");
+                + method + "', 0, '全国', 1, 0, -1, 9, -1, 300, 5, 9999, 0, 500)");
             // 10 for the first kilogram, 3 for each half kilogram more, 50 at most.
             Site.Query("insert into CYVORIA_SendMethodCustom (SendMethodID, SendMethodMoney, SendMethodWeight, SendMethodUnit, SendMethodPerUnit, SendMethodMaxMoney) values (" + sm + ", 10, 1, 0.5, 3, 50)");
             try
@@ -488,7 +488,7 @@ namespace FenbeNor.Tests
         [Fact]
         public void OnlinePaymentOrderShowsTheSignedFormToTheGateway()
         {
-            Site.Query("update CYVORIA_OnlinePay set OnlineAccount='" + Account + "', Onlinekey='" + Key + "', IsDefault=1 where OnlinePayID=2");
+            Site.Query("update CYVORIA_OnlinePay set OnlineAccount='" + Account + "', Onlinekey='" + Key + "', IsDefault=-1 where OnlinePayID=2");
             try
             {
                 string email;
@@ -704,7 +704,7 @@ namespace FenbeNor.Tests
             Assert.Contains("message_new.gif", b.Text);
             b.Get("/MemberShip.aspx?c=14&messageID=" + id);
             Assert.Contains("Spring tea has come.", b.Text);
-            Assert.Equal("1", Site.Query("select IsRead from CYVORIA_SiteMessage where MessageID=" + id));
+            Assert.Equal("-1", Site.Query("select IsRead from CYVORIA_SiteMessage where MessageID=" + id));
 
             b.Post("/MemberShip.aspx?c=14&messageID=" + id, Form("ctl00$Reply", "回复"));
             Assert.EndsWith("MemberShip.aspx?c=13&messageID=" + id, b.Location);

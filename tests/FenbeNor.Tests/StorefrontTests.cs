@@ -56,37 +56,37 @@ namespace FenbeNor.Tests
                 string cls = "insert into CYVORIA_Class (ClassName, ParentID, RootID, ParentStr, Child, Depth, Hidden, Orders, TemplateClass) ";
                 string img = "Skin/Default/images/Default_Pic_Small.gif|Skin/Default/images/DefaultTemplate.gif";
                 StringBuilder sql = new StringBuilder();
-                sql.Append(cls + "values ('SF茶叶', 0, 0, '0', 2, 0, 1, 0, '');");
-                sql.Append(cls + "values ('SF茶具', 0, 0, '0', 0, 0, 1, 0, '');");
+                sql.Append(cls + "values ('SF茶叶', 0, 0, '0', 2, 0, -1, 0, '');");
+                sql.Append(cls + "values ('SF茶具', 0, 0, '0', 0, 0, -1, 0, '');");
                 sql.Append("update CYVORIA_Class set RootID=ClassID, Orders=ClassID where ClassName in ('SF茶叶', 'SF茶具');");
-                sql.Append(cls + "select 'SF绿茶', ClassID, ClassID, '0,' || ClassID, 1, 1, 1, 0, '' from CYVORIA_Class where ClassName='SF茶叶';");
-                sql.Append(cls + "select 'SF龙井', ClassID, RootID, ParentStr || ',' || ClassID, 0, 2, 1, 0, '' from CYVORIA_Class where ClassName='SF绿茶';");
-                sql.Append(GoodsColumns + "'SF西湖龙井', 'SF-001', '盒', 98, 88, 10, 0, " + Day + ", 1, 0, 1, '" + img + "', '" + img + "', '<p>SF明前龙井</p>', "
+                sql.Append(cls + "select 'SF绿茶', ClassID, ClassID, '0,' || ClassID, 1, 1, -1, 0, '' from CYVORIA_Class where ClassName='SF茶叶';");
+                sql.Append(cls + "select 'SF龙井', ClassID, RootID, ParentStr || ',' || ClassID, 0, 2, -1, 0, '' from CYVORIA_Class where ClassName='SF绿茶';");
+                sql.Append(GoodsColumns + "'SF西湖龙井', 'SF-001', '盒', 98, 88, 10, 0, " + Day + ", -1, 0, -1, '" + img + "', '" + img + "', '<p>SF明前龙井</p>', "
                     + Day + ", " + Day + ", " + Day + ", '', '', '', 0 from CYVORIA_Class where ClassName='SF龙井';");
-                sql.Append(GoodsColumns + "'SF紫砂壶', 'SF-002', '把', 150, 120, 5, 0, " + Day + ", 1, 1, 0, '', '', '', "
+                sql.Append(GoodsColumns + "'SF紫砂壶', 'SF-002', '把', 150, 120, 5, 0, " + Day + ", -1, -1, 0, '', '', '', "
                     + Day + ", " + Day + ", " + Day + ", '', '', '', 0 from CYVORIA_Class where ClassName='SF茶具';");
                 for (int i = 1; i <= 13; i++)
-                    sql.Append(GoodsColumns + "'SF绿茶" + i.ToString("00") + "', 'SF-1" + i.ToString("00") + "', '包', 20, " + (10 + i) + ", 3, 0, " + Day + ", 1, 0, 0, '', '', '', "
+                    sql.Append(GoodsColumns + "'SF绿茶" + i.ToString("00") + "', 'SF-1" + i.ToString("00") + "', '包', 20, " + (10 + i) + ", 3, 0, " + Day + ", -1, 0, 0, '', '', '', "
                         + Day + ", " + Day + ", " + Day + ", '', '', '', 0 from CYVORIA_Class where ClassName='SF绿茶';");
                 sql.Append("insert into CYVORIA_Comment (GoodsID, NickName, Email, Content, JoinDate, ShowType, IsReply, ReplyContent) select GoodsID, 'SF茶客', 'a@example.com', 'SF好茶', "
-                    + Day + ", 1, 1, 'SF谢谢惠顾' from CYVORIA_Goods where GoodsName='SF西湖龙井';");
+                    + Day + ", -1, -1, 'SF谢谢惠顾' from CYVORIA_Goods where GoodsName='SF西湖龙井';");
                 sql.Append("insert into CYVORIA_Comment (GoodsID, NickName, Email, Content, JoinDate, ShowType, IsReply, ReplyContent) select GoodsID, 'SF茶客', 'a@example.com', 'SF未审核', "
                     + Day + ", 0, 0, '' from CYVORIA_Goods where GoodsName='SF西湖龙井';");
                 sql.Append("insert into CYVORIA_Bulletin (BulletinTitle, BulletinContent, BulletinOrder, BulletinStart, BulletinEnd, JoinDate) values ('SF新春公告', 'SF春节照常营业', 0, " + Day + ", '2099-01-01 00:00:00', " + Day + ");");
-                sql.Append("insert into CYVORIA_ArticleClass (ClassName, ParentID, Amount, Orders, IsShow, Child) values ('SF茶文化', 0, 1, 0, 1, 0);");
+                sql.Append("insert into CYVORIA_ArticleClass (ClassName, ParentID, Amount, Orders, IsShow, Child) values ('SF茶文化', 0, 1, 0, -1, 0);");
                 sql.Append("insert into CYVORIA_Article (ParentID, Title, KeyWord, Description, Content, IsTop, JoinDate, BrowseTime, Orders) select ClassID, 'SF品茶之道', '', 'SF说茶', '<p>SF品茶要慢</p>', 0, "
                     + Day + ", 0, 0 from CYVORIA_ArticleClass where ClassName='SF茶文化';");
                 sql.Append("insert into CYVORIA_HelpClass (ClassName, Orders, JoinDate) values ('SF购物指南', 0, " + Day + ");");
                 sql.Append("insert into CYVORIA_Help (ClassID, HelpTitle, HelpContent, JoinDate) select ClassID, 'SF如何下单', 'SF选好商品后放入购物车', " + Day + " from CYVORIA_HelpClass where ClassName='SF购物指南';");
                 sql.Append("insert into CYVORIA_Link (LinkName, LinkTitle, LinkType, LinkURL, Orders) values ('', 'SF茶友网', 0, 'http://tea.example.com/', 0);");
                 string ad = "insert into CYVORIA_Advertisement (ADName, ImgUrl, LinkUrl, ADTitle, ShowType, ADType, ADMode, aDContent, [Config], StartTime, EndTime, KeyFlag) values ";
-                sql.Append(ad + "('SF弹出', '', '', 'SF弹出广告', 1, 1, 1, 'SF弹出广告内容', '10|10|300|200|1', " + Day + ", '2099-01-01 00:00:00', 'sfpopup');");
-                sql.Append(ad + "('SF页内', '', 'http://ad.example.com/', 'SF页内广告', 1, 1, 4, 'SF页内广告内容', '0|0|0|0|1', " + Day + ", '2099-01-01 00:00:00', 'index');");
-                sql.Append("insert into CYVORIA_LeaveWord (NickName, Email, Telephone, IP, Content, ReplyContent, IsReply, LeaveDate, ReplyDate) values ('SF老顾客', 'old@example.com', '', '', 'SF有新茶吗', 'SF下周到货', 1, " + Day + ", " + Day + ");");
+                sql.Append(ad + "('SF弹出', '', '', 'SF弹出广告', -1, 1, 1, 'SF弹出广告内容', '10|10|300|200|1', " + Day + ", '2099-01-01 00:00:00', 'sfpopup');");
+                sql.Append(ad + "('SF页内', '', 'http://ad.example.com/', 'SF页内广告', -1, 1, 4, 'SF页内广告内容', '0|0|0|0|1', " + Day + ", '2099-01-01 00:00:00', 'index');");
+                sql.Append("insert into CYVORIA_LeaveWord (NickName, Email, Telephone, IP, Content, ReplyContent, IsReply, LeaveDate, ReplyDate) values ('SF老顾客', 'old@example.com', '', '', 'SF有新茶吗', 'SF下周到货', -1, " + Day + ", " + Day + ");");
                 sql.Append("insert into CYVORIA_TemplateClass (TemplateName, TemplateState, TemplatePath, JoinDate, TemplateAlias, TemplateOrder) values ('Default', 1, 'Default', " + Day + ", '默认模板', 0);");
                 Site.Query(sql.ToString());
                 string id = Site.Query("insert into CYVORIA_GoodsExtendExplan (FieldName, [Name], ValueMode, ValueType, searchEnabled, textBoxLine, Orders, GoodsClassIDs, IsUserOperate) "
-                    + "values ('', 'SF产地', 0, 1, 1, 1, 0, '', 0); select last_insert_rowid();");
+                    + "values ('', 'SF产地', 0, 1, -1, 1, 0, '', 0); select last_insert_rowid();");
                 Site.Query("update CYVORIA_GoodsExtendExplan set FieldName='a" + id + "' where EID=" + id + "; alter table CYVORIA_GoodsExtend add column a" + id + " text;"
                     + "insert into CYVORIA_GoodsExtend (GoodsID, a" + id + ") select GoodsID, '杭州' from CYVORIA_Goods where GoodsName='SF西湖龙井';");
             }

@@ -39,7 +39,7 @@ namespace FenbeNor.Components.Business
                         }
                         else
                         {
-                            if (removeDir != files[i].Substring(files[i].LastIndexOf("\\") + 1, files[i].Length - files[i].LastIndexOf("\\") - 1).ToLower())
+                            if (removeDir != Path.GetFileName(files[i]).ToLower())
                             {
                                 physicalPath = files[i];
                                 ReGetThumbnailImageOfPath();

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="FenbeNor.Web.Admin.Ascx.ImageList" %>
 <script type="text/javascript">
-function goToFolder(name,sel){var f;if(sel){f=sel.value.substring(sel.value.indexOf('/')+1);if(f!=''&&f.charAt(f.length-1)!='/')f+='/';}else if(name==''){f=key[1].replace(/[^\/]*\/$/,'');}else{f=key[1]+name+'/';}location='ImagesManage.aspx?key='+key[0]+'_'+encodeURIComponent(f);}
+function goToFolder(name,sel){var f;if(sel){f=sel.value.substring(sel.value.indexOf('/')+1);if(f!=''&&f.charAt(f.length-1)!='/')f+='/';}else if(name==''){f=key[1].replace(/[^\/]*\/$/,'');}else{f=key[1]+name;}location='ImagesManage.aspx?key='+key[0]+'_'+encodeURIComponent(f);}
 function deleteOne(id){if(!confirm('您确定要删除此图片吗？'))return false;location='ImagesManage.aspx?op=1&ids='+id+'&page='+page+'&key='+encodeURIComponent(k);return false;}
 function deleteOne1(name){if(!confirm('您确定要删除此目录吗？'))return false;location='ImagesManage.aspx?op=1&IsDir=1&ids='+encodeURIComponent(key[1]+name)+'&key='+encodeURIComponent(k);return false;}
 function imageMouseUp(a){prompt('图片地址：',a.href);return false;}

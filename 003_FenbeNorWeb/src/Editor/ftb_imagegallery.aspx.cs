@@ -379,10 +379,11 @@ namespace FenbeNor.Web.Editor
 
 			Footer.Text = pa.GetFooter(loc,"","_parent");
 
-			foreach(DataRow dr in pds.DataSource.Rows)
-			{
-				AddImage(new SFile(dr));
-			}
+			if (pds.DataSource != null)
+				foreach(DataRow dr in pds.DataSource.Rows)
+				{
+					AddImage(new SFile(dr));
+				}
 			gallerymessage.Text = "";
 		}
 

@@ -154,6 +154,7 @@ namespace FenbeNor.Web.Admin.Ascx
 
 			this.GoodsPhotoHeight.Value=waterconfig.GoodsPhotoHeight.ToString();
 			this.GoodsPhotoWidth.Value=waterconfig.GoodsPhotoWidth.ToString();
+			this.IsFillPhoto.Checked=waterconfig.IsFillPhoto;
 			this.photoFillColor.Text=waterconfig.FillPhotoColor;
 			this.photoFillColor.Attributes["style"]="color:"+photoFillColor.Text+";";
 
