@@ -1047,5 +1047,86 @@ namespace FenbeNor.Tests
         }
 
         #endregion
+
+        #region wrong results on good input
+
+        [Fact]
+        public void AllMembersListsTheMembersOfEveryGroup()
+        {
+            Browser browser = Admin();
+            NewUser(Name("jade"), NewGroup(Name("jade")));
+            browser.Get("/Admin/LeftMenu.aspx");
+            browser.Get("/Admin/" + Regex.Match(browser.Text, "href=\"([^\"]*)\">会员管理<").Groups[1].Value);
+            Assert.Contains("共[" + Q("select count(*) from CYVORIA_User u, CYVORIA_UserGroup g where u.GroupID = g.GroupID") + "]条记录", browser.Text);
+        }
+
+        [Fact]
+        public void SiteMessageMenuOpensTheInbox()
+        {
+            Browser browser = Admin();
+            string subject = Name("Ask");
+            Q("insert into CYVORIA_SiteMessage (ParentID,SenderUserID,RecipientUserID,Subject,Content,JoinTime,IsSenderDelete,IsRecipientDelete,IsRead,IsReply) values (0,"
+                + NewUser(Name("ask"), 1) + ",-1,'" + subject + "','Any green tea?','2024-03-05 10:00:00',0,0,0,0)");
+            browser.Get("/Admin/LeftMenu.aspx");
+            browser.Get("/Admin/" + Regex.Match(browser.Text, "href=\"([^\"]*)\">站内短信<").Groups[1].Value);
+            Assert.Contains(subject, browser.Text);
+        }
+
+        [Fact]
+        public void ImageSettingsShowTheSavedFill()
+        {
+            Browser browser = Admin();
+            NameValueCollection form = Form("ctl00$WaterMark", "0", "ctl00$WaterType", "1", "ctl00$Water", "", "ctl00$textColor", "#A9A9A9",
+                "ctl00$textFont", "Arial", "ctl00$textSize", "30", "ctl00$WaterImage", "", "ctl00$WaterPosition", "0", "ctl00$Transparence", "7",
+                "ctl00$GoodsPhotoWidth", "100", "ctl00$GoodsPhotoHeight", "100", "ctl00$IsFillPhoto", "on", "ctl00$photoFillColor", "#FFFFFF",
+                "ctl00$reNameUploadFile", "0", "ctl00$ImageSave", "保存");
+            browser.Get("/Admin/ImagesManage.aspx?op=3");
+            browser.Post("/Admin/ImagesManage.aspx?op=3", form);
+            bool shown = browser.Get("/Admin/ImagesManage.aspx?op=3").Contains("name=\"ctl00$IsFillPhoto\" checked=\"checked\"");
+            form.Remove("ctl00$IsFillPhoto");
+            browser.Post("/Admin/ImagesManage.aspx?op=3", form);
+            Assert.True(shown, "补白 is not shown as saved");
+        }
+
+        [Fact]
+        public void MediaLibraryFolderOpensWithItsImages()
+        {
+            Browser browser = Admin();
+            string folder = Name("shelf"), name = Name("jar") + ".png";
+            browser.Get("/Admin/ImagesManage.aspx");
+            browser.Post("/Admin/ImagesManage.aspx", Form("ctl00$dirName", folder, "ctl00$createDiv", "新建"));
+            browser.Get("/Admin/ImagesManage.aspx?op=2");
+            Upload(browser, "/Admin/ImagesManage.aspx?op=2", Form("ctl00$dirs", "UploadFile/" + folder, "ctl00$Button1", "上传"), "ctl00$files", name, Png(60, 40, Color.Green));
+            // Clicking the folder at the top: the address that the page's goToFolder(name) builds from key[1] and name.
+            browser.Get("/Admin/ImagesManage.aspx");
+            string arg = Regex.Match(browser.Text, "goToFolder\\('(" + folder + "[^']*)'\\)").Groups[1].Value;
+            string key = string.Concat(Regex.Match(browser.Text, "else\\{f=([^;]*);\\}").Groups[1].Value.Split('+')
+                .Select(t => t == "name" ? arg : t == "key[1]" ? "" : t.Trim('\'')));
+            browser.Get("/Admin/ImagesManage.aspx?key=_" + Uri.EscapeDataString(key));
+            Assert.Contains(name, browser.Text);
+        }
+
+        [Fact]
+        public void EditorGalleryOpensOnARootOfFoldersOnly()
+        {
+            Browser browser = Admin();
+            string folder = Name("box");
+            browser.Get("/Admin/ImagesManage.aspx");
+            browser.Post("/Admin/ImagesManage.aspx", Form("ctl00$dirName", folder, "ctl00$createDiv", "新建"));
+            // Other tests' pictures in the root are put aside while the gallery opens.
+            Q("update CYVORIA_Files set FPath='aside17/' where FPath=''");
+            try
+            {
+                browser.Get("/Editor/ftb.imagegallery.aspx?rif=-1&cif=-1&ftb=styleID&frame=1");
+                Assert.Equal(HttpStatusCode.OK, browser.Status);
+                Assert.Contains("gotoFolder('UploadFile/','" + folder + "/')", WebUtility.HtmlDecode(browser.Text));
+            }
+            finally
+            {
+                Q("update CYVORIA_Files set FPath='' where FPath='aside17/'");
+            }
+        }
+
+        #endregion
     }
 }
