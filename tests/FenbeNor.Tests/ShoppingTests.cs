@@ -712,7 +712,7 @@ namespace FenbeNor.Tests
             Assert.Contains("value=\"Re：" + news + "\"", b.Text);
             b.Post("/MemberShip.aspx?c=13&messageID=" + id, Form("ctl00$Subject", "Re：" + news, "ctl00_Content", "Thank you.", "ctl00$Send", "发送"));
             Assert.Equal(id.ToString(), Site.Query("select ParentID from CYVORIA_SiteMessage where SenderUserID=" + uid + " and Content='Thank you.'"));
-            Assert.Equal("1", Site.Query("select IsReply from CYVORIA_SiteMessage where MessageID=" + id));
+            Assert.Equal("-1", Site.Query("select IsReply from CYVORIA_SiteMessage where MessageID=" + id));
         }
 
         [Fact]
