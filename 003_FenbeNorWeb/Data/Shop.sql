@@ -621,7 +621,7 @@ VALUES (1, '网上商店', '', '', '', '', '', '', '',
   '|||' || '' ||                         -- ShopPrincipal
   '|||' || '' ||                         -- Telephone
   '|||' || '' ||                         -- Email
-  '|||' || '' ||                         -- Logo
+  '|||' || '/Skin/Default/images/logo.gif' ||  -- Logo (a blank placeholder until the owner sets one)
   '|||' || '网上商店 版权所有' ||  -- Copyright
   '|||' || '网上商店' ||                  -- IndexTitle
   '|||' || '' ||                         -- IndexDescription

@@ -703,7 +703,7 @@ values (1, N'网上商店', '', '', '', '', '', '', '',
   '|||' + '' +                         -- ShopPrincipal
   '|||' + '' +                         -- Telephone
   '|||' + '' +                         -- Email
-  '|||' + '' +                         -- Logo
+  '|||' + '/Skin/Default/images/logo.gif' +  -- Logo (a blank placeholder until the owner sets one)
   '|||' + N'网上商店 版权所有' +  -- Copyright
   '|||' + N'网上商店' +                  -- IndexTitle
   '|||' + '' +                         -- IndexDescription

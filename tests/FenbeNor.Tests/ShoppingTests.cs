@@ -882,5 +882,56 @@ namespace FenbeNor.Tests
             Assert.Equal(HttpStatusCode.OK, b.Status);
             Assert.Equal("first line<br>second line", Site.Query("select Content from CYVORIA_SiteMessage where Subject='" + subject + "'"));
         }
+
+        /// <summary>Fetches the picture of the page's img or input tag that holds the mark, by its src as the page names it.</summary>
+        static void Picture(Browser b, string page, string mark)
+        {
+            Match tag = Regex.Match(b.Get(page), "<(img|input)[^>]*" + Regex.Escape(mark) + "[^>]*>", RegexOptions.IgnoreCase);
+            Assert.True(tag.Success, mark + " is not on " + page);
+            string src = WebUtility.HtmlDecode(Regex.Match(tag.Value, "src=[\"']?([^\"' >]*)", RegexOptions.IgnoreCase).Groups[1].Value);
+            b.Get(new Uri(new Uri("http://shop" + page), src).PathAndQuery);
+            Assert.True(b.Status == HttpStatusCode.OK && b.ContentType.StartsWith("image/"), page + ": " + src + " answers " + b.Status + " " + b.ContentType);
+        }
+
+        [Fact]
+        public void PicturesAndDialogsThatThePagesNameAnswer()
+        {
+            Browser admin = new Browser(site);
+            Picture(admin, "/Admin/Index.aspx", "LoginIn");
+            admin.Get("/Admin/Index.aspx");
+            admin.Post("/Admin/Index.aspx", Form("ctl00$UserName", "owner", "ctl00$UserPassword", "s3cret", "ctl00$LoginIn.x", "1", "ctl00$LoginIn.y", "1"));
+            Picture(admin, "/Admin/AdminPayMent.aspx", "icon_");
+            // The editor's toolbar and the gallery dialog it opens, both under /editor/.
+            Assert.Contains("'../editor/ftb.imagegallery.aspx?", admin.Get("/Admin/AddArticle.aspx"));
+            Picture(admin, "/Admin/AddArticle.aspx", "bold.gif");
+            admin.Get("/editor/ftb.imagegallery.aspx?rif=-1&cif=-1&ftb=x");
+            Assert.Equal(HttpStatusCode.OK, admin.Status);
+            string folder = Unique("album");
+            admin.Get("/Admin/ImagesManage.aspx");
+            admin.Post("/Admin/ImagesManage.aspx", Form("ctl00$dirName", folder, "ctl00$createDiv", "新建"));
+            try
+            {
+                Picture(admin, "/Admin/ImagesManage.aspx", "del.gif");
+                Picture(admin, "/Admin/ImagesManage.aspx", "folder.big.gif");
+            }
+            finally
+            {
+                // Deleting a folder keeps its row, with which the editor's gallery fails on a root without files.
+                admin.Get("/Admin/ImagesManage.aspx?op=1&IsDir=1&ids=" + folder + "&key=");
+                Site.Query("delete from CYVORIA_Files where FPath='" + folder + "/'");
+            }
+
+            // The storefront: the new shop's logo, a site message's state, the cart's three buttons and checkout's next step.
+            string email;
+            Browser b = Member(out email);
+            Picture(b, "/Index.aspx", "MainHeader_Logo");
+            Insert("insert into CYVORIA_SiteMessage (ParentID, SenderUserID, RecipientUserID, Subject, Content, JoinTime, IsSenderDelete, IsRecipientDelete, IsRead, IsReply) values (0, 0, "
+                + UserID(email) + ", 'News', 'New tea', '2008-01-01 00:00:00', 0, 0, 0, 0)");
+            Picture(b, "/MemberShip.aspx?c=12", "message_new");
+            b.Get("/ShopCart.aspx?GoodsID=" + Goods(Unique("tea"), 10));
+            foreach (string button in new[] { "ShopList$ctl01$Del", "ClearShopCart", "AdjustShopCar" })
+                Picture(b, "/ShopCart.aspx", button);
+            Picture(b, "/ShopCart.aspx?Step=2", "SavePayMent");
+        }
     }
 }

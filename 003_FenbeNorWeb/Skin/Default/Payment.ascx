@@ -41,7 +41,7 @@
 <h3><a name="infon04"></a>发票与备注</h3>
 <p><asp:CheckBox ID="NeedInvoice" runat="server" Text="需要发票" /> 发票抬头：<asp:TextBox ID="InvoiceTitle" runat="server" /></p>
 <p>备注：<asp:TextBox ID="Remark" runat="server" TextMode="MultiLine" Rows="3" Columns="50" /></p>
-<p><asp:ImageButton ID="SavePayMent" runat="server" AlternateText="下一步：确认订单" /></p>
+<p><asp:ImageButton ID="SavePayMent" runat="server" ImageUrl="images/savepayment.gif" AlternateText="下一步：确认订单" /></p>
 <div id="ShowMessage" style="display:none"></div>
 <uc:MainFooter ID="MainFooter" runat="server" />
 </form>

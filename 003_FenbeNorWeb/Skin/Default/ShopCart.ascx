@@ -18,7 +18,7 @@
 <td><asp:Literal ID="GoodsUnit" runat="server" /></td>
 <td><asp:TextBox ID="GoodsCount" runat="server" Columns="3" /><asp:Label ID="GoodsCheck" runat="server" /></td>
 <td><asp:Literal ID="SubTotal" runat="server" /></td>
-<td><asp:ImageButton ID="Del" runat="server" AlternateText="删除" /></td></tr></ItemTemplate>
+<td><asp:ImageButton ID="Del" runat="server" ImageUrl="images/del.gif" AlternateText="删除" /></td></tr></ItemTemplate>
 <FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 <p>商品总金额：<asp:Literal ID="Sum" runat="server" /></p>
@@ -31,8 +31,8 @@
 </asp:Repeater>
 </asp:Panel>
 <p><a href="Index.aspx">继续购物</a>
-<asp:ImageButton ID="ClearShopCart" runat="server" AlternateText="清空购物车" CausesValidation="false" />
-<asp:ImageButton ID="AdjustShopCar" runat="server" AlternateText="修改数量" />
+<asp:ImageButton ID="ClearShopCart" runat="server" ImageUrl="images/clearshopcart.gif" AlternateText="清空购物车" CausesValidation="false" />
+<asp:ImageButton ID="AdjustShopCar" runat="server" ImageUrl="images/adjustshopcart.gif" AlternateText="修改数量" />
 <asp:LinkButton ID="ShopCartStep" runat="server" Text="去结算" /></p>
 <uc:MainFooter ID="MainFooter" runat="server" />
 </form>
