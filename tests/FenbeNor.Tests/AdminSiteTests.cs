@@ -302,7 +302,7 @@ namespace FenbeNor.Tests
             browser.Get("/Admin/SendEmail.aspx?groupID=" + group);
             Assert.Contains(a, browser.Text);
             browser.Post("/Admin/SendEmail.aspx?groupID=" + group, Form("emailType", "店主发货通知", "submitAll", "发送给本组全部会员"));
-            Assert.Equal(a + "@mail.example|$ShopName$：订单$OrderNumber$已发货\n" + b + "@mail.example|$ShopName$：订单$OrderNumber$已发货",
+            Assert.Equal(a + "@mail.example|$ShopName$：您的订单已发货\n" + b + "@mail.example|$ShopName$：您的订单已发货",
                 Q("select ToAddress, Subject from CYVORIA_MailQueue where ToAddress in ('" + a + "@mail.example','" + b + "@mail.example','mc') order by ToAddress"));
         }
 

@@ -67,7 +67,8 @@ namespace FenbeNor.Tests
             Assert.False(Sit.IsNumeric("1;drop table x"));
             Assert.Equal(7, Sit.GetID("7"));
             Assert.Equal(0, Sit.GetID("7 or 1=1"));
-            Assert.Equal(5, Sit.GetID("-3", 5));
+            Assert.Equal(-3, Sit.GetID("-3", 5));
+            Assert.Equal(5, Sit.GetID("x", 5));
             Assert.Equal("3", Sit.IsNumericForTry("x", 3));
         }
     }

@@ -391,6 +391,10 @@ namespace FenbeNor.Web.Skin
 		/// </summary>
 		private void ShopCartStep_Click(object sender, EventArgs e)
 		{
+			if(!Page.IsValid)
+			{
+				return;
+			}
 			CurrentSC.EditGoodsCount(ShopList);
 			//按刚保存的数量重算下一步读取的总金额和总重量
 			LoadData();
