@@ -279,7 +279,7 @@ namespace FenbeNor.Components.Utility
                                 {
                                     otherBll.IsSuccess = isSuccess;
                                 }
-                                // The time and count advance on failure too, so every attempt
+                                // The count advances on failure too, so every attempt
                                 // counts toward the five.
                                 otherBll.SendCount++;
                             }
