@@ -281,7 +281,7 @@ namespace FenbeNor.Components
                 {
                     return GetSiteUrlAndPath(Current.Request.Url.Authority);
                 }
-                return GetSiteUrlAndPath(Domain != "" ? Domain : TWeb.GetDomain(Config.Current.BasicInfo[BasicConfigNames.ShopUrl].ToString()));
+                return GetSiteUrlAndPath(Domain);
             }
         }
 
