@@ -1127,6 +1127,59 @@ namespace FenbeNor.Tests
             }
         }
 
+        [Fact]
+        public void MediaLibrarySyncStoresTheFilesOnDiskWhereAnUploadWould()
+        {
+            Browser browser = Admin();
+            string folder = Name("sync"), first = Name("tea") + ".png", second = Name("tea") + ".png", root = Name("root") + ".png";
+            browser.Get("/Admin/ImagesManage.aspx");
+            browser.Post("/Admin/ImagesManage.aspx", Form("ctl00$dirName", folder, "ctl00$createDiv", "新建"));
+            File.WriteAllBytes(Path.Combine(Web, "UploadFile", folder, first), Png(60, 40, Color.Red));
+            File.WriteAllBytes(Path.Combine(Web, "UploadFile", folder, second), Png(50, 30, Color.Green));
+            File.WriteAllBytes(Path.Combine(Web, "UploadFile", root), Png(40, 40, Color.Blue));
+
+            browser.Get("/Admin/ImagesManage.aspx?key=1_" + folder + "/");
+            browser.Post("/Admin/ImagesManage.aspx?key=1_" + folder + "/", Form("ctl00$refresh", "同步目录中的文件"));
+            Assert.Contains(first.Substring(0, 10), browser.Text);
+            Assert.Contains(second.Substring(0, 10), browser.Text);
+            Assert.Equal(folder + "/|60|40", Q("select FPath, Width, Height from CYVORIA_Files where FName='" + first + "'"));
+            Assert.True(File.Exists(Path.Combine(Web, "UploadFile", folder, "small", Path.GetFileNameWithoutExtension(first) + "s.png")));
+
+            browser.Get("/Admin/ImagesManage.aspx");
+            browser.Post("/Admin/ImagesManage.aspx", Form("ctl00$refresh", "同步目录中的文件"));
+            Assert.Contains(root.Substring(0, 10), browser.Text);
+            Assert.Equal("", Q("select FPath from CYVORIA_Files where FName='" + root + "'"));
+            Assert.Equal("3", Q("select count(*) from CYVORIA_Files where FName in ('" + first + "','" + second + "','" + root + "')"));
+        }
+
+        [Fact]
+        public void LeftAndRightFloatingAdsWriteTheirDivOutsideLayerBrowsers()
+        {
+            Browser browser = Admin();
+            string[] marks = { Name("left"), Name("right") };
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    browser.Get("/Admin/AdminVertisementEdit.aspx");
+                    browser.Post("/Admin/AdminVertisementEdit.aspx", Form("adMode", (i + 2).ToString(), "showLocation", "0", "left", "10", "top", "20", "width", "80", "height", "88",
+                        "adType", "adType1", "name", "", "keyFlag", "", "imgUrl", "", "linkUrl", "", "title", marks[i], "content", "<b>" + marks[i] + "</b>",
+                        "startTime", "2020-01-01", "endTime", "2099-01-01", "show", "show", "submit", "保存"));
+                }
+                Browser visitor = new Browser(site);
+                visitor.Get("/Index.aspx");
+                Assert.Contains("<div id=myleft", visitor.Text);
+                Assert.Contains("<div id=threenine", visitor.Text);
+                // Every browser now reports the name Netscape, so no branch may be chosen by it.
+                Assert.DoesNotContain("navigator.appName", visitor.Text);
+            }
+            finally
+            {
+                foreach (string mark in marks)
+                    Q("delete from CYVORIA_Advertisement where ADTitle='" + mark + "'");
+            }
+        }
+
         #endregion
     }
 }

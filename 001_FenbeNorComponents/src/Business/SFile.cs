@@ -585,15 +585,15 @@ namespace FenbeNor.Components.Business
 
 		private string[] GetEmptyDir(string fPath1)
 		{
-			int i = fPath1.LastIndexOf('\\');
+			int i = fPath1.LastIndexOf(Path.DirectorySeparatorChar);
 			string[] result = new string[0];
 			if(i != -1)
 			{
-				string[] f = fPath1.Substring(0,i).Split('\\');
+				string[] f = fPath1.Substring(0,i).Split(Path.DirectorySeparatorChar);
 				string pre = f[0];
 				for(int n = 1; n < f.Length; n++)
 				{
-					pre += '\\' + f[n];
+					pre += Path.DirectorySeparatorChar + f[n];
 					f[n] =pre;
 				}				
 				return f;
@@ -736,9 +736,9 @@ namespace FenbeNor.Components.Business
 
 		public string[] GetFileList(string path)
 		{
-			string fP = (UploadFilePath + path        + "\\").Replace("\\\\","\\");		
+			string fP = Path.GetFullPath((UploadFilePath + path        + "\\").Replace("\\\\","\\"));		
 			if(!IsInsideUploadFolder(fP)) return new string[0];
-			return GetGetDirectoryFilesListStringForRelative((fP),UploadFilePath,new string[]{SmallImageDirectory},AllowType);
+			return GetGetDirectoryFilesListStringForRelative((fP),Path.GetFullPath(UploadFilePath),new string[]{SmallImageDirectory},AllowType);
 		}
 
 		public PageDataSource GetFileListForDB(int pageSize ,int currentPage)
