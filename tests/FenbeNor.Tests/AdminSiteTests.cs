@@ -1172,6 +1172,8 @@ namespace FenbeNor.Tests
                 Assert.Contains("<div id=threenine", visitor.Text);
                 // Every browser now reports the name Netscape, so no branch may be chosen by it.
                 Assert.DoesNotContain("navigator.appName", visitor.Text);
+                // In quirks mode a current browser's body.offsetHeight is the page's height, not the window's.
+                Assert.DoesNotContain("document.body.offsetHeight", visitor.Text);
             }
             finally
             {

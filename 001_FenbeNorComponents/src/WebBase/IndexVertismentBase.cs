@@ -128,8 +128,8 @@ beginMoveAd();";
 		{
 			StringBuilder script = new StringBuilder();
 			script.Append(@"var imgheight;var imgleft;document.ns = document.layers != null;window.screen.width>800 ? imgheight=400:imgheight=400;window.screen.width>800 ? imgleft=2:imgleft=120;
-			function myload(){if (document.ns){document.myleft.pageY=pageYOffset+window.innerHeight-imgheight;document.myleft.pageX=imgleft;leftmove();}else{myleft.style.top=document.body.scrollTop+document.body.offsetHeight-imgheight;myleft.style.left=imgleft;leftmove();}}
-			function leftmove(){if(document.ns){document.myleft.top=pageYOffset+window.innerHeight-imgheight;document.myleft.left=imgleft;setTimeout(""leftmove();"",50);}else{myleft.style.top=document.body.scrollTop+document.body.offsetHeight-imgheight;myleft.style.left=imgleft;setTimeout(""leftmove();"",50)}}
+			function myload(){if (document.ns){document.myleft.pageY=pageYOffset+window.innerHeight-imgheight;document.myleft.pageX=imgleft;leftmove();}else{myleft.style.top=document.body.scrollTop+document.body.clientHeight-imgheight;myleft.style.left=imgleft;leftmove();}}
+			function leftmove(){if(document.ns){document.myleft.top=pageYOffset+window.innerHeight-imgheight;document.myleft.left=imgleft;setTimeout(""leftmove();"",50);}else{myleft.style.top=document.body.scrollTop+document.body.clientHeight-imgheight;myleft.style.left=imgleft;setTimeout(""leftmove();"",50)}}
 			function MM_reloadPage(init) {if (init==true) with (navigator) {if ((appName==""Netscape"")&&(parseInt(appVersion)==4)) {document.MM_pgW=innerWidth; document.MM_pgH=innerHeight; onresize=MM_reloadPage; }}else if (innerWidth!=document.MM_pgW || innerHeight!=document.MM_pgH) location.reload();}MM_reloadPage(true);if (document.ns){document.write(""$ContentNS$"");myload()}else{document.write(""$ContentIE$"");myload()}");
 
 			// The placeholders are only filled after the whole script is assembled, so the content
@@ -165,8 +165,8 @@ beginMoveAd();";
 		{
 			StringBuilder script = new StringBuilder();
 			script.Append(@"document.ns = document.layers != null;window.screen.width > 800 ? imgheight=420:imgheight=420;window.screen.width > 800 ? imgright=5:imgright=120;");
-			script.Append(@"function threenineload(){if (document.ns){document.threenine.pageY=pageYOffset+window.innerHeight-imgheight;document.threenine.pageX=imgright;threeninemove();}else{threenine.style.top=document.body.scrollTop+document.body.offsetHeight-imgheight;threenine.style.right=imgright;threeninemove();}}");
-			script.Append(@"function threeninemove(){if(document.ns){document.threenine.top=pageYOffset+window.innerHeight-imgheight;document.threenine.right=imgright;setTimeout(""threeninemove();"",80)}else{threenine.style.top=document.body.scrollTop+document.body.offsetHeight-imgheight;threenine.style.right=imgright;setTimeout(""threeninemove();"",80)}}");
+			script.Append(@"function threenineload(){if (document.ns){document.threenine.pageY=pageYOffset+window.innerHeight-imgheight;document.threenine.pageX=imgright;threeninemove();}else{threenine.style.top=document.body.scrollTop+document.body.clientHeight-imgheight;threenine.style.right=imgright;threeninemove();}}");
+			script.Append(@"function threeninemove(){if(document.ns){document.threenine.top=pageYOffset+window.innerHeight-imgheight;document.threenine.right=imgright;setTimeout(""threeninemove();"",80)}else{threenine.style.top=document.body.scrollTop+document.body.clientHeight-imgheight;threenine.style.right=imgright;setTimeout(""threeninemove();"",80)}}");
 			script.Append(@"function MM_reloadPage(init) {if (init==true) with (navigator) {if ((appName==""Netscape"")&&(parseInt(appVersion)==4)) {document.MM_pgW=innerWidth; document.MM_pgH=innerHeight; onresize=MM_reloadPage; }}else if (innerWidth!=document.MM_pgW || innerHeight!=document.MM_pgH) location.reload();}");
 			script.Append(@"MM_reloadPage(true);");
 			script.Append(@"if (document.ns){document.write(""$ContentNS$"");threenineload()}else{document.write(""$ContentIE$"");threenineload();}");
