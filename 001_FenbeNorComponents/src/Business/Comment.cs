@@ -126,10 +126,11 @@ namespace FenbeNor.Components.Business {
             CheckCache();
         }
         /// <summary>
-        /// Does not call CheckCache, so isCache stays false on objects made this way and MoveCache
-        /// does nothing.
+        /// Calls CheckCache, so MoveCache clears the comment cache on objects made this way when
+        /// caching is enabled.
         /// </summary>
         public Comment(int id) {
+            CheckCache();
             InitData(Provider.GetComment(id));
         }
         private void InitData(DataRow dr) {
