@@ -151,6 +151,10 @@ namespace FenbeNor.Components.Business
 		private void CheckBasicConfigLength()
 		{
 			string[] defaultconfig = GetDefaultBasicConfig();
+			if (basicConfigValues == null)
+			{
+				basicConfigValues = Sit.Split(basicConfig, replaceStr);
+			}
 			if (defaultconfig.Length > basicConfigValues.Length)
 			{
 				// Stored values overwrite the front of the default list and defaults fill the
