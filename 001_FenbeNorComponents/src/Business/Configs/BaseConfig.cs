@@ -160,9 +160,11 @@ namespace FenbeNor.Components.Business.Configs
 
         private void InitQQs(string qqstring) {
             string[] _qqs = qqstring.Split('#');
-            // A blank first entry leaves qqs as it was, so an empty list gives null the first time
-            // it is read.
-            if (_qqs[0].Trim() != "") {
+            // A blank first entry gives an empty array, so an empty list reads as no entries.
+            if (_qqs[0].Trim() == "") {
+                qqs = new QQ[0];
+            }
+            else {
                 qqs = new QQ[_qqs.Length];
                 for (int i = 0; i < _qqs.Length; i++) {
                     string[] _qq = _qqs[i].Split('|');
