@@ -54,6 +54,7 @@ namespace FenbeNor.Components.Business {
 			/// <summary>
 			/// 加密KEY
 			/// </summary>
+			[ThreadStatic]
 			public static string Key=null;
 
 			public static string GetKey(int version) {
@@ -77,12 +78,14 @@ namespace FenbeNor.Components.Business {
 		private string[] cacheNames=new string[] {"AllGoodsProvider"};
 			
 		public GoodsProvider() {
+			Key=null;
 		}
 		/// <summary>
 		/// 构造函数
 		/// </summary>
 		/// <param name="id">编号</param>
 		public GoodsProvider(int id) {
+			Key=null;
 			dataRow=Provider.GetGoodsProvider(id);
 			InitData(dataRow);
 		}
