@@ -117,6 +117,10 @@ namespace FenbeNor.Components.Business
                 this.templateClass = dr["templateClass"].ToString();
                 this.spID = Convert.ToInt32(dr["SPID"]);
 			}
+			else
+			{
+				haveError=true;
+			}
 			
 		}
 		#region 静态方法
@@ -370,6 +374,10 @@ namespace FenbeNor.Components.Business
 		{
 			//取缓存
 			dataTable = this.GetChilds(parentID,top);
+			if(dataTable == null)
+			{
+				return new GoodsSort[0];
+			}
 
 			//类数组
 			GoodsSort[] opclasses = new GoodsSort[dataTable.Rows.Count];
@@ -478,11 +486,15 @@ namespace FenbeNor.Components.Business
 				{
 					intIDs[i] = ids[i].ToString();
 				}
-				// If no ids match, dataTable stays the full cached table rather than an empty one.
+				// If no ids match, an empty table with the same columns is returned.
 				dataRows = dataTable.Select("ClassID in (" + string.Join(",", intIDs) + ")");
 				if(dataRows.Length > 0)
 				{
 					dataTable = Sit.GetConvertDataRowToDataTable(dataRows);
+				}
+				else
+				{
+					dataTable = dataTable.Clone();
 				}
 			}
 			else
