@@ -143,6 +143,7 @@ namespace FenbeNor.Components.Business
         {
             //添加日志内容
             Provider.LogInsert(this);
+            this.RefreshLogCache();
         }
 
         /// <summary>
@@ -152,6 +153,7 @@ namespace FenbeNor.Components.Business
         {
             //更新日志
             Provider.LogUpdate(this);
+            this.RefreshLogCache();
         }
 
         /// <summary>
@@ -161,6 +163,22 @@ namespace FenbeNor.Components.Business
         {
             //删除日志
             Provider.LogDelete(this.ID);
+            this.RefreshLogCache();
+        }
+
+        /// <summary>
+        /// 重新载入缓存的登陆日志表
+        /// </summary>
+        private void RefreshLogCache()
+        {
+            if (base.isCache)
+            {
+                DataTable table = Provider.GetLog();
+                if (table != null)
+                {
+                    Cache.AddCache(this.dataLog, table);
+                }
+            }
         }
 
         /// <summary>
