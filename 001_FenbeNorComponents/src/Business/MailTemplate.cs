@@ -51,7 +51,10 @@ namespace FenbeNor.Components.Business
             //赋值
             this.mTID = id;
             // A missing row sets haveError and leaves the default values in place.
-            this.InitData(Provider.GetFavorite(id));
+            DataRow row = null;
+            foreach (DataRow r in this.GetTemplates().Rows)
+                if (Convert.ToInt32(r["mtID"]) == id) row = r;
+            this.InitData(row);
         }
 
         /// <summary>
@@ -103,6 +106,7 @@ namespace FenbeNor.Components.Business
         public void Update()
         {
             Provider.MailTemplateUpdate(this);
+            Cache.RemoveCache(cacheNames[0]);
         }
 
         /// <summary>
@@ -178,8 +182,7 @@ namespace FenbeNor.Components.Business
             // NullReferenceException.
             MailTemplate mt = this[index];
             mt.Content = _value;
-            // The database row is updated, but the cached table is not cleared, so other instances
-            // keep the old content until the cache entry expires.
+            // Update clears the cached table, so other instances read the new content.
             mt.Update();
         }
 
