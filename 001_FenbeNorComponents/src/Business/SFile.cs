@@ -1743,7 +1743,7 @@ namespace FenbeNor.Components.Business
 		#endregion
 		public static ArrayList GetDirectoryFilesList(string path)
 		{
-			return GetDirectoryFilesList(path,new string[]{},new string[]{});
+			return GetDirectoryFilesList(path,new string[]{},null);
 		}
 
 		/// <summary>
@@ -1773,7 +1773,7 @@ namespace FenbeNor.Components.Business
 		/// <returns></returns>
 		public static string[] GetDirectoryFilesListString(string path)
 		{
-			return GetDirectoryFilesListString(path,new string[]{},new string[]{});
+			return GetDirectoryFilesListString(path,new string[]{},null);
 		}
 
 		/// <summary>
@@ -1802,7 +1802,7 @@ namespace FenbeNor.Components.Business
 		/// <returns></returns>
 		public static string[] GetGetDirectoryFilesListStringForRelative(string path,string absoPath)
 		{
-			return GetGetDirectoryFilesListStringForRelative(path,absoPath,new string[]{},new string[]{});
+			return GetGetDirectoryFilesListStringForRelative(path,absoPath,new string[]{},null);
 		}
 		/// <summary>
 		/// 取得指定目录下所有符合条件的文件
