@@ -229,7 +229,7 @@ namespace FenbeNor.Components.Business.SkinConfig
         public GoodsClassTemplate(string classfile)
         {
             DataTable dt = GetGoodsClassTemplate();
-            if (dt!=null)
+            if (dt!=null && dt.Columns.Contains("fileName"))
             {
                 DataRow[] drs = dt.Select("fileName='" + (classfile ?? string.Empty).Replace("'", "''") + "'");
                 if (drs.Length>0)
