@@ -335,13 +335,12 @@ namespace FenbeNor.Components.Business
 		{
 			if (this.userID == 0)
 			{
-				Insert() ;
+				return Insert() ;
 			}
 			else
 			{
-				Update();
+				return Update();
 			}
-			return true;
 		}
 
 		/// <summary>
