@@ -151,8 +151,8 @@ namespace FenbeNor.Components.DBProvider
                     // Keeps only the text between the last "(" and the last ")". For example,
                     // "Shirt(Red)" becomes "Red". A name without both brackets does not fit this
                     // rule.
-                    goodsName = goodsName.Substring(goodsName.LastIndexOf("(")+1 , goodsName.LastIndexOf(")") - goodsName.LastIndexOf("(") - 1);                    
-                    if (Cookie.GetCookie(goodsId, goodsName) != null) goodsCount = Convert.ToInt32(Cookie.GetCookie(goodsId, goodsName));
+                    string goodsVariant = goodsName.Substring(goodsName.LastIndexOf("(")+1 , goodsName.LastIndexOf(")") - goodsName.LastIndexOf("(") - 1);                    
+                    if (Cookie.GetCookie(goodsId, goodsVariant) != null) goodsCount = Convert.ToInt32(Cookie.GetCookie(goodsId, goodsVariant));
                     else goodsCount = Convert.ToInt32(Cookie.GetCookie(cookeieKey, goodsId));
                 }
                 else
@@ -312,7 +312,6 @@ namespace FenbeNor.Components.DBProvider
             {
                 sql = "SELECT Sum(SendMethodMoney) as [SendMethodMoney],Sum(GoodsMoney) as[GoodsMoney] FROM Cyvoria_OrderForm WHERE State = 3 and year(JoinDate) = " + year.ToString() + " and Month(JoinDate) = " + month.ToString();
             }
-            Sit.Current.Response.Write(sql);
             // On a query error this returns null rather than throwing.
             DataRow row = null;
             try

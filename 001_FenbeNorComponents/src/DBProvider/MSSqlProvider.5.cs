@@ -69,9 +69,9 @@ namespace FenbeNor.Components.DBProvider
                 // 如果是套装商品
                 if (FenbeNor.Components.Utility.Cookie.GetCookieKey(GoodsID) != null)
                 {
-                    GoodsName = GoodsName.Substring(GoodsName.IndexOf("(") + 1, GoodsName.IndexOf(")") - GoodsName.IndexOf("(") - 1);
-                    if (Utility.Cookie.GetCookie(GoodsID, GoodsName) != null)
-                        shopCount = Convert.ToInt32(Utility.Cookie.GetCookie(GoodsID, GoodsName));
+                    string goodsVariant = GoodsName.Substring(GoodsName.IndexOf("(") + 1, GoodsName.IndexOf(")") - GoodsName.IndexOf("(") - 1);
+                    if (Utility.Cookie.GetCookie(GoodsID, goodsVariant) != null)
+                        shopCount = Convert.ToInt32(Utility.Cookie.GetCookie(GoodsID, goodsVariant));
                     else
                         shopCount = Convert.ToInt32(Utility.Cookie.GetCookie(ShopCart, GoodsID));
                 }
