@@ -538,6 +538,7 @@ namespace FenbeNor.Components.DBProvider
    }
    catch
    {
+    ifSuccess = false;
     if (Sit.IsDebug == true)
     {
      throw;
@@ -567,7 +568,6 @@ namespace FenbeNor.Components.DBProvider
    Boolean ifSuccess = true;
    sql = "Alter Table " + tableName + " alter Column " + columnName + " " + type;
    Db.ExecuteNonQuery(sql);
-   ifSuccess = false;
    return ifSuccess;
   }
   /// <summary>
