@@ -188,8 +188,8 @@ namespace FenbeNor.Components.DBProvider //ADO.NET数据访问基础类
         /// <param name="uh">用户习惯表</param>
         public void UserHabitDelete(UserHabit uh)
         {
-            // The value concatenated here is the UserHabit object itself, not its ID property.
-            sql = "Delete * From CYVORIA_UserHabit Where ID = " + uh;
+            // The value concatenated here is the ID property of the UserHabit object.
+            sql = "Delete * From CYVORIA_UserHabit Where ID = " + uh.ID;
             Db.ExecuteNonQuery(sql);
         }
 
