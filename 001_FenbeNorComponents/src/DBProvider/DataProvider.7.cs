@@ -133,7 +133,7 @@ namespace FenbeNor.Components.DBProvider
 		/// <returns></returns>
 		public bool MailQueueDelete(int mailQueueID)
 		{
-			sql = "Delete From CYVORIA_MailQueue Where MTID="+mailQueueID;
+			sql = "Delete From CYVORIA_MailQueue Where MailID="+mailQueueID;
 			Db.ExecuteNonQuery(sql);
 			return true;
 		}
