@@ -57,7 +57,7 @@ namespace FenbeNor.Components.DBProvider
 			bool isSucceed = false;
 			// Only the row for this coupon and this user changes. It returns true only when
 			// exactly one row was updated, so a user who does not hold the coupon gets false.
-			sql = "update CYVORIA_GCUser set gcCount = gcCount - 1 where gcid = "+gcid +" and UserID=" + userID;
+			sql = "update CYVORIA_GCUser set gcCount = gcCount - 1 where gcCount > 0 and gcid = "+gcid +" and UserID=" + userID;
 			int i = Db.ExecuteNonQuery( sql );
 			if( i == 1 )
 				isSucceed = true;

@@ -217,7 +217,7 @@ namespace FenbeNor.Components.DBProvider
             bool result = false;
             // Only an update that touches exactly one row gives true; a user with no CYVORIA_GCUser
             // row for this certificate gives false, because nothing is inserted here.
-            sql = "update CYVORIA_GCUser set gcCount = gcCount - 1 where gcid = " + gcid + " and UserID=" + userID;
+            sql = "update CYVORIA_GCUser set gcCount = gcCount - 1 where gcCount > 0 and gcid = " + gcid + " and UserID=" + userID;
             int count = Db.ExecuteNonQuery(sql);
             if (count == 1)
             {
