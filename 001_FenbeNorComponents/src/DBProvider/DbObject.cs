@@ -228,7 +228,7 @@ namespace FenbeNor.Components.DBProvider
 		}
 		public virtual System.Data.DataRow ExecuteDataRow() 
 		{
-			return ExecuteDataRow();
+			return dataRow;
 		}
 
 		public virtual System.Data.IDbCommand InitCommand(string _sql, CommandType commandType, IDataParameter[] parameters)
