@@ -234,6 +234,10 @@ namespace FenbeNor.Components.DBProvider
                     }
                 }
             }
+            else
+            {
+                strwhere.Append("1 = 0");
+            }
 
             #endregion
 
@@ -632,7 +636,7 @@ namespace FenbeNor.Components.DBProvider
         /// <returns></returns>
         public int GetGoodsAlertCount()
         {
-            sql = "Select Count(*) From CYVORIA_Goods Where GoodsAlert = true and (GoodsCount < GoodsAlert)";
+            sql = "Select Count(*) From CYVORIA_Goods Where GoodsAlert = true and (GoodsCount < AlertCount)";
 
             return Convert.ToInt32(Db.ExecuteScalar(sql));
         }
