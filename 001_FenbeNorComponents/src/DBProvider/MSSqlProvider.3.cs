@@ -806,7 +806,7 @@ namespace FenbeNor.Components.DBProvider
             IDataParameter[] parameters = new IDataParameter[] {
 					new SqlParameter("@helpID", helpID)
 				};
-            return Db.ExecuteNonQuery(procName, parameters) == 0;
+            return Db.ExecuteNonQuery(procName, parameters) == 1;
         }
 
         /// <summary>
