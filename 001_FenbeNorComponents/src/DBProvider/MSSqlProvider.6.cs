@@ -210,10 +210,10 @@ namespace FenbeNor.Components.DBProvider
             bool b = true;
             // The id column always comes first, and the opening text ends without a comma, so
             // every later column is prefixed with one. For table "T", idName "ID" and columns Name
-            // (string) and Price (decimal), the finished text is "Create Table T( ID Counter,Name
-            // varchar,Price FLOAT)".
+            // (string) and Price (decimal), the finished text is "Create Table T( ID int identity(1,1),Name
+            // varchar(max),Price FLOAT)".
             sql = "Create Table " + dt.TableName + "( "
-                + idName + " Counter";
+                + idName + " int identity(1,1)";
             int i = 0;
             string type;
             foreach (DataColumn dc in dt.Columns)
@@ -237,8 +237,8 @@ namespace FenbeNor.Components.DBProvider
             }
             catch
             {
-                // Outside debug mode a failed statement is swallowed and b is still true, so the
-                // method returns true on every path that does not throw.
+                // Outside debug mode a failed statement is swallowed and the method returns false.
+                b = false;
                 if (Sit.IsDebug)
                 {
                     throw;
@@ -267,7 +267,7 @@ namespace FenbeNor.Components.DBProvider
             sql = "Alter Table " + tableName + " alter Column " + columnName + " " + type;
 
             Db.ExecuteNonQuery(sql);
-            bool b = false;
+            bool b = true;
             return b;
         }
         /// <summary>
@@ -356,7 +356,7 @@ namespace FenbeNor.Components.DBProvider
                 // CreateTable writes the column name with no type after it.
                 if (dc.DataType == typeof(string))
                 {
-                    type = "varchar";
+                    type = "varchar(max)";
                 }
                 if (dc.DataType == typeof(int) || dc.DataType == typeof(long))
                 {
