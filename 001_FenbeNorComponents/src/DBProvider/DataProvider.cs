@@ -606,7 +606,7 @@ namespace FenbeNor.Components.DBProvider
 				}
 				foreach (DataRow dr in dataTable.Rows)
 				{
-					if (parentstr == "0" && System.Convert.ToInt32(dr["ClassID"]) == cClass.ID)
+					if (gClass.RootID == 0 && System.Convert.ToInt32(dr["ClassID"]) == cClass.ID)
 					{
 						parentstr = "0";
 					}

@@ -492,7 +492,7 @@ namespace FenbeNor.Components.DBProvider
                 {
                     // In the top-level case only the moved class itself gets the path "0". Its
                     // descendants still go through the Replace below.
-                    if (parentstr == "0" && Convert.ToInt32(dr["ClassID"]) == cClass.ID)
+                    if (gClass.RootID == 0 && Convert.ToInt32(dr["ClassID"]) == cClass.ID)
                     {
                         parentstr = "0";
                     }
