@@ -433,7 +433,7 @@ namespace FenbeNor.Components
         /// </summary>
         public static string GetGoodsSortLink(string goodsSortID, string page, string pageStyle)
         {
-            return GetGoodsSortLink(goodsSortID, pageStyle, page, "-1");
+            return GetGoodsSortLink(goodsSortID, page, pageStyle, "-1");
         }
 
         /// <summary>
