@@ -535,8 +535,8 @@ namespace FenbeNor.Components.Utility
             }
             catch
             {
-                // Outside debug mode an open failure is swallowed and the image is quietly not
-                // saved.
+                // An open failure is logged; outside debug mode the image is then not saved.
+                SFile.AppendLog("出错:CYVORIAImage.Save,文件:" + filePath);
                 if (Sit.IsDebug) throw;
             }
 
