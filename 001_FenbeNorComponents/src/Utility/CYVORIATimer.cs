@@ -67,9 +67,15 @@ namespace FenbeNor.Components.Utility
             //执行任务集合
             if (Tasks != null)
             {
-                // An exception from any task ends the round here, and neither the later tasks nor
-                // the restart below run.
-                Tasks();
+                // An exception from any task ends the round here, so the later tasks do not run;
+                // the restart below still runs.
+                try
+                {
+                    Tasks();
+                }
+                catch
+                {
+                }
             }
 
             //重启计时器
