@@ -49,6 +49,9 @@ namespace FenbeNor.Components.Utility {
         return;
       }
       this.RecordCount = _dataTable.Rows.Count;
+      if (this.RecordCount == 0) {
+        this.NoDate = true;
+      }
       this.InitPageCount(this.DataSource.Rows.Count, this.PageSize);
 
       if (_currentPage > this.PageCount) {
