@@ -399,6 +399,9 @@ namespace FenbeNor.Components.Utility {
     public object[] GetDataForArr() {
       // Needs startItem <= endItem and both within the array, else the size or Array.Copy throws.
       object[] obj = new object[this.endItem - this.startItem];
+      if (this.Arr == null) {
+        return obj;
+      }
       Array.Copy(this.Arr, startItem, obj, 0, obj.Length);
       return obj;
     }
