@@ -35,7 +35,9 @@ namespace FenbeNor.Components.Utility
             {
                 if (rewriteItem == null)
                 {
-                    rewriteItem = GetOptions();
+                    GetOptions();
+                    if (rewriteItem == null)
+                        rewriteItem = (Hashtable)Cache.GetCache(CacheNames[1]);
                 }
                 return rewriteItem;
             }
