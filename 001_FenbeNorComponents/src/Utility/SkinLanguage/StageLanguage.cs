@@ -202,10 +202,14 @@ namespace FenbeNor.Components.Utility.SkinLanguage
                         for(int i = 0;i<nodes.Count;i++)
                         {
                             // Every message node needs both a key and a value attribute. If either
-                            // is missing, Attributes returns null and this throws. If a key
+                            // is missing, the node is skipped and the default is kept. If a key
                             // appears twice, the later node wins. Keys that no field reads are
                             // still stored and can be reached through Messages.
-                            messages[nodes[i].Attributes["key"].Value] = nodes[i].Attributes["value"].Value;
+                            XmlAttribute keyAttr = nodes[i].Attributes["key"];
+                            XmlAttribute valueAttr = nodes[i].Attributes["value"];
+                            if(keyAttr == null || valueAttr == null)
+                                continue;
+                            messages[keyAttr.Value] = valueAttr.Value;
                         }
                     }
                 }
