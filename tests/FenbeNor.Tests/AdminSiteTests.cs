@@ -545,7 +545,7 @@ namespace FenbeNor.Tests
                     browser.Get("/Admin/AdminVertisementEdit.aspx");
                     browser.Post("/Admin/AdminVertisementEdit.aspx", Form("adMode", mode.ToString(), "showLocation", "0", "left", "10", "top", "20", "width", "90", "height", "60",
                         "adType", "adType1", "name", mode == 4 ? marks[mode] : "", "keyFlag", mode == 4 ? "index" : "", "imgUrl", "", "linkUrl", "http://tea.example/", "title", marks[mode],
-                        "content", "<b>" + marks[mode] + "</b>", "startTime", "2020-01-01", "endTime", "2099-01-01", "show", "show", "submit", "保存"));
+                        "content", "<b>" + marks[mode] + "</b>\r\n<i>tea</i>", "startTime", "2020-01-01", "endTime", "2099-01-01", "show", "show", "submit", "保存"));
                     Assert.Equal(HttpStatusCode.Found, browser.Status);
                 }
                 // A popup ad is for the home page only, whatever place is chosen.
@@ -568,8 +568,9 @@ namespace FenbeNor.Tests
                 Browser visitor = new Browser(site);
                 visitor.Get("/Login.aspx");
                 Assert.Contains("adDiv", visitor.Text);
+                // The content's line break is written escaped inside the script's string.
                 foreach (int mode in new[] { 0, 2, 3 })
-                    Assert.Contains("<b>" + marks[mode] + "</b>", visitor.Text);
+                    Assert.Contains("<b>" + marks[mode] + "</b>\\r\\n<i>tea</i>", visitor.Text);
                 Assert.DoesNotContain("ShowD.aspx?id=" + popup, visitor.Text);
                 visitor.Get("/");
                 Assert.Contains("window.open('ShowD.aspx?id=" + popup + "',null,'width=300,height=200", visitor.Text);

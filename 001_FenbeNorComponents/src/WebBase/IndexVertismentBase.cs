@@ -104,7 +104,7 @@ varId=window.setInterval(""moveAd()"",moveSpeed)
 beginMoveAd();";
 			// Double quotes are escaped because the content ends up inside a double-quoted
 			// document.write string. ADType 0 builds a linked image from the ad fields instead.
-			string content = ad.ADType == 0 ? GetADString(ad) : ad.Content.Replace("\"", "\\\"");
+			string content = ad.ADType == 0 ? GetADString(ad) : ad.Content.Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
 			// Each $Name$ placeholder is replaced with the ad's value. For example, Width 90
 			// produces "width:90;" in the div style.
 			script = script.Replace("$Content$", content).Replace("$Width$", ad.Width.ToString()).Replace("$Height$", ad.Height.ToString()).Replace("$Top$", ad.Top.ToString()).Replace("$Left$", ad.Left.ToString());
@@ -142,7 +142,7 @@ beginMoveAd();";
 			}
 			else
 			{
-				content = ad.Content.Replace("\"", "\\\"");
+				content = ad.Content.Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
 			}
 			// Both variants share the id myleft, which the script looks up by name.
 			string contentNS = "<layer id=myleft top=300 width=80 height=88>" + content + "</layer>";
@@ -179,7 +179,7 @@ beginMoveAd();";
 			}
 			else
 			{
-				content = ad.Content.Replace("\"", "\\\"");
+				content = ad.Content.Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
 			}
 
 			// The id threenine must match the name the script uses.
