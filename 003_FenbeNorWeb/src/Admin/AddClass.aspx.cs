@@ -179,6 +179,7 @@ namespace FenbeNor.Web.Admin
 				gs1.Name=ClassName.Text.Trim();
 				gs1.Show=Convert.ToBoolean(Convert.ToInt32(Hidden.SelectedValue));
 				gs1.SPID = gs.SPID;
+				gs1.ArticleClassID = gs.ArticleClassID;
 				gs1.TemplateClass = gs.TemplateClass;
 				//不能归属到自己的同级及下级分类
 				if(gs.Depth>=gs1.Depth&&Convert.ToInt32(ListClass.SelectedValue)!=0)
