@@ -96,13 +96,13 @@ namespace FenbeNor.Web.Admin
                     ListState(true);
                 }
                 InitUserHabit();
-                // Script, extra attributes and suppliers are rebuilt on postbacks too: the dynamic
+                // Script and extra attributes are rebuilt on postbacks too: the dynamic
                 // controls must exist again for their posted values to be read on save.
                 ListClass();
+                InitGoodsProviders();
             }
             Script();
             InitExtends();
-            InitGoodsProviders();
         }
 
         /// <summary>
@@ -118,8 +118,8 @@ namespace FenbeNor.Web.Admin
                 {
                     gp = new FenbeNor.Components.Business.GoodsProvider(gpList.Rows[i]);
                     ListItem listitem = new ListItem(gp.RealName, gp.ID.ToString());
-                    // Selects the product's supplier; on postback g is a new Goods, so the posted
-                    // list value decides the choice.
+                    // Selects the product's supplier; on postback the items and the posted
+                    // choice come back from view state.
                     if (this.g.FeederID.ToString() == listitem.Value)
                         listitem.Selected = true;
                     this.goodsProvider.Items.Add(listitem);
@@ -217,9 +217,9 @@ namespace FenbeNor.Web.Admin
 		private void SaveHabit(Goods goods)
 		{			
 			UserHabit uh = new UserHabit(CurrentAdmin.ID);
-			// A unit is recorded only when the history is not empty and the unit differs from the
-			// latest one; with an empty history nothing is ever added.
-			if(uh.GoodsUnitLast.Values.Length > 0 && uh.GoodsUnitLast.Values[0] != goods.GoodsUnit)
+			// A unit is recorded when the history is empty or the unit differs from the
+			// latest one.
+			if(uh.GoodsUnitLast.Values.Length == 0 || uh.GoodsUnitLast.Values[0] != goods.GoodsUnit)
 			{
 				uh.GoodsUnitLast.AddValue(goods.GoodsUnit);
 			}
@@ -421,11 +421,10 @@ namespace FenbeNor.Web.Admin
 			// Habits are saved before the goods-number check, so a refused save still records the
 			// unit and categories.
 			SaveHabit(g);
-			if (Request.QueryString["id"] != null)
+			if (Request.QueryString["id"] != null && Sit.GetID(Request.QueryString["id"]) != 0)
 			{
-                // An id that is not a number becomes 0 here, even though the page loaded the empty
-                // product for it.
-                g.ID = Convert.ToInt32(Sit.IsNumericForTry(Request.QueryString["id"], "0"));
+                // An id of 0 or one that does not parse adds a product, the same as on load.
+                g.ID = Sit.GetID(Request.QueryString["id"]);
                 if (CheckHaveGoodsNumber(g))
                     return;
 				g.Update();
