@@ -27,11 +27,11 @@ namespace FenbeNor.Web.Admin
 		{
 			// Rebinds on every request, postbacks included, so that Dt exists before
 			// li_ItemCreated builds the pager from it.
-			InitDataSource();
 			if(!IsPostBack)
 			{
 				InitData();
 			}
+			InitDataSource();
 		}
 
 		private void InitDataSource()
@@ -63,6 +63,10 @@ namespace FenbeNor.Web.Admin
 			// The query-string "state" is used as a list index here but as a value in LoadData, so
 			// the DropDownList's values must match their positions.
 			IsPass.SelectedIndex = Request.QueryString["state"]==null?0:Convert.ToInt32(Request.QueryString["state"]);
+			if(Request.QueryString["Page"]!=null)
+			{
+				li.CurrentPageIndex = Convert.ToInt32(Request.QueryString["Page"]) -1;
+			}
 		}
 
 		private void LoadData()
