@@ -213,7 +213,7 @@ namespace FenbeNor.Web.Admin
 
 			string sLogo = Logo.Text ;
 		
-			string logoReg = @"http://([\w-]+\.)+[\w-]+(/[\w- ./?%&amp;=]*)?";
+			string logoReg = @"(?i)^http://([\w-]+\.)+[\w-]+(:\d+)?(/[\w.-]+)*/[\w.-]+\.(gif|jpe?g|png|bmp)$";
 
 			if (Regex.IsMatch(sLogo, logoReg))
 			{
