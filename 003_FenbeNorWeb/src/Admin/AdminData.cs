@@ -123,8 +123,19 @@ namespace FenbeNor.Web.Admin
 					BindingFlags.InvokeMethod, null, oJRO,
 					pam);
 
-				File.Delete(dbFile); //删除原数据库
-				File.Move(dbFileFolder + "tempdb.mdb", dbFile); //移动数据库文件
+				string bakFile = dbFileFolder + "olddb.mdb";
+				File.Delete(bakFile);
+				File.Move(dbFile, bakFile); //暂存原数据库
+				try
+				{
+					File.Move(dbFileFolder + "tempdb.mdb", dbFile); //移动数据库文件
+				}
+				catch
+				{
+					File.Move(bakFile, dbFile); //还原原数据库
+					throw;
+				}
+				File.Delete(bakFile); //删除原数据库
 
 				Marshal.ReleaseComObject(oJRO);
 
@@ -136,13 +147,13 @@ namespace FenbeNor.Web.Admin
 				Data2.Text = SFile.GetFileSizeForString (file.Length);
 				
 			}
-			catch 
+			catch(Exception ex)
 			{
  
 				Sit.CloseShopDataBase();
 
 				
-				Success.Text = "请稍候重试!";
+				Success.Text = "请稍候重试!" + ex.Message;
 			}
 			
  
