@@ -363,6 +363,7 @@ namespace FenbeNor.Web.Admin
 		private void ListOrder_UpdateCommand(object source, DataGridCommandEventArgs e)
 		{            	
 			OrderForm order = new OrderForm(Convert.ToInt32(ListOrder.DataKeys[e.Item.ItemIndex]));
+			int oldState = order.State;
 			// The new state comes from the "LState" dropdown that ItemDataBound added to the edit
 			// row.
 			order.State = Convert.ToInt32(((DropDownList)e.Item.FindControl("LState")).SelectedValue);
@@ -371,9 +372,9 @@ namespace FenbeNor.Web.Admin
 			// completion step.
 			order.GetOrderFormGoods(order);
 			// State 3 upgrades the buyer by the order's goods amount and assigns the gift
-			// certificate if one is set (GCID not 0). This runs on every update to state 3,
-			// including saving an order that is already in state 3.
-			if(order.State == 3)
+			// certificate if one is set (GCID not 0). This runs only when the order moves into
+			// state 3 from another state.
+			if(order.State == 3 && oldState != 3)
 			{
 				User user = new User(order.UserID);
 				user.Upgrade(order.GoodsMoney);

@@ -275,10 +275,20 @@ namespace FenbeNor.Web.Skin
             BinderLiteral(PayDate, System.DateTime.Now.ToString("yyyy年MM月dd日"));
 
             OrderForm orderformruleInfo = new OrderForm(orderid);
+            bool paidBefore = orderformruleInfo.State == 3;
 
             orderformruleInfo.IsSuccess = 2;
             orderformruleInfo.State = 3;
             orderformruleInfo.Update();
+            // An order that becomes paid here upgrades the buyer and assigns the gift certificate,
+            // as the admin's move into state 3 does.
+            if (!paidBefore)
+            {
+                orderformruleInfo.GetOrderFormGoods(orderformruleInfo);
+                new User(orderformruleInfo.UserID).Upgrade(orderformruleInfo.GoodsMoney);
+                if (orderformruleInfo.GCID != 0)
+                    new GiftCertificate(orderformruleInfo.GCID).AddUser(orderformruleInfo.UserID);
+            }
             #endregion
         }
 
