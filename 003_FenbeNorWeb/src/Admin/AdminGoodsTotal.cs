@@ -100,7 +100,7 @@ namespace FenbeNor.Web.Admin
 		private int GoodsSum=0;
 		private float maxVlaue=0;
 		private float percent=1;
-		private float orderGoodsMoney=0;
+		private decimal orderGoodsMoney=0;
 
 		private void IsHaveAuth()
 		{
@@ -127,7 +127,7 @@ namespace FenbeNor.Web.Admin
 					{
 						nowVlaue = Convert.ToSingle(dr["orderGoodsMoney"]);
 					}
-					orderGoodsMoney+=Convert.ToSingle(dr["orderGoodsMoney"]);
+					orderGoodsMoney+=Convert.ToDecimal(dr["orderGoodsMoney"]);
 					if(nowVlaue > maxVlaue)
 					{
 						maxVlaue = nowVlaue;
@@ -174,7 +174,7 @@ namespace FenbeNor.Web.Admin
 				otext.Text=count.ToString();
 				if(count!=0)
 				{
-					float Price=Convert.ToSingle(dr["orderGoodsMoney"]);
+					decimal Price=Convert.ToDecimal(dr["orderGoodsMoney"]);
 
 					otext.Text="(" +Sit.GetMoneyString(Convert.ToDecimal(Price))+" / " +count+ ")";
 				}

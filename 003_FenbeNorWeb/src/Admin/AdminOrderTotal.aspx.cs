@@ -23,8 +23,8 @@ namespace FenbeNor.Web.Admin
         int orderSum = 0;
         float maxVlaue = 0.0f;
         float percent = 1.0f;
-        float sendMethodMoney = 0.0f;
-        float goodsMoney = 0.0f;
+        decimal sendMethodMoney = 0m;
+        decimal goodsMoney = 0m;
 
         /// <summary>
         /// Query values must be read before the script and the data, since both use them.
@@ -150,8 +150,8 @@ namespace FenbeNor.Web.Admin
                     }
                     // Totals are taken before padding, so zero rows added by checkedData do not
                     // change them.
-                    goodsMoney += Convert.ToSingle(row["GoodsMoney"]);
-                    sendMethodMoney += Convert.ToSingle(row["SendMethodMoney"]);
+                    goodsMoney += Convert.ToDecimal(row["GoodsMoney"]);
+                    sendMethodMoney += Convert.ToDecimal(row["SendMethodMoney"]);
 
                     // maxVlaue must be known before binding, since percent is derived from it and
                     // used for every row.
@@ -172,7 +172,7 @@ namespace FenbeNor.Web.Admin
                 // The header total is goods money plus delivery money across all rows of the
                 // query.
                 this.dataGrid.Columns[1].HeaderText = this.getHeaderText() + " &nbsp;(<b>成交金额</b> / <b>订单</b>：<font color=red>"
-                    + Sit.GetMoneyString(Convert.ToDecimal(this.goodsMoney + this.sendMethodMoney)) + "</font> / <font color=red>"
+                    + Sit.GetMoneyString(this.goodsMoney + this.sendMethodMoney) + "</font> / <font color=red>"
                     + this.orderSum.ToString() + methodText + "</font>)";
 
                 this.dataGrid.DataSource = dt;
@@ -327,9 +327,9 @@ namespace FenbeNor.Web.Admin
                 // Rows with no orders show just "0"; others show money and count.
                 if (value != 0.0f)
                 {
-                    float GoodsMoney = Convert.ToSingle(row["GoodsMoney"]);
+                    decimal GoodsMoney = Convert.ToDecimal(row["GoodsMoney"]);
 
-                    float SendMethodMoney = Convert.ToSingle(row["SendMethodMoney"]);
+                    decimal SendMethodMoney = Convert.ToDecimal(row["SendMethodMoney"]);
                     lt.Text = "(" + Sit.GetMoneyString(Convert.ToDecimal(GoodsMoney + SendMethodMoney)) +
                           " / " + value + ")";
                 }
