@@ -138,8 +138,8 @@ namespace FenbeNor.Web.Admin
             {
                 DataRowView dv = (DataRowView)e.Item.DataItem;
                 HtmlAnchor MemberName = (HtmlAnchor)e.Item.FindControl("MemberName");
-                MemberName.InnerHtml = dv["Email"].ToString();
-                MemberName.HRef = "AdminUser.aspx?key=" + dv["Email"].ToString();
+                MemberName.InnerText = dv["Email"].ToString();
+                MemberName.HRef = "AdminUser.aspx?key=" + Server.UrlEncode(dv["Email"].ToString());
                 MemberName.Title = "查看更多信息";
                 HtmlTableCell JoinDate = (HtmlTableCell)e.Item.FindControl("JoinDate");
                 JoinDate.InnerText = dv["JoinDate"].ToString();
