@@ -87,7 +87,12 @@ namespace FenbeNor.Web.Admin.Ascx
             u.SpecialPermission = this.authSet2.Checked;
             if (u.SpecialPermission)
             {
-                u.AuthSetting.GoodsDiscount = Convert.ToSingle(this.txtDiscount.Text);
+                float discount;
+                if (!float.TryParse(this.txtDiscount.Text, out discount))
+                {
+                    return;
+                }
+                u.AuthSetting.GoodsDiscount = discount;
             }
             bool result = u.Update();
             if (result)

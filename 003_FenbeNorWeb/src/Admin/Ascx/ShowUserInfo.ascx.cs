@@ -150,9 +150,13 @@ namespace FenbeNor.Web.Admin.Ascx
             {
                 if (isDiscount.Checked)
                 {
-                    // Throws FormatException on non-numeric text. Any checking is left to the page
-                    // validators and the client-side discountCheck.
-                    u.AuthSetting.GoodsDiscount = Convert.ToSingle(txtDiscount.Text);
+                    // Empty or non-numeric text saves nothing.
+                    float discount;
+                    if (!float.TryParse(txtDiscount.Text, out discount))
+                    {
+                        return;
+                    }
+                    u.AuthSetting.GoodsDiscount = discount;
                 }
                 else
                 {
