@@ -349,6 +349,11 @@ namespace FenbeNor.Tests
                     Assert.Contains("250", browser.Text);
                     Assert.Contains("owner@example.com", File.ReadAllText(mailLog));
                     Assert.Contains("127.0.0.1:" + port, Q("select BasicConfig from CYVORIA_Config"));
+                    // The saved sender is ticked again when the page opens.
+                    browser.Post("/Admin/AdminEmail.aspx?op=2", Form("ctl00$sendMethod", "emailJmail", "ctl00$SmtpServer", "127.0.0.1:" + port, "ctl00$SmtpAcount", "shop@example.com",
+                        "ctl00$SmtpPassword", "shop", "ctl00$SaveEmail", "保存"));
+                    browser.Get("/Admin/AdminEmail.aspx?op=2");
+                    Assert.Matches("value=\"emailJmail\" checked=\"checked\"", browser.Text);
                 }
                 finally
                 {

@@ -43,6 +43,9 @@ namespace FenbeNor.Web.Admin.Ascx
 		private void InitData()
 		{
             Config c=Config.Current;
+            string emailSender = Convert.ToString(c.BasicInfo[BasicConfigNames.MailSendMethod]);
+            emailDefault.Checked = emailSender != "1";
+            emailJmail.Checked = emailSender == "1";
 			
             OtherConfig oc=new OtherConfig();
             SmtpServer.Value = oc.SmtpServer;
