@@ -105,6 +105,10 @@ namespace FenbeNor.Web.Admin.Ascx
 
 		private void submit_Click(object sender, System.EventArgs e)
 		{
+			if(!Page.IsValid)
+			{
+				return;
+			}
 			bool isInsert=true;
 			// An id that fails to load falls through to an insert, using the error-state object.
 			if(id != 0)
