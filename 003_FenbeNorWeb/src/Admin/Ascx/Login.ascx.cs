@@ -71,16 +71,16 @@ namespace FenbeNor.Web.Admin.Ascx
 
 		private string cookieName="zdfw2ss";
 		/// <summary>
-		/// Failure counts are kept in Session under cookieName, despite that name, so a new session
-		/// starts again from zero.
+		/// Failure counts are kept in application state under cookieName plus the client address,
+		/// so a new session does not start again from zero.
 		/// </summary>
 		private void AddErrorTime(int num)
 		{
-			Session[cookieName]= num.ToString();
+			Application[cookieName+Request.UserHostAddress]= num.ToString();
 		}
 		private int getErrorTime()
 		{
-			int num=(int )Sit.GetID(Session[cookieName],0);
+			int num=(int )Sit.GetID(Application[cookieName+Request.UserHostAddress],0);
 			return num;
 		}
 		
