@@ -12,6 +12,7 @@ using FenbeNor.Components.Utility;
 using FenbeNor.Components.Configs;
 using FenbeNor.Components.WebBase;
 using System.Text;
+using System.Globalization;
 namespace FenbeNor.Web.Admin
 {
 	public class SendEmail : CalveLiaAdminPage
@@ -275,7 +276,21 @@ namespace FenbeNor.Web.Admin
 				DataView dv = _dt.DefaultView;
 				if(addCondition.Checked) //增加条件
 				{
-					string condition = "(JoinDate >=#" + startTime.Value + "# and JoinDate <= #" + endTime.Value + "#) or (Jifen >= " + upperLimit.Text + " and Jifen <= " + lowerLimit.Text + ")";					
+					DateTime start, end;
+					decimal low, high;
+					try
+					{
+						start = DateTime.Parse(startTime.Value);
+						end = DateTime.Parse(endTime.Value);
+						low = Decimal.Parse(upperLimit.Text);
+						high = Decimal.Parse(lowerLimit.Text);
+					}
+					catch (Exception)
+					{
+						MessageBox.Show(this, "请输入有效的日期和积分！");
+						return;
+					}
+					string condition = "(JoinDate >=#" + start.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# and JoinDate <= #" + end.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#) or (Jifen >= " + low.ToString(CultureInfo.InvariantCulture) + " and Jifen <= " + high.ToString(CultureInfo.InvariantCulture) + ")";
 					dv.RowFilter = condition;
 				}
 				EmailFormat format = new EmailFormat(emailType.SelectedValue);

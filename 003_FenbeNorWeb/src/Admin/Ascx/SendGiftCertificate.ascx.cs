@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Text;
+using System.Globalization;
 using System.Web.UI.HtmlControls;
 using FenbeNor.Components;
 using FenbeNor.Components.Business;
@@ -363,9 +364,23 @@ namespace FenbeNor.Web.Admin.Ascx
                 {
                     // The filter keeps rows that match either the date range or the points range,
                     // not both. The points minimum comes from upperLimit and the maximum from
-                    // lowerLimit. The raw text box values are placed straight into the DataView
-                    // filter expression.
-                    string sort = "(JoinDate >=#" + startTime.Value + "# and JoinDate <= #" + endTime.Value + "#) or (Jifen >= " + upperLimit.Text + " and Jifen <= " + lowerLimit.Text + ")";
+                    // lowerLimit. The text box values are parsed first and then written into the
+                    // DataView filter expression.
+                    DateTime start, end;
+                    decimal low, high;
+                    try
+                    {
+                        start = DateTime.Parse(startTime.Value);
+                        end = DateTime.Parse(endTime.Value);
+                        low = Decimal.Parse(upperLimit.Text);
+                        high = Decimal.Parse(lowerLimit.Text);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(this.Page, "请输入有效的日期和积分！");
+                        return;
+                    }
+                    string sort = "(JoinDate >=#" + start.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# and JoinDate <= #" + end.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#) or (Jifen >= " + low.ToString(CultureInfo.InvariantCulture) + " and Jifen <= " + high.ToString(CultureInfo.InvariantCulture) + ")";
                     dv.RowFilter = sort;
                 }
                 GiftCertificate giftc = new GiftCertificate(GCList.SelectedValue);
