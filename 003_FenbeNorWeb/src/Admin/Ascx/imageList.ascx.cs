@@ -80,7 +80,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 dirName.Text = DateTime.Now.ToShortDateString();
                 InitData();
             }
-            location.Text = SFile.UploadFilePathForAbsolute + "/" + keys[1];
+            location.Text = HttpUtility.HtmlEncode(SFile.UploadFilePathForAbsolute + "/" + keys[1]);
             InitScript();
         }
 
@@ -94,7 +94,7 @@ namespace FenbeNor.Web.Admin.Ascx
         }
         private void InitScript()
         {
-            string date = "<script>var k = \"" + string.Join("_", keys) + "\";\n";
+            string date = "<script>var k = \"" + HttpUtility.JavaScriptStringEncode(string.Join("_", keys)) + "\";\n";
             date += "page = \"" + Sit.GetPageIndex() + "\";\nvar key = k.split(\"_\");</script>";
             this.Page.RegisterStartupScript("key", date);
 
@@ -113,7 +113,7 @@ namespace FenbeNor.Web.Admin.Ascx
             InitSize();
             int index = Sit.GetPageIndex();
             PageDataSource pg = SFile.ReturnFilesByPaged(keys[0], keys[1], 30, index);
-            Pager.Text = new Pagin(true,pg.PageCount,pg.CurrentPage,pg.RecordCount,pg.PageSize).GetFooter("ImagesManage.aspx?page=$CPage$&key=" + string.Join("_", keys), "");
+            Pager.Text = new Pagin(true,pg.PageCount,pg.CurrentPage,pg.RecordCount,pg.PageSize).GetFooter("ImagesManage.aspx?page=$CPage$&key=" + HttpUtility.HtmlAttributeEncode(string.Join("_", keys)), "");
             DLImageList.DataSource = pg.DataSource;
             DLImageList.DataBind();
            
