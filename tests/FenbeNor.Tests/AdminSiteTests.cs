@@ -1050,6 +1050,8 @@ namespace FenbeNor.Tests
             Assert.Contains("value=\"" + name + "\"", browser.Text);
             browser.Post(page, Form("email", name + "@new.example", "save", "保存"));
             Assert.Equal(name + "@new.example", Q("select Email from CYVORIA_User where UserID=" + id));
+            // The member keeps the day it joined.
+            Assert.Equal(new DateTime(2024, 3, 5), DateTime.Parse(Q("select JoinDate from CYVORIA_User where UserID=" + id)).Date);
         }
 
         #endregion

@@ -63,7 +63,6 @@ namespace FenbeNor.Web.Admin
 		{
 
 			u.Email=email.Value;
-			u.JoinDate=DateTime.Now;
 			u.Update();
 			MessageBox.Show(Page,"修改成功！");
 		}
