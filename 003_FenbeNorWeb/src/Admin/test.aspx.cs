@@ -75,9 +75,11 @@ namespace FenbeNor.Web.Admin
 					}
 					if (Convert.ToInt32(row["Child"])!=0)   
 					{
+						Microsoft.Web.UI.WebControls.TreeNode savedParent = parentTree;
 						parentID = Convert.ToInt32(row["ClassID"]);
 						parentTree = tn;
 						CreateClassTree();
+						parentTree = savedParent;
 					}
 				}
 			}
