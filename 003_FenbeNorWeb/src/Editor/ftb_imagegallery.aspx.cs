@@ -223,7 +223,12 @@ namespace FenbeNor.Web.Editor
 			double d;
 			if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
 				return value;
-			StringBuilder sb = new StringBuilder("\"");
+			return "\"" + ToScriptString(value) + "\"";
+		}
+
+		private static string ToScriptString(string value)
+		{
+			StringBuilder sb = new StringBuilder();
 			foreach (char c in value)
 			{
 				if (c < 0x20 || c == '"' || c == '\'' || c == '\\' || c == '<' || c == '>' || c == '&' || c == '\u2028' || c == '\u2029')
@@ -231,7 +236,7 @@ namespace FenbeNor.Web.Editor
 				else
 					sb.Append(c);
 			}
-			return sb.Append("\"").ToString();
+			return sb.ToString();
 		}
 
 		public void UploadImage_OnClick(object sender, System.EventArgs e) 
@@ -326,7 +331,7 @@ namespace FenbeNor.Web.Editor
 				holderPanel.CssClass = "imageholder";
 				holderPanel.Attributes["unselectable"] = "on";
 				holderPanel.Attributes["onclick"] = "divClick(this,'');";
-				holderPanel.Attributes["ondblclick"] = "gotoFolder('"+RootImagesFolder.Value+"','"+up.Replace(@"\","\\\\")+"');";
+				holderPanel.Attributes["ondblclick"] = "gotoFolder('"+ToScriptString(RootImagesFolder.Value)+"','"+ToScriptString(up)+"');";
 				holderPanel.Controls.Add(img);
 						
 				Panel spacerPanel = new Panel();
@@ -357,8 +362,8 @@ namespace FenbeNor.Web.Editor
 					Panel holderPanel = new Panel();
 					holderPanel.CssClass = "imageholder";
 					holderPanel.Attributes["unselectable"] = "on";
-					holderPanel.Attributes["onclick"] = "divClick(this,'"+CurrentImagesFolder.Value+directory+"');";
-					holderPanel.Attributes["ondblclick"] = "gotoFolder('"+RootImagesFolder.Value+"','"+CurrentImagesFolder.Value.ToLower().Replace(SFile.UploadFilePathForAbsolute.ToLower()+"/","")+directory.Replace(root,"").Replace(@"\","\\\\")+"');";
+					holderPanel.Attributes["onclick"] = "divClick(this,'"+ToScriptString(CurrentImagesFolder.Value+directory)+"');";
+					holderPanel.Attributes["ondblclick"] = "gotoFolder('"+ToScriptString(RootImagesFolder.Value)+"','"+ToScriptString(CurrentImagesFolder.Value.ToLower().Replace(SFile.UploadFilePathForAbsolute.ToLower()+"/","")+directory.Replace(root,""))+"');";
 					holderPanel.Controls.Add(img);
 					
 					Panel spacerPanel = new Panel();
@@ -417,7 +422,7 @@ namespace FenbeNor.Web.Editor
 			string isOp = Request.QueryString["isOp"];
 			if (isOp == null)
 				isOp = "0";
-			loc = "ftb.imagegallery.aspx?rif="+rif+"&cif="+cif+"&ftb="+ftb+"&isOp="+isOp+"&page=$CPage$";
+			loc = "ftb.imagegallery.aspx?rif="+ToScriptString(rif)+"&cif="+ToScriptString(cif)+"&ftb="+ftb+"&isOp="+isOp+"&page=$CPage$";
 			return loc;
 		}
 
