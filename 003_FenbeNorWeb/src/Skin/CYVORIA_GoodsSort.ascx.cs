@@ -146,13 +146,13 @@ namespace FenbeNor.Web.Skin
             }
             //移除数组中顺序相同的多余项，只保留一项，解决在ClassID="1,2"，数据库中存在cid为1的多余项时将显示2次类别的情况
             int tempCount = 0;
-            // Repeats until the length stops changing, collapsing ",," each pass. E.g. "1,x,,2"
-            // gives "1,,,2", then "1,,2", then "1,2" with length 2.
+            // Repeats until the length stops changing, collapsing ",," and dropping empty entries
+            // each pass. E.g. "1,x,,2" gives "1,2" with length 2.
             while (tempCount != cids.Length)
             {
                 tempCount = cids.Length;
                 string tempids = string.Join(",", cids).Replace(",,", ",");
-                cids = tempids.Split(',');
+                cids = tempids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             }
 
