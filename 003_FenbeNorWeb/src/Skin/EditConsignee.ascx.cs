@@ -52,6 +52,8 @@ namespace FenbeNor.Web.Skin
 			BinderLiteral(CurrentUser,Components.Business.User.GetUserCookie(1));
 			Add.Value=Language.Member_EditConsignee_EditButtonText;
 			FenbeNor.Components.Business.Consignee _connee=new FenbeNor.Components.Business.Consignee(Convert.ToInt32(Request.QueryString["cid"]));
+			if(_connee.UserID!=Convert.ToInt32(Components.Business.User.GetUserCookie(0)))
+				return;
 			Name.Value=_connee.Name;
 			Address.Value=_connee.Address;
 			Email.Value=_connee.Email;
@@ -99,6 +101,8 @@ namespace FenbeNor.Web.Skin
 			else
 			{
 				FenbeNor.Components.Business.Consignee _consignee=new FenbeNor.Components.Business.Consignee(Convert.ToInt32(Request.QueryString["cid"]));
+				if(_consignee.UserID!=Convert.ToInt32(Components.Business.User.GetUserCookie(0)))
+					return;
 				_consignee.Name=Name.Value;
 				_consignee.Email=Email.Value;
 				_consignee.Address=Address.Value;
