@@ -235,7 +235,7 @@ namespace FenbeNor.Tests
 
             // The mail goes to the contact address through the queue (sent by the timer, CyvoriaMail).
             string body = Site.Query("select Body from CYVORIA_MailQueue where ToAddress='box" + email + "'");
-            string password = Regex.Match(body, "新密码：(\\d+)").Groups[1].Value;
+            string password = Regex.Match(body, "新密码：(\\w+)").Groups[1].Value;
             Assert.NotEqual("", password);
             Login(b, email, "old123");
             Assert.Contains("密码错误", b.Text);

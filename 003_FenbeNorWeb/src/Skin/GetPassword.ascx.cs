@@ -66,13 +66,24 @@ using FenbeNor.Components.Business;
 			else
 				mail.ToAddress=user.UserEmail;
 			mail.Subject=format.EmailTitle.Replace("$ShopName$",bConfig.ShopName);
-			string newPassword=FenbeNor.Components.Sit.CYVORIARan.Next(10000,99999).ToString();
+			string newPassword=CreateTempPassword();
 			user.SetNewPassword(newPassword);
 			user.Update();
 			mail.Body=format.EmailTemplate.Replace("$RealName$",user.Email).Replace("$UserName$",user.Email).Replace("$Password$",newPassword).Replace("$ShopName$",bConfig.ShopName);
 			mail.Insert();
 			Password.Visible=false;
 			SubmitSuccess.Visible=true;
+		}
+
+		private static string CreateTempPassword(){
+			const string chars="ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
+			byte[] data=new byte[12];
+			System.Security.Cryptography.RNGCryptoServiceProvider rng=new System.Security.Cryptography.RNGCryptoServiceProvider();
+			rng.GetBytes(data);
+			char[] result=new char[data.Length];
+			for(int i=0;i<data.Length;i++)
+				result[i]=chars[data[i]%chars.Length];
+			return new string(result);
 		}
 } 
 }
