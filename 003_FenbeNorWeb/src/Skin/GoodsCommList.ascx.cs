@@ -97,7 +97,8 @@ namespace FenbeNor.Web.Skin
             {
                 if (pagin == null)
                 {
-                    return new Pagination();
+                    this.pagin = new Pagination();
+                    return this.pagin;
                 }
                 else
                 {
@@ -305,9 +306,8 @@ namespace FenbeNor.Web.Skin
                     // The pager control is inserted at index 0 so it renders ahead of any markup
                     // already placed inside the Paging panel.
                     Paging.Controls.AddAt(0, Pagination.Paging(this.HaveDropDownList, this.HaveGo));
-                    // When no Pagination was assigned, each read of Pagin returns a fresh object,
-                    // so these settings and those below land on throwaway instances and only an
-                    // assigned Pagin keeps them.
+                    // When no Pagination was assigned, the first read of Pagin creates one and
+                    // keeps it, so these settings and those below all land on the same instance.
                     Pagin.PageSize = this.pageSize;
                     // ShowCount is passed as the page number, so a ShowCount of 0 reaches the
                     // pager unchanged.
