@@ -77,7 +77,7 @@ namespace FenbeNor.Web.Skin
 
                 Literal Content = (Literal)e.Item.FindControl("HelpContent");
                 // Only the first 200 characters of the content are shown as a summary.
-                this.BinderLiteral(Content, Sit.Left(drv["HelpContent"].ToString(), 200));
+                this.BinderLiteral(Content, Sit.Left(Sit.DeHtml(drv["HelpContent"].ToString()), 200));
 
             }
 
