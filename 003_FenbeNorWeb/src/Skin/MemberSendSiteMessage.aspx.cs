@@ -33,6 +33,15 @@ namespace FenbeNor.Web.Skin
             this.Page.SmartNavigation = false;
             
             id = (int)Sit.GetID(Request.QueryString["messageID"]);
+            if (id != 0)
+            {
+                SiteMessage original = new SiteMessage(id);
+                int currentUserID = Convert.ToInt32(User.GetUserCookie(0));
+                if (original.RecipientUserID != currentUserID && original.SenderUserID != currentUserID)
+                {
+                    id = 0;
+                }
+            }
             if (!IsPostBack)
             {
                 InitData();

@@ -27,6 +27,10 @@ namespace FenbeNor.Web.Skin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			id = Convert.ToInt32(Request.QueryString["messageID"]);
+			SiteMessage original = new SiteMessage(id);
+			int currentUserID = Convert.ToInt32(User.GetUserCookie(UserCookie.ID));
+			if (original.RecipientUserID != currentUserID && original.SenderUserID != currentUserID)
+				id = 0;
 			osInt = Sit.GetID(Request.QueryString["os"]);
 			this.Page.RegisterStartupScript("SetCurrentNavi","<script>SetCurrentNavi(" + osInt + ")</script>");
 				
