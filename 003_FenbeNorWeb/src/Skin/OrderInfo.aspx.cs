@@ -72,11 +72,11 @@ namespace FenbeNor.Web.Skin
 			}
 			if(Save!=null)
 			{
-				Save.Attributes.Add("onclick","ShowDiv('ShowMessage',false,1);this.disabled = true;document.getElementById('"+Save1.ClientID + "').disabled = true;");
+				Save.Attributes.Add("onclick","ShowDiv('ShowMessage',false,1);this.disabled = true;"+(Save1!=null?"document.getElementById('"+Save1.ClientID + "').disabled = true;":""));
 			}
 			if(Save1!=null)
 			{
-				Save1.Attributes.Add("onclick","ShowDiv('ShowMessage',false,1);this.disabled = true;document.getElementById('"+Save.ClientID+ "').disabled = true;");
+				Save1.Attributes.Add("onclick","ShowDiv('ShowMessage',false,1);this.disabled = true;"+(Save!=null?"document.getElementById('"+Save.ClientID+ "').disabled = true;":""));
 			}
 			if(!Page.IsClientScriptBlockRegistered("FunctionJS"))
 			{
