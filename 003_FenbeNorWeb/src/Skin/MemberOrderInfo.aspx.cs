@@ -127,11 +127,11 @@ namespace FenbeNor.Web.Skin
 			}
 			payState.Text = payStateText;
 			remark.Text = of.Remark;
-			cName.Text = of.CName;
-			cTelphone.Text = of.CTelephone;
-			cEmail.Text = of.CEmail;
-			cAddress.Text = of.CAddress;
-			cZipCode.Text = of.CZipCode;
+			cName.Text = HttpUtility.HtmlEncode(of.CName);
+			cTelphone.Text = HttpUtility.HtmlEncode(of.CTelephone);
+			cEmail.Text = HttpUtility.HtmlEncode(of.CEmail);
+			cAddress.Text = HttpUtility.HtmlEncode(of.CAddress);
+			cZipCode.Text = HttpUtility.HtmlEncode(of.CZipCode);
 
 			dt = of.GetOrderFormDetail();
 			ListGoods.DataSource = dt;

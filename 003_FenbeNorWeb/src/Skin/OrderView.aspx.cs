@@ -43,13 +43,13 @@ namespace FenbeNor.Web.Skin
 			try
 			{
 				OrderForm order=new OrderForm(Convert.ToInt32(Request.QueryString["id"]));
-				CName.Text=order.CName;
-				CEmail.Text=order.CEmail;
-				CTelephone.Text=order.CTelephone;
-				CZipCode.Text=order.CZipCode;
+				CName.Text=HttpUtility.HtmlEncode(order.CName);
+				CEmail.Text=HttpUtility.HtmlEncode(order.CEmail);
+				CTelephone.Text=HttpUtility.HtmlEncode(order.CTelephone);
+				CZipCode.Text=HttpUtility.HtmlEncode(order.CZipCode);
 				PayMentName.Text=order.PaymentName;
 				SendMethodName.Text=order.SendMethodName;
-				CAddress.Text=order.CAddress;
+				CAddress.Text=HttpUtility.HtmlEncode(order.CAddress);
 				OrderFormNum.Text=order.Number;
 				JoinDate.Text=order.JoinDate.ToString();
 				SendMethodMoney.Text=Sit.GetMoneyString(order.SendMethodMoney);
