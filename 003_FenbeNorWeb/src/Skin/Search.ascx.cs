@@ -20,7 +20,7 @@ namespace FenbeNor.Web.Skin
 		{
 			InitData();
 
-			if(Request.QueryString["gc"] != null){
+			if(Request.QueryString["gc"] != null && GoodsClass.Items.FindByValue(Request.QueryString["gc"]) != null){
 				GoodsClass.SelectedValue = Request.QueryString["gc"];
 			}
 			if(Request.QueryString["key"] != null){
