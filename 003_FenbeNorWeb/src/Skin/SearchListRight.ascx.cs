@@ -81,6 +81,15 @@ namespace FenbeNor.Web.Skin
             if (Request.QueryString["keys"] != null && Request.QueryString["keys"] != "")
             {
                 _keys = Request.QueryString["keys"].Split('_');
+                // A keyword with underscores spans several parts; they are joined back into part 1.
+                if (_keys.Length > 8)
+                {
+                    string[] parts = new string[8];
+                    parts[0] = _keys[0];
+                    parts[1] = string.Join("_", _keys, 1, _keys.Length - 7);
+                    Array.Copy(_keys, _keys.Length - 6, parts, 2, 6);
+                    _keys = parts;
+                }
                 key_tmp = _keys[1];
             }
             // A plain "key" parameter wins over the keyword taken from "keys".
@@ -233,17 +242,17 @@ namespace FenbeNor.Web.Skin
                     sbkeys.Append('_');
                     sbkeys.Append(this.key);
                     sbkeys.Append('_');
-                    sbkeys.Append(r);
+                    sbkeys.Append((r ?? "").Replace('_', ' '));
                     sbkeys.Append('_');
-                    sbkeys.Append(a);
+                    sbkeys.Append((a ?? "").Replace('_', ' '));
                     sbkeys.Append('_');
                     sbkeys.Append(mi);
                     sbkeys.Append('_');
                     sbkeys.Append(mx);
                     sbkeys.Append('_');
-                    sbkeys.Append(s);
+                    sbkeys.Append((s ?? "").Replace('_', ' '));
                     sbkeys.Append('_');
-                    sbkeys.Append(e);
+                    sbkeys.Append((e ?? "").Replace('_', ' '));
                     // "$Page$" is a placeholder in the pager link template, filled with each page
                     // number.
                     this.url = UrlLink.GetSearchListLink("$Page$", this.CurrentStyle, this.pageSize.ToString(), sbkeys.ToString(), exKey);
