@@ -32,10 +32,10 @@ namespace FenbeNor.Web.Skin
 			if (!IsPostBack)
 			{
 				GoodsSort.DropDownListBind(ClassName);
-			}
-			if (Request.QueryString["gc"] != null)
-			{
-				ClassName.SelectedValue = Request.QueryString["gc"];
+				if (Request.QueryString["gc"] != null && ClassName.Items.FindByValue(Request.QueryString["gc"]) != null)
+				{
+					ClassName.SelectedValue = Request.QueryString["gc"];
+				}
 			}
 			InitCalendar();
 			InitSearch();
