@@ -39,6 +39,7 @@ namespace FenbeNor.Web.Skin
 		private string cookieName="ShopCart";
 		private Hashtable ht=new Hashtable();
 		private Hashtable discountHt=new Hashtable();
+		private Hashtable promotionPriceHt=new Hashtable();
 		private string spids="";
 		private string consigneeName="Consignee";
 		private int salesPromotioniId=0;
@@ -253,8 +254,11 @@ namespace FenbeNor.Web.Skin
 				{
 					goodsNameLiteral.Text+=" (<font color=red>"+Language.ShopCart_Present+"</font>)";
 					goodsCountTB.Enabled=false;
-					BinderLiteral(memberPriceLiteral,Sit.GetMoneyString(promotionPrice));
-					memberPrice=Convert.ToDecimal(promotionPrice);
+					if(promotionPriceHt[goodsID]!=null)
+					{
+						memberPrice=Convert.ToDecimal(promotionPriceHt[goodsID]);
+					}
+					BinderLiteral(memberPriceLiteral,Sit.GetMoneyString(memberPrice));
 				}
 
 				//输出数量超上限时的提示
@@ -546,6 +550,13 @@ namespace FenbeNor.Web.Skin
 			}
 			if(giftBerthDt!=null)
 			{
+				foreach(DataRow giftRow in giftBerthDt.Rows)
+				{
+					if(promotionPriceHt[giftRow["GoodsID"].ToString()]==null)
+					{
+						promotionPriceHt[giftRow["GoodsID"].ToString()]=giftRow["AppendGoodsMoney"];
+					}
+				}
 				if(spGoodsList!=null)
 				{
 					spGoodsList.DataSource=giftBerthDt;
