@@ -63,10 +63,9 @@ namespace FenbeNor.Web.Skin
             {
                 if (value != null)
                 {
-                    // IndexOf must be above 0, not 0 or more, so a value that starts with "|" is
-                    // kept whole as one entry instead of being split. "a|b" becomes two entries,
-                    // "|b" stays as one.
-                    if (value.IndexOf("|") > 0)
+                    // Any "|" splits the value: "a|b" becomes two entries, "|b" an empty first
+                    // entry and "b".
+                    if (value.IndexOf("|") >= 0)
                     {
                         titles = value.Split('|');
                     }
@@ -113,7 +112,7 @@ namespace FenbeNor.Web.Skin
             {
                 if (value != null)
                 {
-                    if (value.IndexOf("|") > 0)
+                    if (value.IndexOf("|") >= 0)
                     {
                         skinTexts = value.Split('|');
                     }
@@ -146,7 +145,7 @@ namespace FenbeNor.Web.Skin
             {
                 // Unlike Texts and Titles, this setter has no null check, so assigning null
                 // throws.
-                if (value.IndexOf("|") > 0)
+                if (value.IndexOf("|") >= 0)
                 {
                     skinImages = value.Split('|');
                 }
