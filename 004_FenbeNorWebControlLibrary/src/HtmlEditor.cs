@@ -23,6 +23,11 @@ namespace FenbeNor.WebControlLibrary
         /// </summary>
         private string text = null;
         /// <summary>
+        /// True once Text has been set after view state was loaded; the posted value is then no
+        /// longer applied on read.
+        /// </summary>
+        private bool textSet = false;
+        /// <summary>
         /// Stays null until StyleID is first read, which then fixes it to ClientID. Setting it
         /// before that read replaces the prefix used for every element id and CSS class the control
         /// renders.
@@ -58,6 +63,7 @@ namespace FenbeNor.WebControlLibrary
             // Reading Text afterwards still prefers the form field, because the getter checks it
             // first.
             base.LoadViewState(savedState);
+            textSet = false;
         }
         #endregion
 
@@ -618,14 +624,14 @@ namespace FenbeNor.WebControlLibrary
         public string Text
         {
             // The getter has side effects. When the request's form has a field named ClientID,
-            // that value is assigned through the setter on every read. On a postback, a value set
-            // from code earlier in the request is therefore replaced by the posted one as soon as
-            // Text is read.
+            // that value is assigned through the setter on a read, unless Text has already been
+            // set since view state was loaded. On a postback, a value set from code is therefore
+            // kept.
             get
             {
                 // Uses this.Page, so reading Text requires the control to be on a page with a live
                 // request.
-                if (this.Page.Request.Form[ClientID] != null)
+                if (!textSet && this.Page.Request.Form[ClientID] != null)
                 {
                     // Goes through the setter, so the field and ViewState["text"] both receive the
                     // posted value.
@@ -643,6 +649,7 @@ namespace FenbeNor.WebControlLibrary
             {
                 // Keeps the field and the view state entry identical after every set.
                 text = value;
+                textSet = true;
 
                 // This stores the content in view state, so it is round-tripped in the page's
                 // hidden state as well as in the textarea.
@@ -665,7 +672,7 @@ namespace FenbeNor.WebControlLibrary
                     + "<script type=\"text/javascript\" src=\"" + Location + "/Editor/Images/FTB-ToolbarItems.js\"></script>\r\n"
                     + "<script type=\"text/javascript\" src=\"" + Location + "/Editor/Images/FTB-Pro.js\"></script>");
             // 输出头部
-            output.Write(GetCss().Replace("$Style$", this.EditorStyle.ToString()));
+            output.Write(GetCss().Replace("$Style$", this.EditorStyle.ToString()).Replace("$Location$", Location));
             //// 输出编辑器
             output.Write(GetEditor().Replace("$Style$", this.EditorStyle.ToString()).Replace("$Location$", Location));
             //// 输出脚本
@@ -859,7 +866,7 @@ namespace FenbeNor.WebControlLibrary
                     break;
                 // This skin draws button states with images under an Office_Mac folder, named with
                 // the $Location$ placeholder. Only $ID$ is replaced in this method, and Render
-                // replaces $Style$.
+                // replaces $Style$ and $Location$.
                 case EditorStyle.Office_Mac:
                     sb.Append("<style type=\"text/css\">\r\n"
                     + ".$ID$_OuterTable {width: 600px;background-color: #E0DEDD;}"
