@@ -412,7 +412,9 @@ function initPage(pc,url,dl,currentPage,ddrTemplate)
 		/// </summary>
 		public void Getstr()
 		{
+			this.Controls.Clear();
 			this.CreateChildControls();
+			this.ChildControlsCreated = true;
 		}
 
 		/// <summary>
