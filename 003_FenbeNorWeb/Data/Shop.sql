@@ -166,7 +166,7 @@ CREATE TABLE CYVORIA_CustomerServiceIM (
   IsShow bit DEFAULT 0
 );
 
--- Looked up by EmailType (DBProvider/DataProvider.7.cs:496); there is no insert, only an update.
+-- Looked up by EmailType (DBProvider/DataProvider.MailAndSurveys.cs:496); there is no insert, only an update.
 CREATE TABLE CYVORIA_EmailFormat (
   ID INTEGER PRIMARY KEY AUTOINCREMENT,
   EmailType varchar(50),
@@ -364,7 +364,7 @@ CREATE TABLE CYVORIA_MailTemplate (
   Explan varchar(255)
 );
 
--- Read by position: column 0 NID (DBProvider/DataProvider.2.cs:596).
+-- Read by position: column 0 NID (DBProvider/DataProvider.SiteContent.cs:596).
 CREATE TABLE CYVORIA_Navigation (
   NID INTEGER PRIMARY KEY AUTOINCREMENT,
   NName varchar(100),
@@ -431,7 +431,7 @@ CREATE TABLE CYVORIA_OrderFormDetail (
   Discount int DEFAULT 0
 );
 
--- Read by position: column 0 PaymentID (DBProvider/DataProvider.3.cs:284).
+-- Read by position: column 0 PaymentID (DBProvider/DataProvider.ShippingAndPayment.cs:284).
 -- IsDisabled = -1 means the payment is offered (Business/Payment.cs, Skin/Payment.ascx.cs:94).
 CREATE TABLE CYVORIA_Payment (
   PaymentID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -452,7 +452,7 @@ CREATE TABLE CYVORIA_Research (
   BrowseCount int DEFAULT 0
 );
 
--- Read by position after "Select top 1 ID,[Order]" (DBProvider/DataProvider.7.cs:395-457).
+-- Read by position after "Select top 1 ID,[Order]" (DBProvider/DataProvider.MailAndSurveys.cs:395-457).
 CREATE TABLE CYVORIA_ResearchItem (
   ID INTEGER PRIMARY KEY AUTOINCREMENT,
   ResearchID int DEFAULT 0,
@@ -484,7 +484,7 @@ CREATE TABLE CYVORIA_SalesPromotionResult (
   PresentMode int DEFAULT 0
 );
 
--- Read by position: column 0 SendMethodID (DBProvider/DataProvider.3.cs:51-57).
+-- Read by position: column 0 SendMethodID (DBProvider/DataProvider.ShippingAndPayment.cs:51-57).
 -- IsDisabled = -1 means the method is offered (Business/SendMethod.cs:242).
 -- SendMethodType 0 is one price; any other type prices by weight from CYVORIA_SendMethodCustom.
 CREATE TABLE CYVORIA_SendMethod (
@@ -528,7 +528,7 @@ CREATE TABLE CYVORIA_SiteMessage (
   IsReply bit DEFAULT 0
 );
 
--- Read by position: column 0 TemplateID (DBProvider/DataProvider.7.cs:709-711).
+-- Read by position: column 0 TemplateID (DBProvider/DataProvider.MailAndSurveys.cs:709-711).
 -- TemplateState 1 = in use. Optional: the skin falls back to CYVORIA_Config.DefaultTemplate.
 CREATE TABLE CYVORIA_TemplateClass (
   TemplateID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -589,7 +589,7 @@ CREATE TABLE CYVORIA_UserDetail (
 );
 
 -- GroupID 1 is the default group: new users join it, and users of a deleted group move to it
--- (Business/User.cs:30, DBProvider/DataProvider.6.cs:298).
+-- (Business/User.cs:30, DBProvider/DataProvider.UsersAndControls.cs:298).
 CREATE TABLE CYVORIA_UserGroup (
   GroupID INTEGER PRIMARY KEY AUTOINCREMENT,
   GroupName varchar(50),
@@ -609,7 +609,7 @@ CREATE TABLE CYVORIA_UserHabit (
 
 -- Seed rows ---------------------------------------------------------------------------------
 
--- The one configuration row (read with "select top 1 *", DBProvider/DataProvider.2.cs:291).
+-- The one configuration row (read with "select top 1 *", DBProvider/DataProvider.SiteContent.cs:291).
 -- BasicConfig: the 59 values of BasicConfigNames joined by "|||", in enum order.
 -- SystemConfig: the 11 values of SysConfName joined by "|||", in enum order.
 -- CacheConfig: the comma-separated CacheConfigNames whose data is cached (Configs/CacheConfig.cs).

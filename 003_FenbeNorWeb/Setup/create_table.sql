@@ -180,7 +180,7 @@ create table CYVORIA_CustomerServiceIM (
 )
 go
 
--- Looked up by EmailType (DBProvider/DataProvider.7.cs:496); there is no insert, only an update.
+-- Looked up by EmailType (DBProvider/DataProvider.MailAndSurveys.cs:496); there is no insert, only an update.
 if object_id(N'CYVORIA_EmailFormat') is not null drop table CYVORIA_EmailFormat
 create table CYVORIA_EmailFormat (
   ID int IDENTITY (1, 1) NOT NULL PRIMARY KEY,
@@ -410,7 +410,7 @@ create table CYVORIA_MailTemplate (
 )
 go
 
--- Read by position: column 0 NID (DBProvider/DataProvider.2.cs:596).
+-- Read by position: column 0 NID (DBProvider/DataProvider.SiteContent.cs:596).
 if object_id(N'CYVORIA_Navigation') is not null drop table CYVORIA_Navigation
 create table CYVORIA_Navigation (
   NID int IDENTITY (1, 1) NOT NULL PRIMARY KEY,
@@ -485,7 +485,7 @@ create table CYVORIA_OrderFormDetail (
 )
 go
 
--- Read by position: column 0 PaymentID (DBProvider/DataProvider.3.cs:284).
+-- Read by position: column 0 PaymentID (DBProvider/DataProvider.ShippingAndPayment.cs:284).
 -- IsDisabled = 1 means the payment is offered (Business/Payment.cs, Skin/Payment.ascx.cs:94).
 if object_id(N'CYVORIA_Payment') is not null drop table CYVORIA_Payment
 create table CYVORIA_Payment (
@@ -510,7 +510,7 @@ create table CYVORIA_Research (
 )
 go
 
--- Read by position after "Select top 1 ID,[Order]" (DBProvider/DataProvider.7.cs:395-457).
+-- Read by position after "Select top 1 ID,[Order]" (DBProvider/DataProvider.MailAndSurveys.cs:395-457).
 if object_id(N'CYVORIA_ResearchItem') is not null drop table CYVORIA_ResearchItem
 create table CYVORIA_ResearchItem (
   ID int IDENTITY (1, 1) NOT NULL PRIMARY KEY,
@@ -548,7 +548,7 @@ create table CYVORIA_SalesPromotionResult (
 )
 go
 
--- Read by position: column 0 SendMethodID (DBProvider/DataProvider.3.cs:51-57).
+-- Read by position: column 0 SendMethodID (DBProvider/DataProvider.ShippingAndPayment.cs:51-57).
 -- IsDisabled = 1 means the method is offered (Business/SendMethod.cs:242).
 -- SendMethodType 0 is one price; any other type prices by weight from CYVORIA_SendMethodCustom.
 if object_id(N'CYVORIA_SendMethod') is not null drop table CYVORIA_SendMethod
@@ -598,7 +598,7 @@ create table CYVORIA_SiteMessage (
 )
 go
 
--- Read by position: column 0 TemplateID (DBProvider/DataProvider.7.cs:709-711).
+-- Read by position: column 0 TemplateID (DBProvider/DataProvider.MailAndSurveys.cs:709-711).
 -- TemplateState 1 = in use. Optional: the skin falls back to CYVORIA_Config.DefaultTemplate.
 if object_id(N'CYVORIA_TemplateClass') is not null drop table CYVORIA_TemplateClass
 create table CYVORIA_TemplateClass (
@@ -667,7 +667,7 @@ create table CYVORIA_UserDetail (
 go
 
 -- GroupID 1 is the default group: new users join it, and users of a deleted group move to it
--- (Business/User.cs:30, DBProvider/DataProvider.6.cs:298).
+-- (Business/User.cs:30, DBProvider/DataProvider.UsersAndControls.cs:298).
 if object_id(N'CYVORIA_UserGroup') is not null drop table CYVORIA_UserGroup
 create table CYVORIA_UserGroup (
   GroupID int IDENTITY (1, 1) NOT NULL PRIMARY KEY,
@@ -690,7 +690,7 @@ go
 
 -- Rows the code expects (as in Data/Shop.sql). The administrator is not here: the wizard adds it.
 
--- The one configuration row (read with "select top 1 *", DBProvider/DataProvider.2.cs:291).
+-- The one configuration row (read with "select top 1 *", DBProvider/DataProvider.SiteContent.cs:291).
 -- BasicConfig: the 59 values of BasicConfigNames joined by "|||", in enum order.
 -- SystemConfig: the 11 values of SysConfName joined by "|||", in enum order.
 -- CacheConfig: the comma-separated CacheConfigNames whose data is cached (Configs/CacheConfig.cs).

@@ -112,7 +112,7 @@ namespace FenbeNor.Tests
             SetConfig("BasicConfig", (int)BasicConfigNames.SmtpUserName, "shop@example.com");
             // The queue is due at once (it is sent every SendEmailPeriods minutes).
             SetConfig("SystemConfig", (int)SysConfName.LastSendEmailDate, "2000-01-01 00:00:00");
-            // As MailQueue.Insert writes it (DataProvider.7.cs), never sent; its last-send time first in line, so the
+            // As MailQueue.Insert writes it (DataProvider.MailAndSurveys.cs), never sent; its last-send time first in line, so the
             // batch of SendEmailCount oldest rows takes it before other tests' mails.
             Site.Query("insert into CYVORIA_MailQueue (Body, FromAddress, FromName, ToAddress, ToName, Subject, BodyFormat, JoinTime, LastSendTime, SendCount, IsSuccess)"
                 + " values ('<b>您好</b>', 'shop@example.com', '茶馆', '" + to + "', '李明', '" + subject + "', 'html', datetime('now', 'localtime'), '2000-01-01 00:00:00', 0, 0)");
