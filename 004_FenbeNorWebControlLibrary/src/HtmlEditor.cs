@@ -1698,7 +1698,7 @@ namespace FenbeNor.WebControlLibrary
             if (OptionBar)
             {
                 sb.Append("\r\n" +
-            "new FTB_Button('$ID$_Cut','cut',function() { this.ftb.adMode(); },null,true,null),\r\n"
+            "new FTB_Button('$ID$_Cut','cut',function() { this.ftb.Cut(); },null,true,null),\r\n"
             + "new FTB_Button('$ID$_Copy','copy',function() { this.ftb.Copy(); },null,true,null),\r\n"
             + "new FTB_Button('$ID$_Paste','paste',function() { this.ftb.Paste(); },null,true,null),\r\n"
             + "new FTB_Button('$ID$_Delete','',function() { this.ftb.DeleteContents(); },null,false,null),\r\n"

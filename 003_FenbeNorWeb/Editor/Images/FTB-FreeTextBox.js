@@ -75,7 +75,7 @@ FTB_FreeTextBox.prototype.InsertImage = function () {
 	var url = prompt('图片地址：', 'http://');
 	if (url) this.ExecuteCommand('insertimage', url);
 };
-FTB_FreeTextBox.prototype.adMode = function () { this.ExecuteCommand('cut'); };
+FTB_FreeTextBox.prototype.Cut = function () { this.ExecuteCommand('cut'); };
 FTB_FreeTextBox.prototype.Copy = function () { this.ExecuteCommand('copy'); };
 FTB_FreeTextBox.prototype.Paste = function () { this.ExecuteCommand('paste'); };
 FTB_FreeTextBox.prototype.DeleteContents = function () { this.ExecuteCommand('delete'); };
