@@ -13,7 +13,7 @@ namespace FenbeNor.Web.Skin
 	public class Asd : CalveLiaControl
 	{
 		//广告ID
-		private int Asdid = 0;
+		private int adID = 0;
 		
 		//广告 Flag
 		private string flag = "";
@@ -22,9 +22,9 @@ namespace FenbeNor.Web.Skin
 		{
 			get
 			{
-				return Asdid;
+				return adID;
 			}
-			set {Asdid = value;}
+			set {adID = value;}
 		}
 		
 		public string Flag
