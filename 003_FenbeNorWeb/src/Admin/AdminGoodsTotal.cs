@@ -134,7 +134,7 @@ namespace FenbeNor.Web.Admin
 					}
 				}
 				percent=400/maxVlaue;
-				dataGrid.Columns[1].HeaderText=getHeaderText() +" &nbsp;(<b>成交商品金额</b> / <b>成交商品数量</b>：<font color=red>"+ Sit.GetMoneyString(Convert.ToDecimal(orderGoodsMoney)) +"</font> / <font color=red>"+GoodsSum.ToString()+"</font>)";
+				dataGrid.Columns[1].HeaderText=getHeaderText() +" &nbsp;(<b>成交商品金额</b> / <b>成交商品数量</b>：<font color=red>"+ Sit.GetMoneyString(orderGoodsMoney) +"</font> / <font color=red>"+GoodsSum.ToString()+"</font>)";
  
 				dataGrid.DataSource=dt;
 				dataGrid.DataBind();
@@ -176,7 +176,7 @@ namespace FenbeNor.Web.Admin
 				{
 					decimal Price=Convert.ToDecimal(dr["orderGoodsMoney"]);
 
-					otext.Text="(" +Sit.GetMoneyString(Convert.ToDecimal(Price))+" / " +count+ ")";
+					otext.Text="(" +Sit.GetMoneyString(Price)+" / " +count+ ")";
 				}
 				e.Item.Cells[1].Controls.Add(otext);
 			}

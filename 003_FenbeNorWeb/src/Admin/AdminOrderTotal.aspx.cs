@@ -330,7 +330,7 @@ namespace FenbeNor.Web.Admin
                     decimal GoodsMoney = Convert.ToDecimal(row["GoodsMoney"]);
 
                     decimal SendMethodMoney = Convert.ToDecimal(row["SendMethodMoney"]);
-                    lt.Text = "(" + Sit.GetMoneyString(Convert.ToDecimal(GoodsMoney + SendMethodMoney)) +
+                    lt.Text = "(" + Sit.GetMoneyString(GoodsMoney + SendMethodMoney) +
                           " / " + value + ")";
                 }
                 e.Item.Cells[1].Controls.Add(lt);
