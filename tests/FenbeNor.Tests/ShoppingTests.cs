@@ -729,7 +729,7 @@ namespace FenbeNor.Tests
             Assert.DoesNotContain(name, b.Text);
         }
 
-        // ---- issue 18: selling rules ----
+        // ---- selling rules ----
 
         [Fact]
         public void CheckoutListsShippingMethodsInTheAdminOrder()
