@@ -4,13 +4,13 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
-WEB=$ROOT/003_FenbeNorWeb
+WEB=$ROOT/FenbeNor.Web
 STATE=$ROOT/run/.state
 PORT=${SHOP_PORT:-8090}
 FCGI=${SHOP_FCGI_PORT:-9090}
 mkdir -p "$STATE"
 
-if [ ! -f "$WEB/bin/FenbeNor.Web.dll" ] || [ -n "$(find "$ROOT"/00*/src "$ROOT"/stubs -newer "$WEB/bin/FenbeNor.Web.dll" -name '*.cs' -print -quit)" ]; then
+if [ ! -f "$WEB/bin/FenbeNor.Web.dll" ] || [ -n "$(find "$ROOT"/FenbeNor.*/src "$ROOT"/stubs -newer "$WEB/bin/FenbeNor.Web.dll" -name '*.cs' -print -quit)" ]; then
   dotnet build "$ROOT/FenbeNor.slnx" -nologo -v q
 fi
 

@@ -22,7 +22,7 @@ namespace FenbeNor.Tests
     public class AdminSiteTests
     {
         static readonly Encoding Gb2312 = Encoding.GetEncoding("gb2312");
-        static readonly string Web = Path.Combine(Site.Root, "003_FenbeNorWeb");
+        static readonly string Web = Path.Combine(Site.Root, "FenbeNor.Web");
         readonly Site site;
 
         public AdminSiteTests(Site site)

@@ -135,7 +135,7 @@ namespace FenbeNor.Tests
             Site.Query("insert into CYVORIA_Goods (ClassID1, GoodsName, GoodsNumber, JoinDate) values (" + classID + ", '地图茶" + token + "', 'M-" + token + "', '2026-01-01 00:00:00')");
             string goodsID = Site.Query("select max(GoodsID) from CYVORIA_Goods");
             // Without the index map the timer builds the maps at once.
-            File.Delete(Path.Combine(Site.Root, "003_FenbeNorWeb/Cyvoria_SiteMaps.xml"));
+            File.Delete(Path.Combine(Site.Root, "FenbeNor.Web/Cyvoria_SiteMaps.xml"));
             Restart();
 
             // The index is written last; the maps are read as a search engine reads them.
@@ -156,7 +156,7 @@ namespace FenbeNor.Tests
             // The data folder holds the databases; the whole site holds them, bin/ and the rest.
             double data = double.Parse(ConfigValue("BasicConfig", (int)BasicConfigNames.DataFilesSize), CultureInfo.InvariantCulture);
             double all = double.Parse(ConfigValue("BasicConfig", (int)BasicConfigNames.AllFilesSize), CultureInfo.InvariantCulture);
-            Assert.True(all > data + new FileInfo(Path.Combine(Site.Root, "003_FenbeNorWeb/bin/FenbeNor.Web.dll")).Length, data + " / " + all);
+            Assert.True(all > data + new FileInfo(Path.Combine(Site.Root, "FenbeNor.Web/bin/FenbeNor.Web.dll")).Length, data + " / " + all);
         }
 
         [Fact]
@@ -387,7 +387,7 @@ namespace FenbeNor.Tests
         /// </summary>
         static string[] SetSettings(params string[] pairs)
         {
-            string file = Path.Combine(Site.Root, "003_FenbeNorWeb/Web.config"), text = File.ReadAllText(file);
+            string file = Path.Combine(Site.Root, "FenbeNor.Web/Web.config"), text = File.ReadAllText(file);
             string[] old = new string[pairs.Length / 2];
             for (int i = 0; i < old.Length; i++)
             {
@@ -403,7 +403,7 @@ namespace FenbeNor.Tests
         /// <summary>Restarts the application: its timer runs the tasks as soon as a page is asked for.</summary>
         static void Restart()
         {
-            File.SetLastWriteTimeUtc(Path.Combine(Site.Root, "003_FenbeNorWeb/Web.config"), DateTime.UtcNow);
+            File.SetLastWriteTimeUtc(Path.Combine(Site.Root, "FenbeNor.Web/Web.config"), DateTime.UtcNow);
             Thread.Sleep(Unloading);
         }
 
@@ -446,7 +446,7 @@ namespace FenbeNor.Tests
         /// <summary>Runs SQL, given on standard input, on a database of the web root's Data folder.</summary>
         static string Sqlite(string file, string sql)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Site.Root, "003_FenbeNorWeb/Data", file) + "\"");
+            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Site.Root, "FenbeNor.Web/Data", file) + "\"");
             psi.UseShellExecute = false;
             psi.RedirectStandardInput = true;
             psi.RedirectStandardOutput = true;

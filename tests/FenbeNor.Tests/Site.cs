@@ -29,7 +29,7 @@ namespace FenbeNor.Tests
             {
                 Run("stop.sh");
                 webConfig = File.ReadAllText(WebConfig);
-                foreach (string db in Directory.GetFiles(Path.Combine(Root, "003_FenbeNorWeb/Data"), "*.mdb"))
+                foreach (string db in Directory.GetFiles(Path.Combine(Root, "FenbeNor.Web/Data"), "*.mdb"))
                     File.Delete(db);
                 Url = Run("start.sh").Trim().Split('\n')[0].Trim();
                 started = true;
@@ -64,7 +64,7 @@ namespace FenbeNor.Tests
 
         static string WebConfig
         {
-            get { return Path.Combine(Root, "003_FenbeNorWeb/Web.config"); }
+            get { return Path.Combine(Root, "FenbeNor.Web/Web.config"); }
         }
 
         public static bool Inited
@@ -100,7 +100,7 @@ namespace FenbeNor.Tests
         /// <summary>Runs a SQL query on the site's shop database and returns sqlite3's text output.</summary>
         public static string Query(string sql)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Root, "003_FenbeNorWeb/Data/Shop.mdb") + "\" \"" + sql + "\"");
+            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Root, "FenbeNor.Web/Data/Shop.mdb") + "\" \"" + sql + "\"");
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             using (Process p = Process.Start(psi))

@@ -30,7 +30,7 @@ namespace FenbeNor.Tests
 
         static string Web(string path)
         {
-            return Path.Combine(Site.Root, "003_FenbeNorWeb", path);
+            return Path.Combine(Site.Root, "FenbeNor.Web", path);
         }
 
         /// <summary>The batches setup2 runs: the file read and split as setup2.ascx.cs does.</summary>
@@ -87,7 +87,7 @@ namespace FenbeNor.Tests
         {
             var calls = new Dictionary<string, Dictionary<string, HashSet<string>>>(StringComparer.OrdinalIgnoreCase);
             Regex anchor = new Regex("\"(?:((?:cyvoria)_\\w+)|\\s*(?:select|insert|update|delete)\\b[^\"]*)\"", RegexOptions.IgnoreCase);
-            foreach (string file in Directory.GetFiles(Path.Combine(Site.Root, "001_FenbeNorComponents/src/DBProvider"), "MSSqlProvider*.cs"))
+            foreach (string file in Directory.GetFiles(Path.Combine(Site.Root, "FenbeNor.Components/src/DBProvider"), "MSSqlProvider*.cs"))
             {
                 string code = Regex.Replace(File.ReadAllText(file), "\"(?:[^\"\\\\\\n]|\\\\.)*\"|//[^\\n]*", m => m.Value.StartsWith("\"") ? m.Value : "");
                 foreach (string method in Regex.Split(code, @"\n[ \t]*(?=(?:public|private|protected|internal)\b[^;=\n]*\()"))

@@ -91,7 +91,7 @@ namespace FenbeNor.Tests
                     + "insert into CYVORIA_GoodsExtend (GoodsID, a" + id + ") select GoodsID, '杭州' from CYVORIA_Goods where GoodsName='SF西湖龙井';");
             }
             eid = Site.Query("select EID from CYVORIA_GoodsExtendExplan where [Name]='SF产地'");
-            File.SetLastWriteTimeUtc(Path.Combine(Site.Root, "003_FenbeNorWeb/Web.config"), DateTime.UtcNow);
+            File.SetLastWriteTimeUtc(Path.Combine(Site.Root, "FenbeNor.Web/Web.config"), DateTime.UtcNow);
             // No request while the old application unloads (Mono's server can fail a request that meets
             // it); until the restart, pages may show what the site cached before the seed.
             Thread.Sleep(3000);
@@ -141,7 +141,7 @@ namespace FenbeNor.Tests
 
         static int StatCount(string page)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Site.Root, "003_FenbeNorWeb/Data/Stat.mdb") + "\" \"select count(*) from CYVORIA_Statistic where BrowsePage='" + page + "'\"");
+            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Site.Root, "FenbeNor.Web/Data/Stat.mdb") + "\" \"select count(*) from CYVORIA_Statistic where BrowsePage='" + page + "'\"");
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             using (Process p = Process.Start(psi))
