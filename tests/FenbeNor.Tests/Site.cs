@@ -100,7 +100,8 @@ namespace FenbeNor.Tests
         /// <summary>Runs a SQL query on the site's shop database and returns sqlite3's text output.</summary>
         public static string Query(string sql)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Root, "FenbeNor.Web/Data/Shop.mdb") + "\" \"" + sql + "\"");
+            // Waits up to 5 s while the site holds the write lock, rather than printing nothing.
+            ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "-cmd \".timeout 5000\" \"" + Path.Combine(Root, "FenbeNor.Web/Data/Shop.mdb") + "\" \"" + sql + "\"");
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             using (Process p = Process.Start(psi))
