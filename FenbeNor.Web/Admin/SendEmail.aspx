@@ -39,7 +39,7 @@ function checkbox_Click(){document.getElementById('condition').style.display=che
 <p><asp:CheckBox ID="addCondition" runat="server" Text="增加条件" /></p>
 <div id="condition">
 <p>注册时间从 <input type="text" id="startTime" runat="server" /> 到 <input type="text" id="endTime" runat="server" /></p>
-<p>或积分从 <asp:TextBox ID="upperLimit" runat="server" Columns="6" /> 到 <asp:TextBox ID="lowerLimit" runat="server" Columns="6" /></p>
+<p>或积分从 <asp:TextBox ID="minPoints" runat="server" Columns="6" /> 到 <asp:TextBox ID="maxPoints" runat="server" Columns="6" /></p>
 </div>
 <p><asp:Button ID="submitAll" runat="server" Text="发送给本组全部会员" /> <asp:Button ID="submitSeleted" runat="server" Text="发送给所选会员" /></p>
 </form>

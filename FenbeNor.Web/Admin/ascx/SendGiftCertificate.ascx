@@ -20,7 +20,7 @@ function checkbox_Click(){document.getElementById('condition').style.display=che
 <p>礼券：<asp:DropDownList ID="GCList" runat="server" /></p>
 <asp:Panel ID="pl" runat="server" />
 <p><asp:CheckBox ID="addCondition" runat="server" Text="按条件发放" /></p>
-<p id="condition">注册时间在 <input type="text" id="startTime" runat="server" /> 至 <input type="text" id="endTime" runat="server" /> 之间，或积分在 <asp:TextBox ID="upperLimit" runat="server" Columns="6" /> 至 <asp:TextBox ID="lowerLimit" runat="server" Columns="6" /> 之间的会员</p>
+<p id="condition">注册时间在 <input type="text" id="startTime" runat="server" /> 至 <input type="text" id="endTime" runat="server" /> 之间，或积分在 <asp:TextBox ID="minPoints" runat="server" Columns="6" /> 至 <asp:TextBox ID="maxPoints" runat="server" Columns="6" /> 之间的会员</p>
 <asp:DataGrid ID="userList" runat="server" AutoGenerateColumns="False" AllowSorting="True" AllowPaging="True" PageSize="20" Width="100%">
 <Columns>
 <asp:BoundColumn DataField="UserID" HeaderText="选择" />

@@ -29,8 +29,8 @@ namespace FenbeNor.Web.Admin
 		
 		protected DataGrid userList;
 		protected System.Web.UI.WebControls.CheckBox addCondition;
-		protected System.Web.UI.WebControls.TextBox upperLimit;
-		protected System.Web.UI.WebControls.TextBox lowerLimit;
+		protected System.Web.UI.WebControls.TextBox minPoints;
+		protected System.Web.UI.WebControls.TextBox maxPoints;
 		protected HtmlInputText startTime;
 		protected HtmlInputText endTime;
 		protected DropDownList emailType;
@@ -145,8 +145,8 @@ namespace FenbeNor.Web.Admin
 		}
 		private void Script()
 		{
-			upperLimit.Attributes.Add("onkeydown","return InputNum()");
-			lowerLimit.Attributes.Add("onkeydown","return InputNum()");
+			minPoints.Attributes.Add("onkeydown","return InputNum()");
+			maxPoints.Attributes.Add("onkeydown","return InputNum()");
 			submitSeleted.Attributes["onclick"] = "return checkBatch(this)";
 			addCondition.Attributes["onclick"] = "checkbox_Click()";
 			StringBuilder sb1 = new StringBuilder();
@@ -282,8 +282,8 @@ namespace FenbeNor.Web.Admin
 					{
 						start = DateTime.Parse(startTime.Value);
 						end = DateTime.Parse(endTime.Value);
-						low = Decimal.Parse(upperLimit.Text);
-						high = Decimal.Parse(lowerLimit.Text);
+						low = Decimal.Parse(minPoints.Text);
+						high = Decimal.Parse(maxPoints.Text);
 					}
 					catch (Exception)
 					{

@@ -26,8 +26,8 @@ namespace FenbeNor.Web.Admin.Ascx
         protected System.Web.UI.WebControls.Panel pl;
         protected System.Web.UI.WebControls.DataGrid userList;
         protected System.Web.UI.WebControls.CheckBox addCondition;
-        protected System.Web.UI.WebControls.TextBox upperLimit;
-        protected System.Web.UI.WebControls.TextBox lowerLimit;
+        protected System.Web.UI.WebControls.TextBox minPoints;
+        protected System.Web.UI.WebControls.TextBox maxPoints;
         protected System.Web.UI.HtmlControls.HtmlInputText startTime;
         protected System.Web.UI.HtmlControls.HtmlInputText endTime;
 
@@ -179,8 +179,8 @@ namespace FenbeNor.Web.Admin.Ascx
 
         private void Script()
         {
-            upperLimit.Attributes.Add("onkeydown", "return InputNum()");
-            lowerLimit.Attributes.Add("onkeydown", "return InputNum()");
+            minPoints.Attributes.Add("onkeydown", "return InputNum()");
+            maxPoints.Attributes.Add("onkeydown", "return InputNum()");
             submitSeleted.Attributes["onclick"] = "return checkBatch(this)";
             submitAll.Attributes["onclick"] = "return checkGC()";
             addCondition.Attributes["onclick"] = "checkbox_Click()";
@@ -363,8 +363,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 if (addCondition.Checked)
                 {
                     // The filter keeps rows that match either the date range or the points range,
-                    // not both. The points minimum comes from upperLimit and the maximum from
-                    // lowerLimit. The text box values are parsed first and then written into the
+                    // not both. The text box values are parsed first and then written into the
                     // DataView filter expression.
                     DateTime start, end;
                     decimal low, high;
@@ -372,8 +371,8 @@ namespace FenbeNor.Web.Admin.Ascx
                     {
                         start = DateTime.Parse(startTime.Value);
                         end = DateTime.Parse(endTime.Value);
-                        low = Decimal.Parse(upperLimit.Text);
-                        high = Decimal.Parse(lowerLimit.Text);
+                        low = Decimal.Parse(minPoints.Text);
+                        high = Decimal.Parse(maxPoints.Text);
                     }
                     catch (Exception)
                     {
