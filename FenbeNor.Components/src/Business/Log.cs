@@ -143,7 +143,7 @@ namespace FenbeNor.Components.Business
         {
             //添加日志内容
             Provider.LogInsert(this);
-            this.RefreshLogCache();
+            this.RemoveLogCache();
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace FenbeNor.Components.Business
         {
             //更新日志
             Provider.LogUpdate(this);
-            this.RefreshLogCache();
+            this.RemoveLogCache();
         }
 
         /// <summary>
@@ -163,21 +163,17 @@ namespace FenbeNor.Components.Business
         {
             //删除日志
             Provider.LogDelete(this.ID);
-            this.RefreshLogCache();
+            this.RemoveLogCache();
         }
 
         /// <summary>
-        /// 重新载入缓存的登陆日志表
+        /// 清除缓存的登陆日志表，下次读取时由 GetLogFromCache 重新载入
         /// </summary>
-        private void RefreshLogCache()
+        private void RemoveLogCache()
         {
             if (base.isCache)
             {
-                DataTable table = Provider.GetLog();
-                if (table != null)
-                {
-                    Cache.AddCache(this.dataLog, table);
-                }
+                Cache.RemoveCache(this.dataLog);
             }
         }
 
