@@ -151,14 +151,14 @@ namespace FenbeNor.Tests
             }
         }
 
-        static byte[] Png(int width, int height, Color color)
+        static byte[] Png(int width, int height, Color color, ImageFormat format = null)
         {
             using (Bitmap image = new Bitmap(width, height))
             using (Graphics g = Graphics.FromImage(image))
             using (MemoryStream ms = new MemoryStream())
             {
                 g.Clear(color);
-                image.Save(ms, ImageFormat.Png);
+                image.Save(ms, format ?? ImageFormat.Png);
                 return ms.ToArray();
             }
         }
@@ -663,18 +663,28 @@ namespace FenbeNor.Tests
                     Assert.True(inside.R > 200 && inside.G > 200 && inside.B > 200, "the picture is not in the middle of the thumbnail");
                 }
                 // The text watermark is drawn in red in the middle of the picture, the corners stay white.
+                Func<Bitmap, bool> red = picture =>
+                {
+                    for (int x = 180; x < 300; x++)
+                        for (int y = 90; y < 150; y++)
+                        {
+                            Color c = picture.GetPixel(x, y);
+                            if (c.R > 200 && c.G < 100 && c.B < 100)
+                                return true;
+                        }
+                    return false;
+                };
                 using (Bitmap picture = new Bitmap(Path.Combine(Web, "UploadFile", name)))
                 {
                     Assert.Equal(Color.White.ToArgb(), picture.GetPixel(5, 5).ToArgb());
-                    bool red = false;
-                    for (int x = 180; x < 300 && !red; x++)
-                        for (int y = 90; y < 150 && !red; y++)
-                        {
-                            Color c = picture.GetPixel(x, y);
-                            red = c.R > 200 && c.G < 100 && c.B < 100;
-                        }
-                    Assert.True(red, "no watermark in the middle of the picture");
+                    Assert.True(red(picture), "no watermark in the middle of the picture");
                 }
+                // A GIF, whose colours are indexed, gets it too.
+                string gif = Name("pot") + ".gif";
+                browser.Get("/Admin/ImagesManage.aspx?op=2");
+                Upload(browser, "/Admin/ImagesManage.aspx?op=2", Form("ctl00$dirs", Regex.Match(browser.Text, "<option value=\"(UploadFile/?)\"").Groups[1].Value, "ctl00$Button1", "上传"), "ctl00$files", gif, Png(480, 240, Color.White, ImageFormat.Gif));
+                using (Bitmap picture = new Bitmap(Path.Combine(Web, "UploadFile", gif)))
+                    Assert.True(red(picture), "no watermark in the middle of the GIF");
             }
             finally
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Web;
@@ -164,6 +165,19 @@ namespace FenbeNor.Tests
             Assert.Equal(2, new GoodsSort(kitchen.ID).Child);
             // The goods of the subtree are now found under the new parent.
             Assert.Equal(new[] { "Zisha pot" }, Names(new Goods().SearchGoods(kitchen.ID, null, 20, 1)));
+
+            // Only the leading old path is swapped, not the same digits inside a later ID (say cups 7, tea cups 70).
+            GoodsSort cups = NewClass("Cups", 0);
+            Process.Start(new ProcessStartInfo("sqlite3", "\"" + Sit.DataBasePath + "\" \"update sqlite_sequence set seq=" + (cups.ID * 10 - 1) + " where name='CYVORIA_Class'\"") { UseShellExecute = false }).WaitForExit();
+            GoodsSort teaCups = NewClass("Tea cups", cups.ID);
+            GoodsSort smallCups = NewClass("Small cups", teaCups.ID);
+            parent = new GoodsSort(kitchen.ID);
+            parent.ParentID = kitchen.ID;
+            moved = new GoodsSort(teaCups.ID);
+            moved.SPID = parent.SPID;
+            moved.TemplateClass = parent.TemplateClass;
+            moved.Update(parent);
+            Assert.Equal(new[] { kitchen.ID, teaCups.ID }, ParentIDs(new GoodsSort(smallCups.ID).ParentStr));
         }
 
         [Fact]

@@ -304,6 +304,11 @@ namespace FenbeNor.Tests
                 Assert.Matches(giftName + "</a> \\(<font color=red>礼品", b.Text);
                 Assert.Contains("商品总金额：" + Money(101), b.Text);
                 Assert.Contains("isSelectedPresent = true", b.Text);
+
+                // A present count below one is not taken, as the cart's count boxes refuse it.
+                b.Get("/ShopCart.aspx?promotionGoods=" + id + ",-5");
+                b.Get("/ShopCart.aspx");
+                Assert.Contains("商品总金额：" + Money(100), b.Text);
             }
             finally
             {
@@ -587,6 +592,16 @@ namespace FenbeNor.Tests
             Assert.Contains("订单 " + number, b.Text);
             Assert.Contains("订单金额：</td><td>" + Money(110), b.Text);
             Assert.Contains("window.print()", b.Text);
+
+            // Another member opening this order's detail or print view sees none of it.
+            string otherEmail;
+            Browser other = Member(out otherEmail);
+            foreach (string c in new[] { "8", "10" })
+            {
+                other.Get("/MemberShip.aspx?c=" + c + "&id=" + id);
+                Assert.DoesNotContain(number, other.Text);
+                Assert.DoesNotContain("Beijing Road 1", other.Text);
+            }
         }
 
         [Fact]

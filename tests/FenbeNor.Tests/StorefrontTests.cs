@@ -403,12 +403,18 @@ namespace FenbeNor.Tests
             Assert.Contains("店主回复：SF下周到货", b.Text);
             b.Post("/LeaveWord.aspx", Form("ctl00$Name", "SF访客", "ctl00$Email", email, "ctl00$Content", content, "ctl00$Submit", "提交留言"));
             Assert.Contains("留言成功！请等待店主回复！", b.Text);
-            Assert.Contains("LeaveWord.aspx?e=" + email, b.Text);
+            Assert.Contains("LeaveWord.aspx?e=" + System.Web.HttpUtility.UrlEncode(email), b.Text);
             Assert.Equal("SF访客|0", Site.Query("select NickName, IsReply from CYVORIA_LeaveWord where Content='" + content + "'"));
             Get("/LeaveWord.aspx?e=" + email);
             Assert.Contains(content, b.Text);
             Get("/LeaveWord.aspx");
             Assert.DoesNotContain(content, b.Text);
+
+            // An address with a plus sign is kept in the address that lists the writer's messages.
+            email = "g+" + Token() + "@example.com";
+            b.Post("/LeaveWord.aspx", Form("ctl00$Name", "SF访客", "ctl00$Email", email, "ctl00$Content", content + "+", "ctl00$Submit", "提交留言"));
+            Get("/" + System.Text.RegularExpressions.Regex.Match(b.Text, "LeaveWord\\.aspx\\?e=[^']+").Value);
+            Assert.Contains(content + "+", b.Text);
         }
 
         [Fact]

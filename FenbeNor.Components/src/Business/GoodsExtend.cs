@@ -95,7 +95,7 @@ namespace FenbeNor.Components.Business
 				}
 				if (dr.Table.Columns["ValueType"] != null)
 				{
-					this.ValueType = (ExtendValueType)Convert.ToInt32(dr["ValueType"]);
+					this.valueType = (ExtendValueType)Convert.ToInt32(dr["ValueType"]);
 				}
 				if (dr.Table.Columns["defaultValue"] != null)
 				{

@@ -460,7 +460,7 @@ namespace FenbeNor.Components.Business
 							if(File.Exists(imgResource))
 							{
 								System.Drawing.Image imgWaterMark=System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(imgResource)));
-								imgOut.DrawingImage(img,imgWaterMark,WaterTransparence,ImagePositionAnign,ImagePositionVAnign,20,20);
+								img = imgOut.DrawingImage(img,imgWaterMark,WaterTransparence,ImagePositionAnign,ImagePositionVAnign,20,20);
 								//保存图片并覆盖源图，返回值表明是否覆盖源图,ref img为调用图像对象的引用
 								imgOut.Save(path,ref img);
 								imgWaterMark.Dispose();
@@ -469,7 +469,7 @@ namespace FenbeNor.Components.Business
 						}
 						else
 						{
-							imgOut.DrawingString(img,WaterString,WaterTransparence,new Font(WaterFont,WaterSize),new SolidBrush(WaterColor),null,StringPositionAnign,StringPositionVAnign,30);
+							img = imgOut.DrawingString(img,WaterString,WaterTransparence,new Font(WaterFont,WaterSize),new SolidBrush(WaterColor),null,StringPositionAnign,StringPositionVAnign,30);
 							imgOut.Save(path,ref img);
 							img.Dispose();
 						}

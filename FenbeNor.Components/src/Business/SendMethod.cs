@@ -237,6 +237,7 @@ namespace FenbeNor.Components.Business
             //排序
             if (dataTable != null)
             {
+                dataTable = dataTable.Copy();
                 if (state)
                 {
                     dataTable.DefaultView.RowFilter = "IsDisabled = true";

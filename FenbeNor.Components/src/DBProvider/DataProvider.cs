@@ -615,7 +615,7 @@ namespace FenbeNor.Components.DBProvider
 						// The old ancestor prefix is replaced with the new parent's path plus the
 						// new parent's ID. For example, a parent at "0,2" with ID 9 turns
 						// "0,3,7,12" into "0,2,9,12".
-						parentstr = Convert.ToString(dr["parentstr"]).Replace(cClass.ParentStr, gClass.ParentStr + "," + gClass.ID);
+						parentstr = gClass.ParentStr + "," + gClass.ID + Convert.ToString(dr["parentstr"]).Substring(cClass.ParentStr.Length);
 					}
 					sql = "Update Cyvoria_Class Set parentstr = @ParentStr,depth = depth +" + j + ",rootid=" + k +",templateClass=@TemplateClass WHere classid=" + dr["ClassID"];
 					OleDbParameter[] rowParameter = new OleDbParameter[2];

@@ -500,9 +500,9 @@ namespace FenbeNor.Components.DBProvider
                     {
                         // Swaps the old ancestor prefix for the target's path followed by the
                         // target id. For example, "0,4" moved under class 9 with path "0,2"
-                        // becomes "0,2,9". The new path depends on cClass.ParentStr appearing in
-                        // the row's own path.
-                        parentstr = Convert.ToString(dr["parentstr"]).Replace(cClass.ParentStr, gClass.ParentStr + "," + gClass.ID);
+                        // becomes "0,2,9". Every row's path starts with cClass.ParentStr, and only
+                        // that prefix is swapped.
+                        parentstr = gClass.ParentStr + "," + gClass.ID + Convert.ToString(dr["parentstr"]).Substring(cClass.ParentStr.Length);
                     }
                     // Depth is shifted relative to each row's current value, so the relative
                     // depths inside the moved subtree are kept.

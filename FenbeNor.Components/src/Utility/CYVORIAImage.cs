@@ -50,7 +50,7 @@ namespace FenbeNor.Components.Utility
         /// <param name="stringFormat"></param>
         /// <param name="left">添加文字的位置 X轴</param>
         /// <param name="top">添加文字的位置 Y轴</param>
-        public void DrawingString(Image image, string str, int option, Font font, Brush bursh, System.Drawing.StringFormat stringFormat, float left, float top)
+        public Image DrawingString(Image image, string str, int option, Font font, Brush bursh, System.Drawing.StringFormat stringFormat, float left, float top)
         {
             Graphics g;
 
@@ -69,8 +69,8 @@ namespace FenbeNor.Components.Utility
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
                 g.DrawImage(image, 0, 0, bitmap.Width, bitmap.Height);
-                // From here on the copy is drawn on; the caller's image is left unchanged and the
-                // result is not returned.
+                // From here on the copy is drawn on and returned; the caller's image is left
+                // unchanged.
                 image = bitmap;
                 g.Dispose();
             }
@@ -117,6 +117,7 @@ namespace FenbeNor.Components.Utility
             // The brush is disposed here, so the caller must not use it again.
             bursh.Dispose();
             g.Dispose();
+            return image;
         }
         /// <summary>
         /// 绘画文字
@@ -130,13 +131,13 @@ namespace FenbeNor.Components.Utility
         /// <param name="align">对齐方式 ——大图像相对于小图像的位置 x方向</param>
         /// <param name="valign">对齐方式 ——大图像相对于小图像的位置 y方向</param>
         /// <param name="margin">边距</param>
-        public void DrawingString(Image image, string str, int option, Font font, Brush bursh, System.Drawing.StringFormat stringFormat, Align align, VAlign valign, float margin)
+        public Image DrawingString(Image image, string str, int option, Font font, Brush bursh, System.Drawing.StringFormat stringFormat, Align align, VAlign valign, float margin)
         {
             // Position comes from an estimated text width, not a measured one, so bold or odd
             // fonts can be off.
             float left = GetLeft(image.Width, str, font.Size, align, margin);
             float top = GetTop(image.Height, font.Size, valign, margin);
-            DrawingString(image, str, option, font, bursh, stringFormat, left, top);
+            return DrawingString(image, str, option, font, bursh, stringFormat, left, top);
         }
 
 
@@ -153,11 +154,11 @@ namespace FenbeNor.Components.Utility
         /// <param name="valign">对齐方式 ——大图像相对于小图像的位置 y方向</param>
         /// <param name="marginX">x方向离边框的距离</param>
         /// <param name="marginY">y方向离边框的距离</param>
-        public void DrawingString(Image image, string str, int option, Font font, Brush bursh, System.Drawing.StringFormat stringFormat, Align align, VAlign valign, float marginX, float marginY)
+        public Image DrawingString(Image image, string str, int option, Font font, Brush bursh, System.Drawing.StringFormat stringFormat, Align align, VAlign valign, float marginX, float marginY)
         {
             float left = GetLeft(image.Width, str, font.Size, align, marginX);
             float top = GetTop(image.Height, font.Size, valign, marginY);
-            DrawingString(image, str, option, font, bursh, stringFormat, left, top);
+            return DrawingString(image, str, option, font, bursh, stringFormat, left, top);
         }
 
         /// <summary>

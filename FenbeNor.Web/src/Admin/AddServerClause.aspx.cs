@@ -34,6 +34,7 @@ namespace FenbeNor.Web.Admin
             //
             InitializeComponent();
             base.OnInit(e);
+            CheckAuth(AuthorityName.BaseInfoSetting);
         }
 
         /// <summary>

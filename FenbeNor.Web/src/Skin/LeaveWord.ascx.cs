@@ -167,7 +167,7 @@ namespace FenbeNor.Web.Skin
 			leave.Content = Content.Text;
 			leave.Insert();
 			
-			MessageBox.ShowAndRedirect(Page,Language.LeaveWord_Success,"LeaveWord.aspx?e="+Email.Text);
+			MessageBox.ShowAndRedirect(Page,Language.LeaveWord_Success,"LeaveWord.aspx?e="+Server.UrlEncode(Email.Text));
 		}
 	}
 }

@@ -69,6 +69,8 @@ namespace FenbeNor.Web.Skin
 		{
             base.BinderTitle(Language.Member_OrderDetail_PageTitle);
 			of = new OrderForm(Convert.ToInt32(Request.QueryString["id"]));
+			if (of.UserID != Convert.ToInt32(User.GetUserCookie(UserCookie.ID)))
+				of = new OrderForm(0);
 
 			if(!IsPostBack)
 				InitData();

@@ -275,6 +275,10 @@ namespace FenbeNor.Web.Skin
             BinderLiteral(PayDate, System.DateTime.Now.ToString("yyyy年MM月dd日"));
 
             OrderForm orderformruleInfo = new OrderForm(orderid);
+            if (Convert.ToDecimal(totalmoney) < orderformruleInfo.GoodsMoney + orderformruleInfo.SendMethodMoney - orderformruleInfo.UsedGCMoney)
+            {
+                ShowError();
+            }
             bool paidBefore = orderformruleInfo.State == 3;
 
             orderformruleInfo.IsSuccess = 2;

@@ -43,6 +43,8 @@ namespace FenbeNor.Web.Skin
 			try
 			{
 				OrderForm order=new OrderForm(Convert.ToInt32(Request.QueryString["id"]));
+				if(order.UserID!=Convert.ToInt32(User.GetUserCookie(UserCookie.ID)))
+					order=new OrderForm(0);
 				CName.Text=HttpUtility.HtmlEncode(order.CName);
 				CEmail.Text=HttpUtility.HtmlEncode(order.CEmail);
 				CTelephone.Text=HttpUtility.HtmlEncode(order.CTelephone);

@@ -661,8 +661,13 @@ namespace FenbeNor.Web.Skin
 					if(temp!=null && temp.Length==2)
 					{
 						spr=new SalesPromotionResult(Convert.ToInt32(temp[0]));						
-						Cookie.SetCookie(cookieName,spr.Result.ToString(),temp[1]);						
-						Cookie.SetCookie(cookiePromotion,spr.Result.ToString(),spr.AppendGoodsMoney.ToString());
+						//赠品数量同购物车数量框：1 至库存
+						int qty=Convert.ToInt32(temp[1]);
+						if(qty>=1 && qty<=new Goods(spr.Result).GoodsCount)
+						{
+							Cookie.SetCookie(cookieName,spr.Result.ToString(),temp[1]);						
+							Cookie.SetCookie(cookiePromotion,spr.Result.ToString(),spr.AppendGoodsMoney.ToString());
+						}
 					}
 				}
 			}
