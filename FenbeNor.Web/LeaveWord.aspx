@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="FenbeNor.Web.LeaveWord" %>
+<%@ Page Language="C#" AutoEventWireup="false" EnableEventValidation="false" Inherits="FenbeNor.Web.LeaveWord" %>

@@ -410,9 +410,10 @@ namespace FenbeNor.Tests
             Get("/LeaveWord.aspx");
             Assert.DoesNotContain(content, b.Text);
 
-            // An address with a plus sign is kept in the address that lists the writer's messages.
+            // An address with a plus sign is kept in the address that lists the writer's messages; the
+            // browser also sends the page box that the pager's script fills.
             email = "g+" + Token() + "@example.com";
-            b.Post("/LeaveWord.aspx", Form("ctl00$Name", "SF访客", "ctl00$Email", email, "ctl00$Content", content + "+", "ctl00$Submit", "提交留言"));
+            b.Post("/LeaveWord.aspx", Form("ctl00$Name", "SF访客", "ctl00$Email", email, "ctl00$Content", content + "+", "ctl00$cyvoriaPageNumber", "1", "ctl00$Submit", "提交留言"));
             Get("/" + System.Text.RegularExpressions.Regex.Match(b.Text, "LeaveWord\\.aspx\\?e=[^']+").Value);
             Assert.Contains(content + "+", b.Text);
         }
