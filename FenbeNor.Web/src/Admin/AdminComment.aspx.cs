@@ -25,12 +25,12 @@ namespace FenbeNor.Web.Admin
 		#region 页面事件 Page_Load　OnInit
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			// Rebinds on every request, postbacks included, so that Dt exists before
-			// li_ItemCreated builds the pager from it.
 			if(!IsPostBack)
 			{
 				InitData();
 			}
+			// Rebinds on every request, postbacks included, so that Dt exists before
+			// li_ItemCreated builds the pager from it.
 			InitDataSource();
 		}
 

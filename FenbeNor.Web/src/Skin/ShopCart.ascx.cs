@@ -665,7 +665,7 @@ namespace FenbeNor.Web.Skin
 						int qty=Convert.ToInt32(temp[1]);
 						if(qty>=1 && qty<=new Goods(spr.Result).GoodsCount)
 						{
-							Cookie.SetCookie(cookieName,spr.Result.ToString(),temp[1]);						
+							Cookie.SetCookie(cookieName,spr.Result.ToString(),qty.ToString());						
 							Cookie.SetCookie(cookiePromotion,spr.Result.ToString(),spr.AppendGoodsMoney.ToString());
 						}
 					}
