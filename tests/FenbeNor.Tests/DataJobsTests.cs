@@ -147,12 +147,7 @@ namespace FenbeNor.Tests
             NewGoods("Zisha pot", "Y-1", clayPots.ID, 300m, 1);
 
             // Admin/AddClass.aspx.cs editing "Pots" with "Kitchen" chosen as its parent.
-            GoodsSort parent = new GoodsSort(kitchen.ID);
-            parent.ParentID = kitchen.ID;
-            GoodsSort moved = new GoodsSort(pots.ID);
-            moved.SPID = parent.SPID;
-            moved.TemplateClass = parent.TemplateClass;
-            moved.Update(parent);
+            MoveClass(pots.ID, kitchen.ID);
 
             GoodsSort movedRead = new GoodsSort(pots.ID);
             Assert.Equal(kitchen.ID, movedRead.ParentID);
@@ -171,12 +166,7 @@ namespace FenbeNor.Tests
             Process.Start(new ProcessStartInfo("sqlite3", "\"" + Sit.DataBasePath + "\" \"update sqlite_sequence set seq=" + (cups.ID * 10 - 1) + " where name='CYVORIA_Class'\"") { UseShellExecute = false }).WaitForExit();
             GoodsSort teaCups = NewClass("Tea cups", cups.ID);
             GoodsSort smallCups = NewClass("Small cups", teaCups.ID);
-            parent = new GoodsSort(kitchen.ID);
-            parent.ParentID = kitchen.ID;
-            moved = new GoodsSort(teaCups.ID);
-            moved.SPID = parent.SPID;
-            moved.TemplateClass = parent.TemplateClass;
-            moved.Update(parent);
+            MoveClass(teaCups.ID, kitchen.ID);
             Assert.Equal(new[] { kitchen.ID, teaCups.ID }, ParentIDs(new GoodsSort(smallCups.ID).ParentStr));
         }
 
@@ -253,6 +243,19 @@ namespace FenbeNor.Tests
             Assert.True(gs.Insert());
             return new GoodsSort(new GoodsSort().GetClassesByTable().Rows.Cast<DataRow>()
                 .Where(r => (string)r["ClassName"] == name).Select(r => Convert.ToInt32(r["ClassID"])).Single());
+        }
+
+        /// <summary>
+        /// A category moved as Admin/AddClass.aspx.cs saves it with another parent chosen.
+        /// </summary>
+        static void MoveClass(int classID, int parentID)
+        {
+            GoodsSort parent = new GoodsSort(parentID);
+            parent.ParentID = parentID;
+            GoodsSort moved = new GoodsSort(classID);
+            moved.SPID = parent.SPID;
+            moved.TemplateClass = parent.TemplateClass;
+            moved.Update(parent);
         }
 
         /// <summary>
