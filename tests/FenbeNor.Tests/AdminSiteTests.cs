@@ -267,6 +267,12 @@ namespace FenbeNor.Tests
             browser.Get("/Admin/AdminUser.aspx?groupID=" + id);
             Assert.Contains(member, browser.Text);
             Assert.DoesNotContain(other, browser.Text);
+            // The member account named admin cannot be deleted from the list.
+            NewUser("admin", int.Parse(id));
+            browser.Get("/Admin/AdminUser.aspx?groupID=" + id);
+            string adminRow = browser.Text.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(">admin</a>"));
+            Assert.Contains("class=\"aspNetDisabled\" onclick=\"return confirm", adminRow);
+            Assert.DoesNotContain("__doPostBack", adminRow);
             browser.Get("/Admin/UserGroup.aspx");
             Assert.Contains(group, browser.Text);
         }
@@ -391,6 +397,18 @@ namespace FenbeNor.Tests
             browser.Get("/Admin/AdminSiteMessage.aspx?op=2&messageID=" + message + "&state=2");
             Assert.Contains(subject, browser.Text);
             Assert.Contains("&lt;b&gt;new tea&lt;/b&gt;", browser.Text);
+
+            // Deleting the only message of the last outbox page shows the page before it.
+            string fill = Name("fill");
+            int sent = int.Parse(Q("select count(*) from CYVORIA_SiteMessage where SenderUserID=-1 and IsSenderDelete=0"));
+            for (; sent < 21 || sent % 20 != 1; sent++)
+                Q("insert into CYVORIA_SiteMessage (ParentID,SenderUserID,RecipientUserID,Subject,Content,JoinTime) values (0,-1," + id + ",'" + fill + sent + "','c','2020-01-01 00:00:00')");
+            browser.Get("/Admin/AdminSiteMessage.aspx?state=2");
+            Command(browser, "尾页", "尾页");
+            Command(browser, fill, "删除");
+            int last = (sent - 1) / 20;
+            Assert.Contains("第[" + last + "/" + last + "]页", browser.Text);
+            Assert.Contains("value=\"删除\"", browser.Text);
         }
 
         [Fact]

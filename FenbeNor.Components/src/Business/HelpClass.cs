@@ -159,6 +159,7 @@ namespace FenbeNor.Components.Business {
 		/// <returns></returns>
 		public bool Delete(){
 			Provider.HelpDeleteClass(classID);
+			Cache.RemoveCache(Sit.GetHostName() + "_dataHelp");
 			Provider.HelpClassDelete(classID);
 			MoveCache();
 			return true;

@@ -273,14 +273,14 @@ namespace FenbeNor.Components.Utility {
       set {
         if (dataTable != null) {
           // Clamps with floor division, not pageCount: 45 rows at 20 per page caps the page at 2.
-          // startItem then uses the unclamped value.
           if (value > dataTable.Rows.Count / this.pageSize) {
             this.currentPage = dataTable.Rows.Count / this.pageSize;
           }
           else {
             this.currentPage = value;
           }
-          this.startItem = this.pageSize * value;
+          this.startItem = this.pageSize * this.currentPage;
+          this.endItem = this.startItem + this.pageSize;
         }
       }
     }
@@ -357,8 +357,8 @@ namespace FenbeNor.Components.Utility {
         for (int i = 0; i < this.dataTable.Columns.Count; i++) {
           d.Columns.Add(new DataColumn(this.dataTable.Columns[i].Caption, this.dataTable.Columns[i].DataType));
         }
-        // The row-count check guards against endItem beyond the table, which happens with the
-        // constructor that takes counts as given.
+        // The row-count check guards against endItem beyond the table, which happens on the last
+        // page and with the constructor that takes counts as given.
         for (int i = StartItem; i < EndItem && i < dataTable.Rows.Count; i++) {
           DataRow dr = d.NewRow();
           for (int j = 0; j < this.dataTable.Columns.Count; j++) {

@@ -122,7 +122,6 @@ namespace FenbeNor.Components.Utility{
             System.String[] urllist = url.Split('/');
             System.Int32 len = urllist.Length;
             System.Int32 first_point = 0;
-            System.Int32 trim = 1;
             for (System.Int32 i = 0; i < urllist.Length; i++)
             {
                 //当前需要跳过
@@ -133,19 +132,28 @@ namespace FenbeNor.Components.Utility{
                     if (first_point == 0)
                         first_point = i;
                     urllist[i] = null;
-                    urllist[i - trim] = null;
-                    trim += 2;
-                    len -= 2;
+                    len -= 1;
+                    // The nearest segment still kept before it goes too; the host at 0 stays.
+                    for (System.Int32 j = i - 1; j > 0; j--)
+                    {
+                        if (urllist[j] != null)
+                        {
+                            urllist[j] = null;
+                            len -= 1;
+                            break;
+                        }
+                    }
                 }
                 // An empty segment, left by a doubled slash, nulls every segment from index 1
                 // through i and stops scanning, so only the host and the segments after it remain.
-                if (urllist[i] == "")
+                // The empty last segment of a trailing slash is kept, so the URL still ends in "/".
+                if (urllist[i] == "" && i < urllist.Length - 1)
                 {
                     for (System.Int32 j = 1; j <= i; j++)
                     {
+                        if (urllist[j] != null)
+                            len -= 1;
                         urllist[j] = null;
-                        trim += 1;
-                        len -= 1;
                     }
                     break;
                 }

@@ -509,6 +509,7 @@ namespace FenbeNor.Web.Admin
         private void Loadsearch(bool isBinder) 
         {
             gc.ClassID1 = (int)Sit.GetID(Request.QueryString["ClassID"]);
+            classId = gc.ClassID1;
             gc.Name = Request.QueryString["key"];
             pds = gc.GetGoodsByPaged(SortString, true, pageSize, PageIndex);
             if (isBinder) 

@@ -176,6 +176,10 @@ namespace FenbeNor.Web.Admin.Ascx
                 {
                     sm.SenderDelete();
                 }
+                if (ListData.Items.Count == 1 && ListData.CurrentPageIndex > 0)
+                {
+                    ListData.CurrentPageIndex--;
+                }
                 InitData();
             }
 

@@ -251,9 +251,7 @@ namespace FenbeNor.Web.Admin.Ascx
                 // the column before it.
                 TableCell tc = e.Item.Cells[e.Item.Cells.Count - 1];
                 LinkButton lb = (LinkButton)tc.Controls[0];
-                // Cell 1 holds the checkbox at this point, so this comparison reads that cell's
-                // Text, not a user name.
-                if (e.Item.Cells[1].Text == "admin")
+                if (drv["Email"].ToString() == "admin")
                 {
                     lb.Enabled = false;
                 }
