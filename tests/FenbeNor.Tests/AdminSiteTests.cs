@@ -273,6 +273,14 @@ namespace FenbeNor.Tests
             string adminRow = browser.Text.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(">admin</a>"));
             Assert.Contains("class=\"aspNetDisabled\" onclick=\"return confirm", adminRow);
             Assert.DoesNotContain("__doPostBack", adminRow);
+            // Deleting the only member of the last page shows the page before it.
+            string many = Name("many");
+            for (int i = 0; i < 19; i++)
+                NewUser(many + i, int.Parse(id));
+            browser.Get("/Admin/AdminUser.aspx?groupID=" + id);
+            Command(browser, "尾页", "尾页");
+            Command(browser, member, "删除");
+            Assert.Contains("第[1/1]页", browser.Text);
             browser.Get("/Admin/UserGroup.aspx");
             Assert.Contains(group, browser.Text);
         }

@@ -227,6 +227,10 @@ namespace FenbeNor.Web.Admin.Ascx
                 {
                     User u = new User(Convert.ToInt32(e.Item.Cells[0].Text));
                     u.Delete();
+                    if (li.Items.Count == 1 && li.CurrentPageIndex > 0)
+                    {
+                        li.CurrentPageIndex--;
+                    }
                     LoadData();
                 }
             }
