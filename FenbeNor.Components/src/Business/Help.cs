@@ -200,7 +200,7 @@ namespace FenbeNor.Components.Business {
 			return true;
 		}
 				
-		private void MoveCache() {
+		internal void MoveCache() {
       if(isCache) {
 			Cache.RemoveCache(dataHelp);
       }

@@ -159,7 +159,7 @@ namespace FenbeNor.Components.Business {
 		/// <returns></returns>
 		public bool Delete(){
 			Provider.HelpDeleteClass(classID);
-			Cache.RemoveCache(Sit.GetHostName() + "_dataHelp");
+			new Help().MoveCache();
 			Provider.HelpClassDelete(classID);
 			MoveCache();
 			return true;
